@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class NPCManager : MonoBehaviour {
+
+	public static GameObject[] planes = new GameObject[100];
+	public static int planesNum = 0;
+	private static int prePlane = 0;
+	void Start () {
+	}
+	
+	public static void Reset(){
+		planesNum = 0;
+	}
+	
+	//找到最近的飞机
+	public static GameObject GetNearestPlane(){
+		float tempD = 0;
+		float tempAll = 0;
+		int i = 0;
+		// Slot 0 is skipped in the search and returned when no other plane is nearer.
+		for(int j = 1 ; j < planesNum ; j++){
+			if(planes[j]!= false){
+				tempD = Vector2.Distance(new Vector2(planes[j].transform.position.x,planes[j].transform.position.z),new Vector2(PlaneMaster.Player.transform.position.x,PlaneMaster.Player.transform.position.z));
+				// The first live distance seeds the minimum; a distance of exactly 0 resets the
+				// seed.
+				if(tempAll == 0) tempAll = tempD;
+				if(tempD < tempAll){
+					i = j;
+					tempAll = tempD;
+				}
+			}
+		}
+		if(i < 0) i = 0;
+		return planes[i];
+	}
+}
