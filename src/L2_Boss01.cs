@@ -171,8 +171,8 @@ public class L2_Boss01 : MonoBehaviour
         for (int i = 0; i < BrokenObj.Length; i++)
         {
             BrokenObj[i].renderer.material = brokenMat;
-            BossTextrueMove bossTextrue=BrokenObj[i].transform.GetComponent<BossTextrueMove>();
-            // Each BrokenObj must carry a BossTextrueMove component; if it is missing, the lookup
+            ChangeTextrue bossTextrue=BrokenObj[i].transform.GetComponent<ChangeTextrue>();
+            // Each BrokenObj must carry a ChangeTextrue component; if it is missing, the lookup
             // returns null and this line throws.
             bossTextrue.enabled=true;
             bossTextrue.StartAnima=true;

@@ -67,6 +67,7 @@ public class NGUIManager : MonoBehaviour
     void Awake()
     {
         self = this;
+        PaymentSDK.getInstance.initPaymentSDK();
         if(Master.GameVersion != 4)
         {
              // Community services are not started for game version 4, so code reached in that
@@ -117,7 +118,7 @@ public class NGUIManager : MonoBehaviour
     {
         Master.gameState = GameState.Pause;
         // Remembers the current state so HideQualitySetting can restore it.
-        UIManager.PreUIStated = UIManager.UIStated;
+        PreUIState = UIManager.UIStated;
         UIManager.UIStated = UIState.QualitySetting;
         ShowPanel(this.QualitySettingUI);
     }
@@ -130,7 +131,7 @@ public class NGUIManager : MonoBehaviour
     }
     public void HideQualitySetting()
     {
-        UIManager.UIStated = UIManager.PreUIStated;
+        UIManager.UIStated = PreUIState;
         // Always resumes as Running, whatever the game state was before the dialog opened.
         Master.gameState = GameState.Running;
         HidePanel(this.QualitySettingUI);

@@ -1,0 +1,257 @@
+// Stand-in for the Android device: the community SDK com.joymeng.gamecenter.sdk.offline.api.SingleAPI, the
+// game's server (sign-in, scores, ranks, activities, lottery). A plain stand-in, not a rebuild: it keeps
+// what the game sends, in memory, and answers in the JSON shapes the game's parsers read. Callbacks go to
+// the receiver object through UnityPlayer.UnitySendMessage one engine frame later (as a network reply
+// would come); URLs it hands out point at CommunityServer on 127.0.0.1.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using com.unity3d.player;
+using UnityEngine;
+
+namespace com.joymeng.gamecenter.sdk.offline.api
+{
+	public sealed class CommittedScore
+	{
+		public int Score, Boss, Plane, Type;
+		public string Uuid, Singing;
+	}
+
+	public static class SingleAPI
+	{
+		// The GameObject that holds the game's JavaInterface, which every callback is sent to.
+		public const string Receiver = "JavaInterface";
+		public const int Uid = 10001;
+		public const string Nickname = "游客10001";
+
+		internal static readonly object sync = new object();
+		static readonly List<CommittedScore> scores = new List<CommittedScore>();
+		static readonly List<int> actions = new List<int>();
+		static readonly List<string> consumes = new List<string>();
+		static readonly List<string> calls = new List<string>();
+		static string lastCommit;
+		static int avatarVersion;
+
+		// What the game sent: committed scores, sendLog action codes, commitConsumeScore reports, and
+		// every call as "name(arg, ...)". Copies, safe to read at any time.
+		public static IReadOnlyList<CommittedScore> Scores { get { lock (sync) return scores.ToArray(); } }
+		public static IReadOnlyList<int> Actions { get { lock (sync) return actions.ToArray(); } }
+		public static IReadOnlyList<string> Consumes { get { lock (sync) return consumes.ToArray(); } }
+		public static IReadOnlyList<string> Calls { get { lock (sync) return calls.ToArray(); } }
+		// The player's team on the server (getUserInfo's tearmId); 0 = in no team. A test may set it.
+		public static int TeamId;
+
+		// Test-only: forgets everything kept (the HTTP listener stays up).
+		public static void ResetForTest()
+		{
+			lock (sync) { scores.Clear(); actions.Clear(); consumes.Clear(); calls.Clear(); lastCommit = null; avatarVersion = 0; }
+			TeamId = 0;
+		}
+
+		// ---- calls that only start something or open a native page: recorded, one log line ----
+		public static void initAPI(AndroidJavaObject activity, int appId, int gameId, int mode) { Record("initAPI", appId, gameId, mode); }
+		public static void quickReg() { Page("quickReg"); }
+		public static void enterCommunity() { Page("enterCommunity"); }
+		public static void viewScoreDetail() { Page("viewScoreDetail"); }
+		public static void showPlaneActivityPage() { Page("showPlaneActivityPage"); }
+		public static void showMoreGame() { Page("showMoreGame"); }
+		public static void showAwardPage(int type) { Page("showAwardPage", type); }
+		public static void showSharePage(int score) { Page("showSharePage", score); }
+		public static void downloadGamebox() { Page("downloadGamebox"); }
+		public static void showMyTeam() { Page("showMyTeam"); }
+		public static void showTeamDetail(int warId) { Page("showTeamDetail", warId); }
+		public static void showGetAwardPage() { Page("showGetAwardPage"); }
+		public static void showAwardDetailPage(int type) { Page("showAwardDetailPage", type); }
+		public static void showHalfAdDialog() { Page("showHalfAdDialog"); }
+		public static void hideHalfDialog() { Page("hideHalfDialog"); }
+		public static string ShowAward() { Page("ShowAward"); return null; }
+		public static string ShowShare() { Page("ShowShare"); return Json(new { status = 1 }); }
+
+		public static void sendLog(int type) { Record("sendLog", type); lock (sync) actions.Add(type); }
+		public static void commitConsumeScore(string info) { Record("commitConsumeScore", info); lock (sync) consumes.Add(info); }
+
+		// ---- plain return values ----
+		public static bool isInstallGamebox() { Record("isInstallGamebox"); return false; }
+		public static int getUpdateInfoFlag() { Record("getUpdateInfoFlag"); return 0; }
+		// 1 once a score was committed (and answered), 0 before.
+		public static int getCommitResult() { Record("getCommitResult"); lock (sync) return lastCommit != null ? 1 : 0; }
+		public static string getRankUrl() { Record("getRankUrl"); return CommunityServer.Url("rank"); }
+		public static string getCommitUrl() { Record("getCommitUrl"); return CommunityServer.Url("commit"); }
+		public static string getInitLotteryURL() { Record("getInitLotteryURL"); return CommunityServer.Url("lottery/init"); }
+		public static string getLotteryURL() { Record("getLotteryURL"); return CommunityServer.Url("lottery/draw"); }
+
+		public static string getCurrentAccountJson()
+		{
+			Record("getCurrentAccountJson");
+			int v;
+			lock (sync) v = avatarVersion;
+			return Json(new { uid = Uid, nickname = Nickname, avatar = CommunityServer.Url("img/avatar.png?v=" + v) });
+		}
+
+		// ---- calls answered through a callback ----
+		public static void commitScore(int score, string uuid, string singing, int boss, int plane, int type)
+		{
+			Record("commitScore", score, uuid, singing, boss, plane, type);
+			string reply;
+			lock (sync)
+			{
+				scores.Add(new CommittedScore { Score = score, Uuid = uuid, Singing = singing, Boss = boss, Plane = plane, Type = type });
+				int rank = 1;
+				for (int i = 0; i < scores.Count - 1; i++) if (scores[i].Score >= score) rank++;
+				reply = Json(new
+				{
+					status = 1,
+					data = new
+					{
+						msg = new[] { "积分上传成功!\n本次积分:" + score + " 当前排名:第" + rank + "名" },
+						url = (string)null,
+						myrank = new { rank = rank, score = score, uid = Uid, name = Nickname },
+					},
+				});
+				lastCommit = reply;
+			}
+			Answer("commitScoreCallback", reply);
+		}
+
+		public static string getRankData(int type, int limit, string callback)
+		{
+			Record("getRankData", type, limit, callback);
+			Answer(callback, Json(new { status = 1, data = RankData(type, limit) }));
+			return null;
+		}
+
+		public static string getPlanData(string callback)
+		{
+			Record("getPlanData", callback);
+			Answer(callback, Json(new { status = 1, data = Rooms() }));
+			return null;
+		}
+
+		public static string getUserInfo(string callback)
+		{
+			Record("getUserInfo", callback);
+			Answer(callback, Json(new { status = 1, data = new { tearmId = TeamId, uid = Uid, nickname = Nickname } }));
+			return null;
+		}
+
+		// The native rank page opened; its callback reads status (-1 = network failure).
+		public static void showWarRankPage(int type, string callbackName)
+		{
+			Page("showWarRankPage", type, callbackName);
+			Answer(callbackName, Json(new { status = 1 }));
+		}
+
+		// The native item page opened (param is {"money","level"}); its callback reads status. Starting the
+		// challenge from that page is the player's StartChallenge message, not sent here.
+		public static void showItemDetailPage(string param, string callbackName)
+		{
+			Page("showItemDetailPage", param, callbackName);
+			Answer(callbackName, Json(new { status = 1 }));
+		}
+
+		// The native avatar page: the new avatar gets a new URL, then the game is told to re-read the account.
+		public static void uploadAvatarFromWeb()
+		{
+			Page("uploadAvatarFromWeb");
+			lock (sync) avatarVersion++;
+			Answer("EditUserInfoCallback", "");
+		}
+
+		// ---- answers ----
+		// Type 4 is the team rank, any other type the player rank over the scores kept (best first).
+		internal static object RankData(int type, int limit)
+		{
+			var (rank, myrank) = Ranks(type, limit);
+			return new { rank = rank, myrank = myrank, starttime = WeekElapsed(), endtime = Week };
+		}
+		internal static (object[] rank, object myrank) Ranks(int type, int limit)
+		{
+			if (type == 4)
+			{
+				int n = Math.Max(0, Math.Min(limit, Teams.Length));
+				object[] teams = new object[n];
+				object mine = new { };
+				for (int i = 0; i < n; i++)
+				{
+					var (id, name, score) = Teams[i];
+					teams[i] = new { ranking = i + 1, uid = id, nickname = name, score = score, pigUrl = AwardIcon(i + 1) };
+					if (id == TeamId) mine = new { rank = i + 1, score = score, uid = id, name = name };
+				}
+				return (teams, mine);
+			}
+			List<int> sorted;
+			lock (sync) sorted = scores.ConvertAll(s => s.Score);
+			sorted.Sort((a, b) => b.CompareTo(a));
+			object[] rank = new object[Math.Max(0, Math.Min(limit, sorted.Count))];
+			for (int i = 0; i < rank.Length; i++) rank[i] = new { ranking = i + 1, uid = Uid, nickname = Nickname, score = sorted[i], pigUrl = AwardIcon(i + 1) };
+			object myrank = sorted.Count > 0 ? new { rank = 1, score = sorted[0], uid = Uid, name = Nickname } : new { };
+			return (rank, myrank);
+		}
+
+		internal static string LastCommit() { lock (sync) return lastCommit; }
+
+		static readonly (int id, string name, int score)[] Teams = { (1, "雷霆战团", 52000), (2, "苍穹之翼", 31000), (3, "蓝天卫士", 0) };
+
+		// id, type (1 endless, 5 team), entry fee, level needed, open flag, text.
+		static readonly (int id, int type, int money, int level, int open, string content)[] RoomList =
+		{
+			(1, 1, 100, 0, 1, "无尽挑战 报名费100金币"),
+			(2, 2, 200, 3, 1, "限时挑战 报名费200金币 需完成关卡3"),
+			(3, 5, 300, 5, 1, "战团争霸 报名费300金币 需完成关卡5"),
+			(4, 2, 500, 10, 0, "王者挑战 敬请期待"),
+		};
+
+		static object[] Rooms()
+		{
+			object[] list = new object[RoomList.Length];
+			for (int i = 0; i < RoomList.Length; i++)
+			{
+				var r = RoomList[i];
+				int best = 0;
+				lock (sync) foreach (CommittedScore s in scores) if (s.Type == r.id && s.Score > best) best = s.Score;
+				list[i] = new { id = r.id, type = r.type, money = r.money, level = r.level, open = r.open, image = CommunityServer.Url("img/room" + r.id + ".png"), content = r.content, score = best };
+			}
+			return list;
+		}
+
+		static string AwardIcon(int ranking) { return ranking <= 3 ? CommunityServer.Url("img/award" + ranking + ".png") : null; }
+
+		// The prize payout countdown: seconds since this week began (Monday 00:00 UTC) and the week's length.
+		const int Week = 7 * 24 * 3600;
+		static int WeekElapsed()
+		{
+			DateTime now = DateTime.UtcNow;
+			int days = ((int)now.DayOfWeek + 6) % 7;
+			return Math.Max(1, (int)(now - now.Date.AddDays(-days)).TotalSeconds);
+		}
+
+		// Sent one engine frame later, by a coroutine on the receiver; at once if there is no receiver.
+		static void Answer(string method, string json)
+		{
+			if (string.IsNullOrEmpty(method)) return;
+			GameObject go = GameObject.Find(Receiver);
+			MonoBehaviour mb = go == null ? null : go.GetComponent<MonoBehaviour>();
+			if (mb == null || mb.StartCoroutine(Later(method, json)) == null) UnityPlayer.UnitySendMessage(Receiver, method, json);
+		}
+		static IEnumerator Later(string method, string json)
+		{
+			yield return null;
+			UnityPlayer.UnitySendMessage(Receiver, method, json);
+		}
+
+		static readonly JsonSerializerOptions options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+		internal static string Json(object value) { return JsonSerializer.Serialize(value, options); }
+
+		static void Record(string name, params object[] args)
+		{
+			lock (sync) calls.Add(name + "(" + string.Join(", ", Array.ConvertAll(args, a => a == null ? "null" : a.ToString())) + ")");
+		}
+		static void Page(string name, params object[] args)
+		{
+			Record(name, args);
+			Debug.Log("SingleAPI: " + name + (args.Length > 0 ? " " + string.Join(" ", args) : ""));
+		}
+	}
+}
