@@ -7,7 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from an empty engine and an empty PlayerPrefs folder.
+/// Each test starts from an empty engine, an empty PlayerPrefs folder and the game's statics as a
+/// fresh process has them.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -19,6 +20,42 @@ public abstract class GameTest : IDisposable
 		Engine.Log = s => { };
 		Engine.Clear();
 		Engine.Seed(1);
+		Master.gameState = GameState.Ready;
+		Master.GameVersion = 9;
+		UIManager.UIStated = UIState.MainMenu;
+		UIManager.levelEnemyNum = UIManager.destroyEnemyNum = 0;
+		NGUIManager.startInfinity = false;
+		NGUIManager.PreUIState = UIState.MainMenu;
+		PlaneMaster.isInfinity = PlaneMaster.isInActivity = false;
+		PlaneMaster.planeState = PlaneState.PlaneNull;
+		PlaneMaster.Index = 0;
+		PlaneSkill.coolDown = 0;
+		ChooseLevelPanel.curLevel = 1;
+		com.aldenia.PaymentSdkV2.PaymentJoy.ResetForTest();
+		com.joymeng.gamecenter.sdk.offline.api.SingleAPI.ResetForTest();
+	}
+
+	/// <summary>
+	/// Starts the game as the example does and runs its first second.
+	/// </summary>
+	protected void StartGame()
+	{
+		Scene.Start();
+		Engine.Run(1f, Program.Frame);
+	}
+
+	/// <summary>
+	/// Types the lines into the example's prompt.
+	/// </summary>
+	protected void Type(params string[] lines)
+	{
+		foreach (string line in lines)
+			Assert.Null(Program.Do(line));
+	}
+
+	protected static bool Shown(GameObject panel)
+	{
+		return panel.active;
 	}
 
 	public void Dispose()

@@ -4,6 +4,7 @@
 //   Engine.Run(float seconds, float frame=0.05f) runs Step(frame) until that much host time has passed
 //   Engine.BuildScene(Action build)            runs build with Awake/OnEnable held back, then Awake all, then OnEnable all
 //   Engine.Fill(Component c)                   fills c's null public fields as a loaded scene would (children, placeholders, "")
+//   Engine.Asset<T>(string name)              a blank placeholder asset (texture, clip, material...) with that name
 //   Engine.Prefab(string name)                 a new asset GameObject (no messages, not found, never destroyed; Instantiate it)
 //   Engine.Clear()                             destroys every scene object at once, resets time, input, loads, timers, Errors, prefs cache
 //   Engine.LoadScene                           Action<int, string> hook: builds the scene (index, name) that the game loads
@@ -125,15 +126,15 @@ namespace UnityEngine
 				{
 					if (!t.IsAbstract && t != typeof(Behaviour) && t != typeof(MonoBehaviour)) f.SetValue(c, Child(c, f.Name).AddComponent(t));
 				}
-				else if (typeof(Object).IsAssignableFrom(t) && t != typeof(Object) && !t.IsAbstract)
-				{
-					Object a;
-					try { a = (Object)Activator.CreateInstance(t, true); }
-					catch (MissingMethodException) { continue; }
-					a.objName = f.Name;
-					f.SetValue(c, a);
-				}
+				else if (typeof(Object).IsAssignableFrom(t) && t != typeof(Object) && !t.IsAbstract) f.SetValue(c, Asset(t, f.Name));
 			}
+		}
+		public static T Asset<T>(string name) where T : Object { return (T)Asset(typeof(T), name); }
+		static Object Asset(Type t, string name)
+		{
+			Object a = (Object)Activator.CreateInstance(t, true);
+			a.objName = name;
+			return a;
 		}
 		static GameObject Child(Component c, string name)
 		{

@@ -1,0 +1,384 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The host's part that Unity plays: the scenes as the scene files would hold them (objects, their
+/// components, the fields the inspector fills, the named children the scripts look up). It holds
+/// no rule of the game; every answer comes from the game's own classes.
+/// </summary>
+public static class Scene
+{
+	/// <summary>
+	/// The build's scenes by index, as LoadinglevelUI names them, and the empty scene last.
+	/// </summary>
+	public static readonly string[] SceneNames = {"LevelManager","Level01_01","Level02_01","Level02_02","Level02_03",
+		"Level03_01","Level03_02","Level03_03","Level04_01","Level04_02","Level04_03","Level05_01","Level05_02","Level05_03",
+		"Level06_01","Level06_02","Level06_03","InfinitLevel","LevelNull"};
+
+	public static GameObject Manager;
+	public static NGUIManager UI;
+
+	/// <summary>
+	/// Loads the first scene, as the player starts the game.
+	/// </summary>
+	public static void Start()
+	{
+		Engine.SceneNames = SceneNames;
+		Engine.LoadScene = LoadScene;
+		Engine.BuildScene(BuildFirstScene);
+	}
+
+	// ---- building blocks ----
+
+	public static GameObject Obj(string name, GameObject parent, string tag = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null)
+			go.transform.parent = parent.transform;
+		if (tag != null)
+			go.tag = tag;
+		return go;
+	}
+
+	/// <summary>
+	/// The object at path under root, made as needed, with every object of the path drawn.
+	/// </summary>
+	public static GameObject Path(GameObject root, string path)
+	{
+		GameObject go = root;
+		foreach (string name in path.Split('/'))
+		{
+			Transform child = go.transform.FindChild(name);
+			go = child != null ? child.gameObject : Obj(name, go);
+			Dress(go);
+		}
+		return go;
+	}
+
+	/// <summary>
+	/// Adds a component with its inspector fields filled as a scene fills them.
+	/// </summary>
+	public static T Add<T>(GameObject go) where T : Component
+	{
+		T c = go.AddComponent<T>();
+		Engine.Fill(c);
+		return c;
+	}
+
+	public static Component Add(GameObject go, Type type)
+	{
+		Component c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
+		Engine.Fill(c);
+		return c;
+	}
+
+	public static T Add<T>(GameObject parent, string path) where T : Component
+	{
+		return Add<T>(Path(parent, path));
+	}
+
+	/// <summary>
+	/// n children named prefix+first.. each with a T.
+	/// </summary>
+	public static T[] Children<T>(GameObject parent, string prefix, int n, int first = 0) where T : Component
+	{
+		T[] list = new T[n];
+		for (int i = 0; i < n; i++)
+		{
+			GameObject go = Path(parent, prefix + (i + first));
+			list[i] = typeof(T) == typeof(Transform) ? (T)(Component)go.transform : Add<T>(go);
+		}
+		return list;
+	}
+
+	public static T[] Assets<T>(string prefix, int n) where T : UnityEngine.Object
+	{
+		T[] list = new T[n];
+		for (int i = 0; i < n; i++)
+			list[i] = Engine.Asset<T>(prefix + i);
+		return list;
+	}
+
+	/// <summary>
+	/// Every object of the tree is drawn: it gets a renderer where it has none.
+	/// </summary>
+	public static void Dress(GameObject go)
+	{
+		if (go.GetComponent<Renderer>() == null)
+			go.AddComponent<MeshRenderer>();
+		for (int i = 0; i < go.transform.childCount; i++)
+			Dress(go.transform.GetChild(i).gameObject);
+	}
+
+	/// <summary>
+	/// A prefab (an asset) carrying the components, filled and drawn.
+	/// </summary>
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject go = Engine.Prefab(name);
+		foreach (Type t in components)
+			Add(go, t);
+		Dress(go);
+		return go;
+	}
+
+	public static Collider Box(GameObject go, Vector3 size)
+	{
+		Collider c = go.GetComponent<Collider>() ?? go.AddComponent<Collider>();
+		c.size = size;
+		return c;
+	}
+
+	// ---- the first scene: the objects that live through the whole game ----
+
+	static void BuildFirstScene()
+	{
+		Manager = Obj("Manager", null, "Manager");
+		Master master = Add<Master>(Manager);
+		master.p = new GameObject[4];
+		for (int i = 0; i < master.p.Length; i++)
+			master.p[i] = PlayerPlane("Plane" + i);
+		master.exploed1 = Prefab("Explode", typeof(ParticleEmitter));
+		master.exploedSound1 = Prefab("ExplodeSound", typeof(AudioSource), typeof(SoundEffect));
+		master.miss = Prefab("Miss", typeof(ParticleEmitter));
+		Add<PlaneMaster>(Manager);
+		Add<UIManager>(Manager);
+		SoundBackground sound = Manager.AddComponent<SoundBackground>();
+		sound.bgMain = Engine.Asset<AudioClip>("bgMain");
+		sound.bgBoss = Engine.Asset<AudioClip>("bgBoss");
+		sound.bgLevel = Assets<AudioClip>("bgLevel", 3);
+		sound.audioSource = Manager.AddComponent<AudioSource>();
+		Add<PaymentManager>(Manager);
+		BulletMaster bullets = Manager.AddComponent<BulletMaster>();
+		bullets.lineBullet = Prefab("LineBullet", typeof(LineBullet));
+		Path(bullets.lineBullet, "bullet");
+		bullets.LightBullet = Prefab("LightBullet", typeof(IBullet));
+		bullets.GuideBullet = Prefab("GuideBullet", typeof(Guided), typeof(Collider));
+		bullets.AmmoPref = Prefab("Ammo");
+		bullets._Laser1 = Prefab("Laser", typeof(LineRenderer), typeof(LaserContral));
+		bullets._Laser1.GetComponent<LaserContral>().LaserNode = Prefab("LaserNode");
+		bullets.lineTex = Assets<Texture>("lineTex", 6);
+		bullets.sectorTex = Assets<Texture>("sectorTex", 6);
+		AwardMaster awards = Manager.AddComponent<AwardMaster>();
+		awards.GoldCoin = Prefab("GoldCoin", typeof(Collider));
+		awards.SilverCoin = Prefab("SilverCoin", typeof(Collider));
+		awards.SkillFission = Prefab("SkillFission", typeof(Collider));
+		awards.SkillMissile = Prefab("SkillMissile", typeof(Collider));
+		awards.SkillHealing = Prefab("SkillHealing", typeof(Collider));
+		awards.SkillShield = Prefab("SkillShield", typeof(Collider));
+		awards.Ammo = bullets.AmmoPref;
+		awards.Score = Prefab("Score", typeof(PropGUIGoldNum));
+		Add<LotteryManager>(Manager);
+		Language language = Add<Language>(Manager);
+		language.managerCN.active = false;
+		language.managerEN.active = false;
+		FontManager font = Add<FontManager>(language.managerCN);
+		font.prefabTextMesh = Prefab("TextMesh", typeof(TextMesh));
+		Add<FontManager>(language.managerEN).prefabTextMesh = font.prefabTextMesh;
+		Dress(Manager);
+
+		Add<JavaInterface>(Obj("JavaInterface", null));
+
+		GameObject camera = Obj("Main Camera", null, "MainCamera");
+		camera.AddComponent<Camera>();
+
+		GameObject root = Obj("NGUIManager", null);
+		UI = root.AddComponent<NGUIManager>();
+		BuildPanels(root);
+		Dress(root);
+		foreach (GameObject panel in Panels())
+			panel.active = false;
+	}
+
+	/// <summary>
+	/// The player's plane: flight, skills, the hit flash and its hit box.
+	/// </summary>
+	static GameObject PlayerPlane(string name)
+	{
+		GameObject plane = Prefab(name, typeof(PlaneCtrl), typeof(PlaneSkill), typeof(MaterialFlash));
+		plane.tag = "Player";
+		Box(plane, new Vector3(6, 6, 6));
+		PlaneCtrl ctrl = plane.GetComponent<PlaneCtrl>();
+		ctrl.explodeParticle = Prefab("PlaneExplode", typeof(ParticleEmitter));
+		plane.GetComponent<MaterialFlash>().body = new Transform[] { ctrl.body.transform };
+		plane.GetComponent<PlaneSkill>().shieldEffect.active = false;
+		return plane;
+	}
+
+	/// <summary>
+	/// The panels of NGUIManager, each with the component its screen runs on.
+	/// </summary>
+	public static IEnumerable<GameObject> Panels()
+	{
+		foreach (System.Reflection.FieldInfo f in typeof(NGUIManager).GetFields())
+			if (f.FieldType == typeof(GameObject) && f.GetValue(UI) is GameObject go)
+				yield return go;
+	}
+
+	static GameObject Panel(string name, GameObject root, params Type[] components)
+	{
+		GameObject panel = Obj(name, root);
+		foreach (Type t in components)
+			Add(panel, t);
+		typeof(NGUIManager).GetField(name).SetValue(UI, panel);
+		return panel;
+	}
+
+	static void BuildPanels(GameObject root)
+	{
+		GameObject p = Panel("ChooseLevelUI", root, typeof(ChooseLevelPanel));
+		GameObject grid = p.GetComponent<ChooseLevelPanel>().levelsGrid;
+		for (int i = 0; i <= 16; i++)
+		{
+			Path(grid, "level" + i);
+			if (i > 0)
+			{
+				Path(grid, "level" + i + "/lock");
+				for (int s = 1; s <= 5; s++)
+					Path(grid, "level" + i + "/Stars/star" + s);
+			}
+		}
+		Add<DragChooseLevel>(p, "Drag");
+
+		p = Panel("ChoosePlaneUI", root, typeof(ChoosePlanePanel));
+		ChoosePlanePanel planes = p.GetComponent<ChoosePlanePanel>();
+		planes.ItemNum = Children<UILabel>(p, "ItemNum", 4);
+		planes.planeGrid._locks = Children<UISprite>(planes.planeGrid.gameObject, "lock", 4);
+		Add<UISprite>(planes.nextBtn.gameObject, "Background");
+		Add<UISprite>(planes.preBtn.gameObject, "Background");
+		Add<DragChoosePlane>(p, "Drag");
+
+		p = Panel("GameRunUI", root, typeof(GameRunPanel));
+		GameRunPanel run = p.GetComponent<GameRunPanel>();
+		foreach (UIButton b in new UIButton[] { run.skillElectronicBtn, run.SkillFissionBtn, run.SkillSelfHealingBtn, run.SkillShieldBtn })
+			b.gameObject.AddComponent<Animation>();
+		run.skillSoundEffect = new GameObject[5];
+		for (int i = 0; i < run.skillSoundEffect.Length; i++)
+			run.skillSoundEffect[i] = Prefab("SkillSound" + i, typeof(AudioSource), typeof(SkillSoundEffect));
+		run.hpTexture = Assets<Texture>("hp", 3);
+		run.rollMsg.AddComponent<TweenPosition>();
+
+		p = Panel("ShopUI", root, typeof(ShopUI));
+		ShopUI shop = p.GetComponent<ShopUI>();
+		for (int i = 1; i <= 4; i++)
+			Children<UISprite>(Path(shop.skillGrid, "item" + i), "node", 5, 1);
+		for (int i = 1; i <= 3; i++)
+			Children<UISprite>(Path(shop.attributeGrid, "item" + i), "node", 5, 1);
+
+		p = Panel("LeaderBoardUI", root, typeof(LeaderBoardUI));
+		p.GetComponent<LeaderBoardUI>().scoreLabels = Children<UILabel>(p, "score", 9);
+
+		Panel("MainMenuUI", root, typeof(MainMenuUI));
+		Panel("ConfirmNewUI", root, typeof(DialogAction));
+		Panel("LoadingLevelUI", root, typeof(LoadinglevelUI));
+		Panel("GamePauseUI", root, typeof(ComfirmMainMenu));
+		p = Panel("GameExitUI", root, typeof(ExitGameUI));
+		p.GetComponent<ExitGameUI>().activityImg.AddComponent<TextureManager>();
+
+		p = Panel("LevelCompleteUI", root, typeof(LevelCompleteUI));
+		LevelCompleteUI complete = p.GetComponent<LevelCompleteUI>();
+		complete.starts = Children<UISprite>(p, "star", 5);
+		complete.awardNum = Children<UILabel>(p, "awardNum", 5);
+
+		Panel("MissionFailedUI", root, typeof(MissionFailedUI));
+		Panel("NewMissionFailedUI", root, typeof(NewMissionFailedUI));
+		Panel("BuyPlaneLifeUI", root, typeof(BuyPlaneLife));
+		Panel("RechargeUI", root);
+		Panel("BuySkillUI", root, typeof(BuySkill));
+		Panel("BuyLevelUI", root, typeof(BuyLevel));
+		Panel("UploadScoreUI", root, typeof(UploadScoreUI));
+		Panel("HelpUI", root);
+
+		p = Panel("InfinityLevelUI", root, typeof(InfinityLevel));
+		InfinityLevel infinity = p.GetComponent<InfinityLevel>();
+		infinity.itemGrid = Path(p, "Rank/Grid").transform;
+		LeaderboardRows(infinity.itemGrid.gameObject, 30);
+		infinity.TDName = Add<TextMesh>(p, "TDName");
+
+		Panel("ActiveGameUI", root);
+		p = Panel("UploadResultUI", root, typeof(UploadScoreResult));
+		for (int i = 1; i <= 4; i++)
+			Path(p.GetComponent<UploadScoreResult>().awardList.gameObject, "item" + i);
+		Panel("UploadActivityScoreResultUI", root, typeof(UploadActivityScoreResult));
+		Panel("NoticeUI", root);
+		Panel("BoxPromotUI", root, typeof(BoxPromotUI));
+		Panel("ConfirmMainMenu", root, typeof(ComfirmMainMenu));
+		Panel("AboutUI", root, typeof(AboutUI));
+
+		p = Panel("LotteryUI", root, typeof(AudioSource), typeof(Shakeshake));
+		Shakeshake shake = p.GetComponent<Shakeshake>();
+		shake.awardPlane.AddComponent<Animation>();
+		for (int i = 0; i < 8; i++)
+			Path(shake.awardList, "item" + i);
+
+		Panel("ComfirmLevelMode", root);
+		p = Panel("ConfirmReviveUI", root, typeof(ConfirmRevive));
+		p.GetComponent<ConfirmRevive>().awardIcon = Assets<Texture2D>("awardIcon", 3);
+		p.GetComponent<ConfirmRevive>().awardBoard.AddComponent<TextureManager>();
+		Panel("ComfirmDowloadJoyUI", root, typeof(ComfirmDowloadJoy));
+		Panel("SingleDialogUI", root, typeof(SingleDialog));
+		Panel("NetConnetingUI", root, typeof(NetConneting));
+		Panel("ChargeCoinUI", root, typeof(ChargeCoinUI));
+		Panel("PayActiveGameUI", root);
+		Panel("NewActiveGameUI", root, typeof(NewActiveGameUI));
+		Panel("NewConfirmReviveUI", root, typeof(NewConfirmRevive));
+		Panel("JoinActivityUI", root, typeof(JoinActivity));
+
+		p = Panel("ActivityRoomsUI", root, typeof(ActivityRooms));
+		ActivityRooms rooms = p.GetComponent<ActivityRooms>();
+		rooms.ActivityRoom = Prefab("ActivityRoom", typeof(ActivityRoomInfo), typeof(ActivityRoom));
+		Path(rooms.ActivityRoom, "Content").AddComponent<UILabel>();
+		Path(rooms.ActivityRoom, "Background").AddComponent<UISlicedSprite>();
+		Path(rooms.ActivityRoom, "Icon");
+		rooms.Rooms = new GameObject[0];
+		rooms.defaultTexs = Assets<Texture2D>("room", 4);
+		rooms.RoomsInfo = new ActivityRoomInfo[0];
+
+		p = Panel("TeamLeadboardUI", root, typeof(TeamLeaderboard));
+		TeamLeaderboard team = p.GetComponent<TeamLeaderboard>();
+		team.itemGrid = Path(p, "Rank/Grid").transform;
+		LeaderboardRows(team.itemGrid.gameObject, 10);
+		for (int i = 1; i <= 10; i++)
+			Add<UILabel>(team.itemGrid.gameObject, "Item" + i + "/Tip");
+		team.TDName = infinity.TDName;
+
+		Panel("QualitySettingUI", root, typeof(QualitySetting));
+		Panel("GotoLevelModeUI", root, typeof(GotoLevelMode));
+	}
+
+	static void LeaderboardRows(GameObject grid, int n)
+	{
+		for (int i = 1; i <= n; i++)
+		{
+			Add<UILabel>(grid, "Item" + i + "/Score");
+			Add<UILabel>(grid, "Item" + i + "/Rank");
+			Path(grid, "Item" + i + "/Award");
+		}
+	}
+
+	// ---- the level scenes ----
+
+	static void LoadScene(int index, string name)
+	{
+		if (index >= 1 && index <= 17)
+			BuildLevel(index);
+	}
+
+	/// <summary>
+	/// The objects every level holds: the camera rig "Control" with its camera and the trigger
+	/// that wakes what comes into view.
+	/// </summary>
+	static void BuildLevel(int index)
+	{
+		GameObject control = Obj("Control", null, "Control");
+		control.transform.position = new Vector3(0, 100, 0);
+		Add<Control>(control);
+		GameObject camera = Obj("Main Camera", control, "MainCamera");
+		camera.transform.localRotation = Quaternion.Euler(90, 0, 0);
+		camera.AddComponent<Camera>();
+		GameObject trigger = Obj("Trigger", control, "Trigger");
+		trigger.transform.localPosition = new Vector3(0, -100, 70);
+		Box(trigger, new Vector3(120, 300, 20));
+	}
+}
