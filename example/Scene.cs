@@ -7,7 +7,7 @@ using UnityEngine;
 /// components, the fields the inspector fills, the named children the scripts look up). It holds
 /// no rule of the game; every answer comes from the game's own classes.
 /// </summary>
-public static class Scene
+public static partial class Scene
 {
 	/// <summary>
 	/// The build's scenes by index, as LoadinglevelUI names them, and the empty scene last.
@@ -35,7 +35,11 @@ public static class Scene
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null)
+		{
 			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
+			go.transform.localRotation = Quaternion.identity;
+		}
 		if (tag != null)
 			go.tag = tag;
 		return go;
@@ -355,30 +359,5 @@ public static class Scene
 			Add<UILabel>(grid, "Item" + i + "/Rank");
 			Path(grid, "Item" + i + "/Award");
 		}
-	}
-
-	// ---- the level scenes ----
-
-	static void LoadScene(int index, string name)
-	{
-		if (index >= 1 && index <= 17)
-			BuildLevel(index);
-	}
-
-	/// <summary>
-	/// The objects every level holds: the camera rig "Control" with its camera and the trigger
-	/// that wakes what comes into view.
-	/// </summary>
-	static void BuildLevel(int index)
-	{
-		GameObject control = Obj("Control", null, "Control");
-		control.transform.position = new Vector3(0, 100, 0);
-		Add<Control>(control);
-		GameObject camera = Obj("Main Camera", control, "MainCamera");
-		camera.transform.localRotation = Quaternion.Euler(90, 0, 0);
-		camera.AddComponent<Camera>();
-		GameObject trigger = Obj("Trigger", control, "Trigger");
-		trigger.transform.localPosition = new Vector3(0, -100, 70);
-		Box(trigger, new Vector3(120, 300, 20));
 	}
 }

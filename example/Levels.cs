@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The level scenes: what each level's scene file holds.
+/// </summary>
+public static partial class Scene
+{
+	static void LoadScene(int index, string name)
+	{
+		if (index >= 1 && index <= 17)
+			BuildLevel(index);
+	}
+
+	/// <summary>
+	/// The objects every level holds: the camera rig "Control" with its camera and the trigger
+	/// that wakes what comes into view.
+	/// </summary>
+	static void BuildLevel(int index)
+	{
+		GameObject control = Obj("Control", null, "Control");
+		control.transform.position = new Vector3(0, 100, 0);
+		Add<Control>(control);
+		GameObject camera = Obj("Main Camera", control, "MainCamera");
+		camera.transform.localRotation = Quaternion.Euler(90, 0, 0);
+		camera.AddComponent<Camera>();
+		GameObject trigger = Obj("Trigger", control, "Trigger");
+		trigger.transform.localPosition = new Vector3(0, -100, 70);
+		Box(trigger, new Vector3(120, 300, 20));
+	}
+}
