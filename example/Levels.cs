@@ -8,14 +8,28 @@ public static partial class Scene
 	static void LoadScene(int index, string name)
 	{
 		if (index >= 1 && index <= 17)
-			BuildLevel(index);
+		{
+			GameObject control = BuildLevel(index);
+			PlaceEnemies(index, control);
+			PlaceBoss(index, control);
+		}
 	}
+
+	/// <summary>
+	/// The level's spawners and enemies (example/Enemies.cs).
+	/// </summary>
+	static partial void PlaceEnemies(int index, GameObject control);
+
+	/// <summary>
+	/// The level's boss (example/Bosses.cs).
+	/// </summary>
+	static partial void PlaceBoss(int index, GameObject control);
 
 	/// <summary>
 	/// The objects every level holds: the camera rig "Control" with its camera and the trigger
 	/// that wakes what comes into view.
 	/// </summary>
-	static void BuildLevel(int index)
+	static GameObject BuildLevel(int index)
 	{
 		GameObject control = Obj("Control", null, "Control");
 		control.transform.position = new Vector3(0, 100, 0);
@@ -26,5 +40,6 @@ public static partial class Scene
 		GameObject trigger = Obj("Trigger", control, "Trigger");
 		trigger.transform.localPosition = new Vector3(0, -100, 70);
 		Box(trigger, new Vector3(120, 300, 20));
+		return control;
 	}
 }
