@@ -40,6 +40,11 @@ public static partial class Scene
 		GameObject trigger = Obj("Trigger", control, "Trigger");
 		trigger.transform.localPosition = new Vector3(0, -100, 70);
 		Box(trigger, new Vector3(120, 300, 20));
+		if (index == 1)
+		{
+			Obj("ControlDown", null).AddComponent<ControlDown>().transform.position = new Vector3(0, 0, 80);
+			Obj("ControlUp", null).AddComponent<ControlUp>().transform.position = new Vector3(0, 0, 260);
+		}
 		return control;
 	}
 }

@@ -8,6 +8,8 @@ using UnityEngine;
 /// The start: loads the game's first scene as Unity would, runs frames and reads typed lines.
 ///   &lt;object&gt; &lt;method&gt; [argument]   sends that message to that object (what a button does when clicked)
 ///   wait &lt;seconds&gt;                 runs frames for that long
+///   key &lt;name&gt;                     presses a key for a frame (Escape: the phone's back key)
+///   touch &lt;x&gt; &lt;y&gt; | touch off       holds a finger moving at that screen point, or lifts it
 ///   quit                           ends
 /// After each line it prints one status line; the game's own log lines come out as they happen.
 /// </summary>
@@ -49,8 +51,32 @@ public static class Program
 			Engine.Run(seconds, Frame);
 			return null;
 		}
+		if (words[0] == "key")
+		{
+			KeyCode key;
+			if (words.Length < 2 || !Enum.TryParse(words[1], out key))
+				return "key takes a key name (Escape, Home)";
+			Engine.KeyDown(key);
+			Engine.Step(Frame);
+			return null;
+		}
+		if (words[0] == "touch")
+		{
+			Engine.Touches.Clear();
+			float x, y;
+			if (words.Length > 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+				&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+			{
+				Engine.Touches.Add(Engine.MakeTouch(new Vector2(x, y), TouchPhase.Moved));
+				Engine.MousePosition = new Vector3(x, y, 0);
+			}
+			else if (words.Length < 2 || words[1] != "off")
+				return "touch takes screen x and y, or off";
+			Engine.Step(Frame);
+			return null;
+		}
 		if (words.Length < 2)
-			return "type: <object> <method> [argument], wait <seconds>, or quit";
+			return "type: <object> <method> [argument], wait <seconds>, key <name>, touch <x> <y> | off, or quit";
 		GameObject target = GameObject.Find(words[0]);
 		if (target == null)
 			return "no active object named " + words[0];
@@ -107,6 +133,7 @@ public static class Program
 				shown.Add(panel.name);
 		return "[" + UIManager.UIStated + " | game " + Master.gameState + " | money " + Read(() => PlaneMaster.Money)
 			+ " | lives " + Read(() => PlaneMaster.Life) + " | score " + Read(() => PlaneMaster.TotalScores)
+			+ " | plane " + PlaneMaster.planeState + " hp " + PlaneMaster.Health + " | kills " + UIManager.destroyEnemyNum + "/" + UIManager.levelEnemyNum
  + " | sound " + (UIManager.volumeSwitch ? "on" : "off")
 			+ " | shown: " + string.Join(", ", shown) + "]";
 	}

@@ -159,20 +159,25 @@ public static partial class Scene
 		Path(bullets.lineBullet, "bullet");
 		bullets.LightBullet = Prefab("LightBullet", typeof(IBullet));
 		bullets.GuideBullet = Prefab("GuideBullet", typeof(Guided), typeof(Collider));
-		bullets.AmmoPref = Prefab("Ammo");
-		bullets._Laser1 = Prefab("Laser", typeof(LineRenderer), typeof(LaserContral));
+		bullets.AmmoPref = Prefab("Ammo", typeof(Prop), typeof(Collider));
+		bullets.AmmoPref.GetComponent<Prop>().isAmmo = true;
+		bullets.AmmoPref.GetComponent<Prop>().bullet = SpecialBulletType.M;
+		bullets._Laser1 = Prefab("Laser", typeof(LineRenderer), typeof(LaserContral), typeof(LaserTexture));
 		bullets._Laser1.GetComponent<LaserContral>().LaserNode = Prefab("LaserNode");
+		bullets._Laser1.GetComponent<LaserTexture>().texts = Assets<Texture>("laser", 4);
+		Add<LaserHitTexture>(bullets._Laser1.GetComponent<LaserContral>().ParticleFlash.gameObject).gameObject.AddComponent<ParticleEmitter>();
 		bullets.lineTex = Assets<Texture>("lineTex", 6);
 		bullets.sectorTex = Assets<Texture>("sectorTex", 6);
 		AwardMaster awards = Manager.AddComponent<AwardMaster>();
-		awards.GoldCoin = Prefab("GoldCoin", typeof(Collider));
-		awards.SilverCoin = Prefab("SilverCoin", typeof(Collider));
-		awards.SkillFission = Prefab("SkillFission", typeof(Collider));
-		awards.SkillMissile = Prefab("SkillMissile", typeof(Collider));
-		awards.SkillHealing = Prefab("SkillHealing", typeof(Collider));
-		awards.SkillShield = Prefab("SkillShield", typeof(Collider));
+		awards.GoldCoin = Coin("GoldCoin", GoldValue.Value100);
+		awards.SilverCoin = Coin("SilverCoin", GoldValue.Value50);
+		awards.SkillFission = SkillProp("SkillFission", type.fensheng);
+		awards.SkillMissile = SkillProp("SkillMissile", type.daodan);
+		awards.SkillHealing = SkillProp("SkillHealing", type.selfheal);
+		awards.SkillShield = SkillProp("SkillShield", type.wudi);
 		awards.Ammo = bullets.AmmoPref;
-		awards.Score = Prefab("Score", typeof(PropGUIGoldNum));
+		awards.Score = Prefab("Score", typeof(Prop), typeof(PropGUIGoldNum), typeof(Collider));
+		awards.Score.GetComponent<Prop>().score = awards.Score.GetComponent<PropGUIGoldNum>().Num = 100;
 		Add<LotteryManager>(Manager);
 		Language language = Add<Language>(Manager);
 		language.managerCN.active = false;
@@ -195,18 +200,36 @@ public static partial class Scene
 			panel.active = false;
 	}
 
+	public static GameObject Coin(string name, GoldValue value)
+	{
+		GameObject coin = Prefab(name, typeof(Prop), typeof(Collider));
+		coin.GetComponent<Prop>().gold = value;
+		return coin;
+	}
+
+	public static GameObject SkillProp(string name, type skill)
+	{
+		GameObject prop = Prefab(name, typeof(Prop), typeof(Collider));
+		prop.GetComponent<Prop>().isSkill = true;
+		prop.GetComponent<Prop>().skill = skill;
+		return prop;
+	}
+
 	/// <summary>
-	/// The player's plane: flight, skills, the hit flash and its hit box.
+	/// The player's plane: flight, gun, skills, the hit flash and its hit box.
 	/// </summary>
 	static GameObject PlayerPlane(string name)
 	{
-		GameObject plane = Prefab(name, typeof(PlaneCtrl), typeof(PlaneSkill), typeof(MaterialFlash));
+		GameObject plane = Prefab(name, typeof(PlaneCtrl), typeof(PlaneShoot), typeof(PlaneSkill), typeof(MaterialFlash));
 		plane.tag = "Player";
 		Box(plane, new Vector3(6, 6, 6));
 		PlaneCtrl ctrl = plane.GetComponent<PlaneCtrl>();
 		ctrl.explodeParticle = Prefab("PlaneExplode", typeof(ParticleEmitter));
 		plane.GetComponent<MaterialFlash>().body = new Transform[] { ctrl.body.transform };
 		plane.GetComponent<PlaneSkill>().shieldEffect.active = false;
+		GameObject muzzle = plane.GetComponent<PlaneShoot>().muzzle;
+		muzzle.AddComponent<Muzzle>();
+		muzzle.active = false;
 		return plane;
 	}
 

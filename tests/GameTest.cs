@@ -31,6 +31,7 @@ public abstract class GameTest : IDisposable
 		PlaneMaster.Index = 0;
 		PlaneSkill.coolDown = 0;
 		ChooseLevelPanel.curLevel = 1;
+		TextureManager.textureUrlVector = TextureManager.textureVector = null;
 		com.aldenia.PaymentSdkV2.PaymentJoy.ResetForTest();
 		com.joymeng.gamecenter.sdk.offline.api.SingleAPI.ResetForTest();
 	}
@@ -42,6 +43,15 @@ public abstract class GameTest : IDisposable
 	{
 		Scene.Start();
 		Engine.Run(1f, Program.Frame);
+	}
+
+	/// <summary>
+	/// A new game into level 1 with the first plane, as a player types it.
+	/// </summary>
+	protected void EnterLevelOne()
+	{
+		StartGame();
+		Type("NGUIManager SureNewGame", "ChooseLevelUI PlayButtonClick", "ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame");
 	}
 
 	/// <summary>

@@ -1,0 +1,116 @@
+using UnityEngine;
+using Xunit;
+
+public class FightTests : GameTest
+{
+	public FightTests()
+	{
+		EnterLevelOne();
+		Type("wait 13");
+		Assert.Equal(PlaneState.PlaneWar, PlaneMaster.planeState);
+	}
+
+	// J10: the skill buttons use up counts; a learned skill's cooldown holds the next one back.
+	[Fact]
+	public void SkillsUseTheirCountsAndHoldForTheCooldown()
+	{
+		PlaneMaster.SkillShield = 1;
+		Type("GameRunUI SkillShield");
+		Assert.Equal(2, PlaneMaster.SkillShieldNum);
+		Assert.Equal(PlaneState.PlaneShield, PlaneMaster.planeState);
+		Assert.Equal(PlaneMaster.SkillShieldCD1, PlaneSkill.coolDown, 0);
+
+		PlaneMaster.Health = 40;
+		Type("GameRunUI SkillSelfHealing");
+		Assert.Equal(3, PlaneMaster.SkillSelfHealingNum);
+		Assert.Equal(40, PlaneMaster.Health);
+
+		PlaneSkill.coolDown = 0.5f;
+		Type("wait 5");
+		Assert.Equal(PlaneState.PlaneWar, PlaneMaster.planeState);
+		Type("GameRunUI SkillSelfHealing");
+		Assert.Equal(2, PlaneMaster.SkillSelfHealingNum);
+		Assert.Equal(PlaneMaster.MAXHEALTH, PlaneMaster.Health);
+
+		PlaneMaster.SkillFissionNum = 0;
+		Type("GameRunUI SkillFission", "wait 1");
+		Assert.Contains(6, com.aldenia.PaymentSdkV2.PaymentJoy.Charges);
+		Assert.Equal(0, PlaneMaster.SkillFissionNum);
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// J16: pause and resume, the quality panel and the HUD.
+	[Fact]
+	public void PauseQualityAndTheHud()
+	{
+		Vector3 rig = GameObject.Find("Control").transform.position;
+		Type("NGUIManager GamePause", "wait 1");
+		Assert.True(Shown(Scene.UI.GamePauseUI));
+		Assert.Equal(rig, GameObject.Find("Control").transform.position);
+		Type("GamePauseUI OnCancel", "wait 1");
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.NotEqual(rig, GameObject.Find("Control").transform.position);
+
+		Type("NGUIManager DisplayQualitySetting", "QualitySettingUI OnLow");
+		Assert.Equal(GameState.Pause, Master.gameState);
+		Assert.Equal(1, QualitySetting.GameQuality);
+		Type("NGUIManager HideQualitySetting");
+		Assert.Equal(UIState.GameRun, UIManager.UIStated);
+		Assert.Equal(GameState.Running, Master.gameState);
+		QualitySetting.GameQuality = 2;
+
+		PlaneMaster.Health = 75;
+		Type("wait 1");
+		GameRunPanel hud = GameRunPanel.self;
+		Assert.Equal(PlaneMaster.Money.ToString(), hud.money.text);
+		Assert.Equal("75", hud.health.text);
+		Assert.Equal(0.75f, hud.HpBar.sliderValue, 3);
+		Assert.NotNull(hud.avatar.renderer.material.mainTexture);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void DamageIsDodgedOrLessenedByArmour()
+	{
+		PlaneMaster.Health = 100;
+		PlaneMaster.Miss = 100;
+		PlaneMaster.ApplyDamage(30);
+		Assert.Equal(100, PlaneMaster.Health);
+
+		PlaneMaster.Miss = -1;
+		PlaneMaster.Armoured = 10;
+		PlaneMaster.ApplyDamage(30);
+		Assert.Equal(80, PlaneMaster.Health);
+		PlaneMaster.Armoured = 40;
+		PlaneMaster.ApplyDamage(30);
+		Assert.Equal(74, PlaneMaster.Health);
+
+		PlaneMaster.planeState = PlaneState.PlaneShield;
+		PlaneMaster.ApplyDamage(30);
+		Assert.Equal(74, PlaneMaster.Health);
+		PlaneMaster.planeState = PlaneState.PlaneWar;
+		PlaneMaster.ApplyDamage(500);
+		Assert.Equal(0, PlaneMaster.Health);
+		Assert.Equal(PlaneState.PlaneDead, PlaneMaster.planeState);
+	}
+
+	[Fact]
+	public void AmmoOfTheSameTypeRaisesTheBulletLevelToFullPower()
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			BulletMaster.CreateAmmo(PlaneMaster.Player.transform.position);
+			Type("wait 0.1");
+		}
+		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
+		Assert.Equal(PlaneMaster.fullPower, PlaneMaster.PowerLevel);
+
+		AwardMaster.self.Ammo.GetComponent<Prop>().bullet = SpecialBulletType.W;
+		BulletMaster.CreateAmmo(PlaneMaster.Player.transform.position);
+		AwardMaster.self.Ammo.GetComponent<Prop>().bullet = SpecialBulletType.M;
+		Type("wait 0.1");
+		Assert.Equal(PowerType.FIRETYPE_W, PlaneMaster.powerType);
+		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
+	}
+}
