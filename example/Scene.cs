@@ -276,6 +276,10 @@ public static partial class Scene
 		Panel("MainMenuUI", root, typeof(MainMenuUI));
 		Panel("ConfirmNewUI", root, typeof(DialogAction));
 		Panel("LoadingLevelUI", root, typeof(LoadinglevelUI));
+		// The level download server (version 6) that LevelAssetManager names: a setting points it at this machine.
+		string levelServer = Environment.GetEnvironmentVariable("LEVEL_ASSET_SERVER_URL");
+		if (!string.IsNullOrEmpty(levelServer))
+			LevelAssetManager.ServerUrl = levelServer;
 		Panel("GamePauseUI", root, typeof(ComfirmMainMenu));
 		p = Panel("GameExitUI", root, typeof(ExitGameUI));
 		p.GetComponent<ExitGameUI>().activityImg.AddComponent<TextureManager>();

@@ -12,6 +12,8 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+	static readonly string LevelServerUrl = LevelAssetManager.ServerUrl;
+
 	protected GameTest()
 	{
 		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
@@ -31,6 +33,9 @@ public abstract class GameTest : IDisposable
 		PlaneMaster.Index = 0;
 		PlaneSkill.coolDown = 0;
 		ChooseLevelPanel.curLevel = 1;
+		ShopUI.curPage = 1;
+		Environment.SetEnvironmentVariable("LEVEL_ASSET_SERVER_URL", null);
+		LevelAssetManager.ServerUrl = LevelServerUrl;
 		com.aldenia.PaymentSdkV2.PaymentJoy.ResetForTest();
 		com.joymeng.gamecenter.sdk.offline.api.SingleAPI.ResetForTest();
 	}
