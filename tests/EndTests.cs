@@ -1,0 +1,95 @@
+using com.aldenia.PaymentSdkV2;
+using UnityEngine;
+using Xunit;
+
+public class EndTests : GameTest
+{
+	public EndTests()
+	{
+		EnterLevelOne();
+		Type("wait 13");
+	}
+
+	void LoseTheLastLife()
+	{
+		PlaneMaster.Life = 1;
+		PlaneMaster.Miss = -1;
+		PlaneMaster.ApplyDamage(500);
+		Type("wait 2");
+	}
+
+	// J14: the level's end shows the result, its stars and award, and opens the next level.
+	[Fact]
+	public void LevelOneEndsWithItsResultAndOpensLevelTwo()
+	{
+		UIManager.levelEnemyNum = 20;
+		UIManager.destroyEnemyNum = 18;
+		Type("wait 30");
+		Assert.Equal(GameState.LevelOver, Master.gameState);
+		Assert.True(Shown(Scene.UI.LevelCompleteUI));
+		Type("wait 10");
+		LevelCompleteUI result = Scene.UI.LevelCompleteUI.GetComponent<LevelCompleteUI>();
+		Assert.Equal("18", result.destroyEnemy.text);
+		Assert.Equal(5, Save.levelStar[0]);
+
+		int money = PlaneMaster.Money;
+		Type("LevelCompleteUI OnGetAward", "LevelCompleteUI OnGetAward");
+		Assert.Equal(money + 100, PlaneMaster.Money);
+		Type("LevelCompleteUI PlayButtonClick");
+		Assert.True(Shown(Scene.UI.ChooseLevelUI));
+		Assert.Equal(2, UIManager._levelIndex);
+		Assert.Equal(2, PlayerPrefs.GetInt("levelLockIndex"));
+		Assert.Equal(1, PlayerPrefs.GetInt("levelAward0"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void StarsFollowTheShareOfEnemiesDestroyed()
+	{
+		UIManager.levelEnemyNum = 20;
+		UIManager.destroyEnemyNum = 10;
+		Type("wait 40");
+		Assert.Equal(2, Save.levelStar[0]);
+		Assert.Equal("125", Scene.UI.LevelCompleteUI.GetComponent<LevelCompleteUI>().getAwardIcon.spriteName);
+	}
+
+	// J15: the last life lost, the revive is offered for payment; unpaid, the mission fails.
+	[Fact]
+	public void AnUnpaidReviveEndsInMissionFailed()
+	{
+		LoseTheLastLife();
+		Assert.Contains(10, PaymentJoy.Charges);
+		Assert.Equal(GameState.GameOver, Master.gameState);
+		Assert.True(Shown(Scene.UI.MissionFailedUI));
+		Assert.Equal(Scene.SceneNames.Length - 1, Application.loadedLevel);
+		Type("MissionFailedUI OnMainMenu");
+		Assert.True(Shown(Scene.UI.MainMenuUI));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void APaidReviveGivesTwoLivesAndANewPlane()
+	{
+		PaymentJoy.SetAnswerForTest(PaymentResultCode.PAYMENT_SUCCESS);
+		LoseTheLastLife();
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.Equal(2, PlaneMaster.Life);
+		Assert.Equal(PlaneState.PlaneIntoScreen, PlaneMaster.planeState);
+		Assert.NotNull(GameObject.FindWithTag("Player"));
+	}
+
+	[Fact]
+	public void VersionEightAsksFirstAndVersionThreeWantsActivation()
+	{
+		Master.GameVersion = 8;
+		LoseTheLastLife();
+		Assert.True(Shown(Scene.UI.NewConfirmReviveUI));
+		Assert.Empty(PaymentJoy.Charges);
+		Type("NewConfirmReviveUI OnCancel");
+		Assert.True(Shown(Scene.UI.MissionFailedUI));
+
+		Master.GameVersion = 3;
+		NGUIManager.self.DisplayBuyPlayLife();
+		Assert.True(Shown(Scene.UI.PayActiveGameUI));
+	}
+}
