@@ -162,6 +162,7 @@ public static partial class Scene
 		bullets.AmmoPref = Prefab("Ammo");
 		bullets._Laser1 = Prefab("Laser", typeof(LineRenderer), typeof(LaserContral));
 		bullets._Laser1.GetComponent<LaserContral>().LaserNode = Prefab("LaserNode");
+		bullets._ShadowObject = Prefab("Shadow");
 		bullets.lineTex = Assets<Texture>("lineTex", 6);
 		bullets.sectorTex = Assets<Texture>("sectorTex", 6);
 		AwardMaster awards = Manager.AddComponent<AwardMaster>();

@@ -20,6 +20,7 @@ public class BulletMaster : MonoBehaviour {
 	private static Texture[] _sectorTex = new Texture[6];
 	private Transform _thisTransform;
 	private static GameObject guideBullet;
+	public GameObject _ShadowObject;
 	public static GameObject ShadowObject;
 	public GameObject _Laser1;
     public static GameObject Laser1;
@@ -38,6 +39,7 @@ public class BulletMaster : MonoBehaviour {
 		Ammo = AmmoPref;
 		guideBullet = GuideBullet;
 	    Laser1 = _Laser1;
+		ShadowObject = _ShadowObject;
 		
 		// Pooled bullets are parked at z -100 and inactive until fired.
 		for (int i = 0; i < _lineBullets.Length; i++) 

@@ -7,10 +7,12 @@ public class EnemyProjection : MonoBehaviour {
 	Vector3 scale;
 	
 	void Update(){
-		
+		UpdateShadowPos();
 	}
 	
 	public void Init(Transform trans,Vector3 s){
+		_thisTransform = trans;
+		scale = s;
 	}
 	
 	
@@ -21,8 +23,8 @@ public class EnemyProjection : MonoBehaviour {
 		Vector3 temp = GetShadowPos();
 		if(temp == Vector3.zero) return;
 		shadow = Instantiate(BulletMaster.ShadowObject, temp, Quaternion.identity) as GameObject;
-		// Until SetShadowScale is called, the shadow copies the enemy's x and y scale with z
-		// flattened to 0.
+		// Without a scale from Init or SetShadowScale, the shadow copies the enemy's x and y scale
+		// with z flattened to 0.
 		if(scale == Vector3.zero){
 			shadow.transform.localScale = new Vector3(_thisTransform.localScale.x,_thisTransform.localScale.y,0);
 		}else {
