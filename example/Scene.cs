@@ -166,6 +166,7 @@ public static partial class Scene
 		bullets._Laser1.GetComponent<LaserContral>().LaserNode = Prefab("LaserNode");
 		bullets._Laser1.GetComponent<LaserTexture>().texts = Assets<Texture>("laser", 4);
 		Add<LaserHitTexture>(bullets._Laser1.GetComponent<LaserContral>().ParticleFlash.gameObject).gameObject.AddComponent<ParticleEmitter>();
+		bullets._ShadowObject = Prefab("Shadow");
 		bullets.lineTex = Assets<Texture>("lineTex", 6);
 		bullets.sectorTex = Assets<Texture>("sectorTex", 6);
 		AwardMaster awards = Manager.AddComponent<AwardMaster>();
