@@ -113,4 +113,26 @@ public class FightTests : GameTest
 		Assert.Equal(PowerType.FIRETYPE_W, PlaneMaster.powerType);
 		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
 	}
+
+	// J8: the gun fires from the pools and its bullets kill; drops are picked up; the laser type.
+	[Fact]
+	public void BulletsKillDropsArePickedUpAndTheLaserFires()
+	{
+		Assert.True(UIManager.destroyEnemyNum > 0);
+		Assert.True(PlaneMaster.TotalScores > 0);
+
+		int skills = PlaneMaster.SkillElectronicNum + PlaneMaster.SkillFissionNum + PlaneMaster.SkillSelfHealingNum + PlaneMaster.SkillShieldNum;
+		AwardMaster.self.CreateSkillProp(PlaneMaster.Player.transform.position);
+		Type("wait 0.1");
+		Assert.Equal(skills + 1, PlaneMaster.SkillElectronicNum + PlaneMaster.SkillFissionNum + PlaneMaster.SkillSelfHealingNum + PlaneMaster.SkillShieldNum);
+
+		PlaneMaster.powerType = PowerType.FIRETYPE_I;
+		PlaneMaster.BulletLevel = 2;
+		Type("wait 0.5");
+		GameObject laser = GameObject.Find("Laser(Clone)");
+		Assert.NotNull(laser);
+		Assert.Same(PlaneMaster.Player.transform, laser.transform.parent);
+		Assert.NotNull(GameObject.Find("LightBullet(Clone)"));
+		Assert.Empty(Engine.Errors);
+	}
 }

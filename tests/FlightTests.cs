@@ -26,4 +26,27 @@ public class FlightTests : GameTest
 		Assert.InRange(screen.y, 370, 390);
 		Assert.Empty(Engine.Errors);
 	}
+
+	// J9: enemy fire wears the plane down; the HUD shows it; a lost plane costs a life.
+	[Fact]
+	public void EnemyHitsWearThePlaneDownAndCostALife()
+	{
+		StartGame();
+		Type("NGUIManager SureNewGame");
+		ChooseLevelPanel.curLevel = 3;
+		Type("ChooseLevelUI PlayButtonClick", "ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame", "ShopUI BackButtonClick");
+		PlaneMaster.powerType = PowerType.NULL;
+		GameObject first = PlaneMaster.Player;
+		int lives = PlaneMaster.Life;
+
+		Type("wait 10");
+		Assert.InRange(PlaneMaster.Health, 1, 99);
+		Assert.Equal(PlaneMaster.Health / 100f, GameRunPanel.self.HpBar.sliderValue, 3);
+		Type("wait 5");
+		Assert.Equal(lives - 1, PlaneMaster.Life);
+		Assert.Equal(PlaneMaster.MAXHEALTH, PlaneMaster.Health);
+		Assert.True(first == null);
+		Assert.NotNull(PlaneMaster.Player);
+		Assert.Empty(Engine.Errors);
+	}
 }
