@@ -4,22 +4,6 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-	/// <summary>
-	/// A new game into that level as the player chooses it; levels after the first pass the shop.
-	/// </summary>
-	void EnterLevel(int level)
-	{
-		StartGame();
-		Type("NGUIManager DisplayConfirmNewUI", "NGUIManager SureNewGame");
-		ChooseLevelPanel.curLevel = level;
-		Type("ChooseLevelUI PlayButtonClick", "ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame");
-		if (level > 1)
-			Type("ShopUI BackButtonClick");
-		Assert.Equal(GameState.Running, Master.gameState);
-		// The player holds fire, so that only the damage the test sends kills.
-		PlaneMaster.powerType = PowerType.NULL;
-	}
-
 	static Vector2 OnScreen(Vector3 position)
 	{
 		return Camera.main.WorldToScreenPoint(position);
@@ -43,6 +27,7 @@ public class EnemyTests : GameTest
 	public void PlaneWaveComesWithTheRigFiresAndDies()
 	{
 		EnterLevel(1);
+		HoldFire();
 		Assert.NotNull(GameObject.Find("PlaneSpawner"));
 		Assert.Null(GameObject.Find("EnemyPlane(Clone)"));
 
@@ -70,6 +55,7 @@ public class EnemyTests : GameTest
 	public void TankComesWithTheTriggerFiresCastsAShadowAndDies()
 	{
 		EnterLevel(1);
+		HoldFire();
 		Assert.False(GameObject.Find("TankSpawner").GetComponent<CreateNpcTank>().enabled);
 		Assert.Null(GameObject.Find("Tank(Clone)"));
 
@@ -98,6 +84,7 @@ public class EnemyTests : GameTest
 	public void EachKillCountsOnce()
 	{
 		EnterLevel(1);
+		HoldFire();
 		Type("wait 6");
 		GameObject[] enemies = Named("EnemyPlane(Clone)").Append(GameObject.Find("Tank(Clone)")).ToArray();
 		Assert.Equal(4, enemies.Length);
@@ -120,6 +107,7 @@ public class EnemyTests : GameTest
 	public void BomberSpawnerWaitsForTheRigThenSendsThreeFromBelow()
 	{
 		EnterLevel(8);
+		HoldFire();
 		Assert.NotNull(GameObject.Find("BomberSpawner"));
 		Assert.Empty(Named("Bomber(Clone)"));
 
@@ -140,6 +128,7 @@ public class EnemyTests : GameTest
 	public void ShipCountsOneKillWhenBothSectionsAreDown()
 	{
 		EnterLevel(4);
+		HoldFire();
 		Type("wait 2");
 		Assert.True(GameObject.Find("Ship").GetComponent<NpcShip>().enabled);
 		Assert.Equal("Enemy", GameObject.Find("ShipCube0").tag);

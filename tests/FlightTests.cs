@@ -31,11 +31,8 @@ public class FlightTests : GameTest
 	[Fact]
 	public void EnemyHitsWearThePlaneDownAndCostALife()
 	{
-		StartGame();
-		Type("NGUIManager SureNewGame");
-		ChooseLevelPanel.curLevel = 3;
-		Type("ChooseLevelUI PlayButtonClick", "ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame", "ShopUI BackButtonClick");
-		PlaneMaster.powerType = PowerType.NULL;
+		EnterLevel(3);
+		HoldFire();
 		GameObject first = PlaneMaster.Player;
 		int lives = PlaneMaster.Life;
 

@@ -60,6 +60,36 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
+	/// A new game into that level as the player chooses it; level 2 is bought first (a paid answer
+	/// that only a test sets), and levels after the first pass the shop.
+	/// </summary>
+	protected void EnterLevel(int level)
+	{
+		StartGame();
+		Type("NGUIManager DisplayConfirmNewUI", "NGUIManager SureNewGame");
+		ChooseLevelPanel.curLevel = level;
+		if (level == PlaneMaster.NeedBuyLevel)
+		{
+			com.aldenia.PaymentSdkV2.PaymentJoy.SetAnswerForTest(PaymentResultCode.PAYMENT_SUCCESS);
+			Type("ChooseLevelUI PlayButtonClick", "wait 1");
+			com.aldenia.PaymentSdkV2.PaymentJoy.ResetForTest();
+		}
+		Type("ChooseLevelUI PlayButtonClick", "ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame");
+		if (level > 1)
+			Type("ShopUI BackButtonClick");
+		Assert.Equal(GameState.Running, Master.gameState);
+	}
+
+	/// <summary>
+	/// The player holds fire (the game's own NULL power type), so that only the damage a test
+	/// sends kills.
+	/// </summary>
+	protected static void HoldFire()
+	{
+		PlaneMaster.powerType = PowerType.NULL;
+	}
+
+	/// <summary>
 	/// Types the lines into the example's prompt.
 	/// </summary>
 	protected void Type(params string[] lines)
