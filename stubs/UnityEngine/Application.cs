@@ -1,5 +1,6 @@
 // Stand-in for the Unity 4 engine (UnityEngine): Application (scene loading through Engine.LoadScene, platform),
-// Time, Debug, PlayerPrefs kept in one text file, WWW fetching for real, AssetBundle and AsyncOperation placeholders.
+// Time, Debug, PlayerPrefs kept in one text file, WWW fetching for real from this machine only, AssetBundle and
+// AsyncOperation placeholders.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -121,7 +122,9 @@ namespace UnityEngine
 		}
 	}
 
-	// Fetches in the background: HttpClient for http/https, the file system for file://.
+	// Fetches in the background: HttpClient for http/https on this machine (loopback), the file system for file://.
+	// Any other host fails at once, as an unreachable host would, without leaving the machine. A fetch is done the
+	// first time the game asks (it waits for the answer, at most 10 s), as on a fast network.
 	public sealed class WWW
 	{
 		static readonly HttpClient http = new HttpClient();
@@ -147,6 +150,7 @@ namespace UnityEngine
 				Uri u = new Uri(url);
 				if (u.IsFile) return (File.ReadAllBytes(u.LocalPath), null);
 				if (u.Scheme != "http" && u.Scheme != "https") return (null, "Unsupported URL: " + url);
+				if (!u.IsLoopback) return (null, "Cannot resolve destination host: " + u.Host);
 				using (HttpResponseMessage r = await http.GetAsync(u))
 				{
 					byte[] b = await r.Content.ReadAsByteArrayAsync();
@@ -157,7 +161,7 @@ namespace UnityEngine
 		}
 		bool Check()
 		{
-			if (done || !task.IsCompleted) return done;
+			if (done || !task.Wait(TimeSpan.FromSeconds(10))) return done;
 			(data, err) = task.Result;
 			if (err == null) tex = new Texture2D { objName = FileName() };
 			done = true;
