@@ -51,7 +51,7 @@ public static class Program
 		}
 		if (words.Length < 2)
 			return "type: <object> <method> [argument], wait <seconds>, or quit";
-		GameObject target = GameObject.Find(words[0]);
+		GameObject target = Scene.Find(words[0]);
 		if (target == null)
 			return "no active object named " + words[0];
 		object argument;

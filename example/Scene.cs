@@ -174,6 +174,8 @@ public static partial class Scene
 		awards.Ammo = bullets.AmmoPref;
 		awards.Score = Prefab("Score", typeof(PropGUIGoldNum));
 		Add<LotteryManager>(Manager);
+		Add<DianJin>(Manager);
+		Manager.AddComponent<PaymentUnityDemo>();
 		Language language = Add<Language>(Manager);
 		language.managerCN.active = false;
 		language.managerEN.active = false;
@@ -300,10 +302,19 @@ public static partial class Scene
 		LeaderboardRows(infinity.itemGrid.gameObject, 30);
 		infinity.TDName = Add<TextMesh>(p, "TDName");
 
-		Panel("ActiveGameUI", root);
+		p = Panel("ActiveGameUI", root);
+		Button(p, "Buy", Manager, "BuyLevel");
+		Button(p, "Cancel", root, "HideActiveTip");
 		p = Panel("UploadResultUI", root, typeof(UploadScoreResult));
+		UploadScoreResult result = p.GetComponent<UploadScoreResult>();
+		result.animSprite.AddComponent<Animation>();
+		Add<AwardIconManager>(result.awardList.gameObject);
 		for (int i = 1; i <= 4; i++)
-			Path(p.GetComponent<UploadScoreResult>().awardList.gameObject, "item" + i);
+		{
+			GameObject item = Path(result.awardList.gameObject, "item" + i);
+			item.AddComponent<Animation>();
+			item.AddComponent<AwordListItemAnim>().duration = 0.2f * i;
+		}
 		Panel("UploadActivityScoreResultUI", root, typeof(UploadActivityScoreResult));
 		Panel("NoticeUI", root);
 		Panel("BoxPromotUI", root, typeof(BoxPromotUI));
@@ -324,14 +335,14 @@ public static partial class Scene
 		Panel("SingleDialogUI", root, typeof(SingleDialog));
 		Panel("NetConnetingUI", root, typeof(NetConneting));
 		Panel("ChargeCoinUI", root, typeof(ChargeCoinUI));
-		Panel("PayActiveGameUI", root);
-		Panel("NewActiveGameUI", root, typeof(NewActiveGameUI));
+		Button(Panel("PayActiveGameUI", root), "Buy", Manager, "BuyLevel360");
+		Button(Panel("NewActiveGameUI", root, typeof(NewActiveGameUI)), "Buy", Manager, "BuyLevel");
 		Panel("NewConfirmReviveUI", root, typeof(NewConfirmRevive));
 		Panel("JoinActivityUI", root, typeof(JoinActivity));
 
 		p = Panel("ActivityRoomsUI", root, typeof(ActivityRooms));
 		ActivityRooms rooms = p.GetComponent<ActivityRooms>();
-		rooms.ActivityRoom = Prefab("ActivityRoom", typeof(ActivityRoomInfo), typeof(ActivityRoom));
+		rooms.ActivityRoom = Prefab("ActivityRoom", typeof(ActivityRoomInfo), typeof(ActivityRoom), typeof(UIDragCamera), typeof(UIButtonMessage));
 		Path(rooms.ActivityRoom, "Content").AddComponent<UILabel>();
 		Path(rooms.ActivityRoom, "Background").AddComponent<UISlicedSprite>();
 		Path(rooms.ActivityRoom, "Icon");
@@ -345,10 +356,42 @@ public static partial class Scene
 		LeaderboardRows(team.itemGrid.gameObject, 10);
 		for (int i = 1; i <= 10; i++)
 			Add<UILabel>(team.itemGrid.gameObject, "Item" + i + "/Tip");
+		for (int i = 1; i <= 3; i++)
+			Add<TextMesh>(team.itemGrid.gameObject, "Item" + i + "/name");
 		team.TDName = infinity.TDName;
 
 		Panel("QualitySettingUI", root, typeof(QualitySetting));
 		Panel("GotoLevelModeUI", root, typeof(GotoLevelMode));
+	}
+
+	/// <summary>
+	/// A button that sends functionName to target when clicked.
+	/// </summary>
+	static void Button(GameObject panel, string name, GameObject target, string functionName)
+	{
+		UIButtonMessage button = Add<UIButtonMessage>(panel, name);
+		button.target = target;
+		button.functionName = functionName;
+	}
+
+	/// <summary>
+	/// The active object at that path, as GameObject.Find gives it; "parent/name#n" is the n-th
+	/// active child of that name (the rows that the game makes from one prefab share a name).
+	/// </summary>
+	public static GameObject Find(string path)
+	{
+		int hash = path.LastIndexOf('#'), slash = path.LastIndexOf('/'), n;
+		if (slash < 0 || hash < slash || !int.TryParse(path.Substring(hash + 1), out n))
+			return GameObject.Find(path);
+		GameObject parent = GameObject.Find(path.Substring(0, slash));
+		string name = path.Substring(slash + 1, hash - slash - 1);
+		for (int i = 0; parent != null && i < parent.transform.childCount; i++)
+		{
+			GameObject child = parent.transform.GetChild(i).gameObject;
+			if (child.name == name && child.active && --n == 0)
+				return child;
+		}
+		return null;
 	}
 
 	static void LeaderboardRows(GameObject grid, int n)

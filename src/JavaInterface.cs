@@ -33,6 +33,11 @@ public class JavaInterface : MonoBehaviour {
 	void commitScoreCallback(string str)
 	{
 		print("commitScoreCallback:"+str);
+		if( UIManager.UIStated == UIState.UploadScore)
+		{
+			UploadScoreUI.self.SetMyrankData(str);
+			return;
+		}
 		ConfirmRevive.self.SetMyrankData(str);
 		ConfirmRevive.isLoading = false ;
 	}

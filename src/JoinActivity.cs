@@ -10,8 +10,8 @@ public class JoinActivity : MonoBehaviour
 
     public static JoinActivity self;
 
-    // Use this for initialization
-    void Start()
+    // Set on activation: SetUp hides the panel within the frame it is shown, before Start would run.
+    void Awake()
     {
         self = this;
     }

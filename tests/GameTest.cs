@@ -31,6 +31,12 @@ public abstract class GameTest : IDisposable
 		PlaneMaster.Index = 0;
 		PlaneSkill.coolDown = 0;
 		ChooseLevelPanel.curLevel = 1;
+		InfinityLevel.myTeamRank = 0;
+		ActivityRooms.CurRoomInfo = null;
+		PlaneMaster.tearmId = 0;
+		PaymentManager.ActiveId = 0;
+		LotteryManager.isInit = false;
+		AccountManager.myNameStr = string.Empty;
 		com.aldenia.PaymentSdkV2.PaymentJoy.ResetForTest();
 		com.joymeng.gamecenter.sdk.offline.api.SingleAPI.ResetForTest();
 	}

@@ -1,7 +1,7 @@
 // Stand-in for the Android device: the community server behind the URLs that SingleAPI hands the game
 // (rank and commit URLs, lottery award list and draw, avatar and icon images). One HttpListener on
 // http://127.0.0.1:<free port>/, started on first need; nothing leaves 127.0.0.1. Unknown paths get
-// 404 with {"status":-1}.
+// 404 with {"status":-1}; while SingleAPI.Offline is set, every path gets 503 with {"status":-1}.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -76,6 +76,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		static void Handle(HttpListenerContext ctx)
 		{
 			string path = ctx.Request.Url.AbsolutePath.Trim('/');
+			if (SingleAPI.Offline) { Send(ctx, 503, "application/json", Encoding.UTF8.GetBytes("{\"status\":-1}")); return; }
 			if (path.StartsWith("img/") && path.EndsWith(".png")) { Send(ctx, 200, "image/png", Png); return; }
 			string json = null;
 			switch (path)

@@ -42,12 +42,16 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		public static IReadOnlyList<string> Calls { get { lock (sync) return calls.ToArray(); } }
 		// The player's team on the server (getUserInfo's tearmId); 0 = in no team. A test may set it.
 		public static int TeamId;
+		// Test-only: while set, the server cannot be reached: every callback answers {"status":-1}, no score
+		// is kept, and CommunityServer's URLs answer 503.
+		public static bool Offline;
 
 		// Test-only: forgets everything kept (the HTTP listener stays up).
 		public static void ResetForTest()
 		{
 			lock (sync) { scores.Clear(); actions.Clear(); consumes.Clear(); calls.Clear(); lastCommit = null; avatarVersion = 0; }
 			TeamId = 0;
+			Offline = false;
 		}
 
 		// ---- calls that only start something or open a native page: recorded, one log line ----
@@ -94,6 +98,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		public static void commitScore(int score, string uuid, string singing, int boss, int plane, int type)
 		{
 			Record("commitScore", score, uuid, singing, boss, plane, type);
+			if (Offline) { Answer("commitScoreCallback", null); return; }
 			string reply;
 			lock (sync)
 			{
@@ -231,6 +236,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		static void Answer(string method, string json)
 		{
 			if (string.IsNullOrEmpty(method)) return;
+			if (Offline) json = Json(new { status = -1 });
 			GameObject go = GameObject.Find(Receiver);
 			MonoBehaviour mb = go == null ? null : go.GetComponent<MonoBehaviour>();
 			if (mb == null || mb.StartCoroutine(Later(method, json)) == null) UnityPlayer.UnitySendMessage(Receiver, method, json);

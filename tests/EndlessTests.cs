@@ -1,0 +1,97 @@
+using com.joymeng.gamecenter.sdk.offline.api;
+using UnityEngine;
+using Xunit;
+
+public class EndlessTests : GameTest
+{
+	public EndlessTests()
+	{
+		StartGame();
+	}
+
+	// J17 (the screens run from the menus): the local leaderboard, the score upload with its result,
+	// then the endless screen with the server's ranks and the payout countdown, on to plane choice.
+	[Fact]
+	public void UploadShowsTheResultAndTheEndlessScreenRanksIt()
+	{
+		PlaneMaster.TotalScores = 900;
+		Save.setIntegral();
+		Type("NGUIManager DisplayLeaderBoardUI");
+		Assert.Equal("900", Scene.UI.LeaderBoardUI.GetComponent<LeaderBoardUI>().scoreLabels[0].text);
+		Type("LeaderBoardUI BackButtonClick");
+		Assert.True(Shown(Scene.UI.MainMenuUI));
+
+		PlaneMaster.TotalScores = 1500;
+		Type("NGUIManager DisplayUploadScoreUI");
+		UploadScoreResult result = Scene.UI.UploadResultUI.GetComponent<UploadScoreResult>();
+		Assert.True(Shown(Scene.UI.UploadResultUI));
+		Assert.Equal("1", result.rank.text);
+		Assert.True(result.animSprite.animation.isPlaying);
+		Assert.Equal(1500, PlayerPrefs.GetInt("InfinityHighScores"));
+		Assert.Equal(1500, SingleAPI.Scores[0].Score);
+
+		Type("UploadResultUI Replay", "wait 1", "ActivityRoomsUI OnInfinityInfo", "wait 1");
+		InfinityLevel endless = Scene.UI.InfinityLevelUI.GetComponent<InfinityLevel>();
+		Transform first = endless.itemGrid.FindChild("Item1");
+		Assert.Equal("1500", first.FindChild("Score").GetComponent<UILabel>().text);
+		Assert.Equal(SingleAPI.Nickname, first.FindChild("name").GetComponent<TextMesh>().text);
+		Assert.False(endless.itemGrid.FindChild("Item2").gameObject.active);
+		Assert.False(Shown(Scene.UI.NetConnetingUI));
+		string countdown = endless.info.text;
+		Type("wait 61");
+		Assert.StartsWith("奖品发放倒计时：", endless.info.text);
+		Assert.NotEqual(countdown, endless.info.text);
+
+		Type("InfinityLevelUI StartInfinityLevel");
+		Assert.True(Shown(Scene.UI.ChoosePlaneUI));
+		Assert.True(NGUIManager.startInfinity);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void OnlyAScoreAboveTheBestIsANewRecord()
+	{
+		PlaneMaster.TotalScores = 1500;
+		Type("NGUIManager DisplayUploadScoreUI", "UploadResultUI Cancel");
+		Assert.True(InfinityLevel.NewRecord);
+
+		PlaneMaster.TotalScores = 1500;
+		Type("NGUIManager DisplayUploadScoreUI");
+		Assert.False(InfinityLevel.NewRecord);
+		Assert.Equal(1500, PlaneMaster.InfinityHighScores);
+		Assert.Equal(2, SingleAPI.Scores.Count);
+	}
+
+	[Fact]
+	public void AFailedUploadOffersARetry()
+	{
+		SingleAPI.Offline = true;
+		PlaneMaster.TotalScores = 800;
+		Type("NGUIManager DisplayUploadScoreUI", "wait 1");
+		UploadScoreUI upload = Scene.UI.UploadScoreUI.GetComponent<UploadScoreUI>();
+		Assert.Equal("上传积分失败,请检查网络连接后重新上传!", upload.info.text);
+		Assert.True(upload.uploadBtn.gameObject.active);
+		Assert.Empty(SingleAPI.Scores);
+
+		SingleAPI.Offline = false;
+		Type("UploadScoreUI RetryUpload", "wait 1");
+		Assert.True(Shown(Scene.UI.UploadResultUI));
+		Assert.Equal(800, Assert.Single(SingleAPI.Scores).Score);
+	}
+
+	// The rank reply is parsed without a look at its status, so a failed one throws and only the
+	// connecting spinner's timeout closes it.
+	[Fact]
+	public void AFailedRankReplyLeavesTheSpinnerToTimeOut()
+	{
+		SingleAPI.Offline = true;
+		Type("MainMenuUI OnPrizeChallenge", "NewActiveGameUI OnSure", "wait 1", "ActivityRoomsUI OnInfinityInfo", "wait 1");
+		Assert.True(Shown(Scene.UI.NetConnetingUI));
+		Assert.StartsWith("KeyNotFoundException", Assert.Single(Engine.Errors));
+
+		Type("wait 5");
+		Assert.Equal("网络连接失败!", Scene.UI.NetConnetingUI.GetComponent<NetConneting>().tips.text);
+		Type("wait 1.5");
+		Assert.False(Shown(Scene.UI.NetConnetingUI));
+	}
+}
