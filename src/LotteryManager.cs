@@ -18,6 +18,8 @@ public class LotteryManager : MonoBehaviour {
 	
 	public void InitLotteryInfo() {
 		isInit = false;
+		NetworkManager.InitLotteryUrl = CommunityInsUnity.Instance.GetInitLotteryURL();
+		NetworkManager.GetLotteryUrl = CommunityInsUnity.Instance.GetLotteryURL();
 		StartCoroutine("GetAwardList");
 	}
 	
@@ -50,26 +52,11 @@ public class LotteryManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Gives the player what was won; itemId is the ItemType of the prize.
+	/// Gives the player what was won, as the community SDK's AddItem does; itemId is the ItemType
+	/// of the prize.
 	/// </summary>
 	public void AddAward(AwardAttribute award) {
-		switch ((ItemType)award.itemId) {
-		case ItemType.Money:
-			PlaneMaster.Money += award.num;
-			break;
-		case ItemType.DeathWarrant:
-			PlaneMaster.SkillElectronicNum += award.num;
-			break;
-		case ItemType.Fission:
-			PlaneMaster.SkillFissionNum += award.num;
-			break;
-		case ItemType.Health:
-			PlaneMaster.SkillSelfHealingNum += award.num;
-			break;
-		case ItemType.Shield:
-			PlaneMaster.SkillShieldNum += award.num;
-			break;
-		}
+		GameObject.Find("JavaInterface").SendMessage("AddItem", "{\"status\":1,\"data\":[{\"type\":" + award.itemId + ",\"count\":" + award.num + "}]}");
 		Save.savePlayerDate();
 	}
 }
