@@ -77,7 +77,7 @@ public static class Program
 		}
 		if (words.Length < 2)
 			return "type: <object> <method> [argument], wait <seconds>, key <name>, touch <x> <y> | off, or quit";
-		GameObject target = GameObject.Find(words[0]);
+		GameObject target = Scene.Find(words[0]);
 		if (target == null)
 			return "no active object named " + words[0];
 		object argument;

@@ -37,6 +37,12 @@ public abstract class GameTest : IDisposable
 		ShopUI.curPage = 1;
 		Environment.SetEnvironmentVariable("LEVEL_ASSET_SERVER_URL", null);
 		LevelAssetManager.ServerUrl = LevelServerUrl;
+		InfinityLevel.myTeamRank = 0;
+		ActivityRooms.CurRoomInfo = null;
+		PlaneMaster.tearmId = 0;
+		PaymentManager.ActiveId = 0;
+		LotteryManager.isInit = false;
+		AccountManager.myNameStr = string.Empty;
 		com.aldenia.PaymentSdkV2.PaymentJoy.ResetForTest();
 		com.joymeng.gamecenter.sdk.offline.api.SingleAPI.ResetForTest();
 	}
