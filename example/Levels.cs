@@ -12,6 +12,7 @@ public static partial class Scene
 			GameObject control = BuildLevel(index);
 			PlaceEnemies(index, control);
 			PlaceBoss(index, control);
+			PlaceScenery(index);
 		}
 	}
 
