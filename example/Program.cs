@@ -10,6 +10,7 @@ using UnityEngine;
 ///   wait &lt;seconds&gt;                 runs frames for that long
 ///   key &lt;name&gt;                     presses a key for a frame (Escape: the phone's back key)
 ///   touch &lt;x&gt; &lt;y&gt; | touch off       holds a finger moving at that screen point, or lifts it
+///   shake                          shakes the phone (its accelerometer jumps for a frame)
 ///   quit                           ends
 /// After each line it prints one status line; the game's own log lines come out as they happen.
 /// </summary>
@@ -60,6 +61,14 @@ public static class Program
 			Engine.Step(Frame);
 			return null;
 		}
+		if (words[0] == "shake")
+		{
+			Engine.Acceleration = new Vector3(3, 3, 3);
+			Engine.Step(Frame);
+			Engine.Acceleration = Vector3.zero;
+			Engine.Step(Frame);
+			return null;
+		}
 		if (words[0] == "touch")
 		{
 			Engine.Touches.Clear();
@@ -76,7 +85,7 @@ public static class Program
 			return null;
 		}
 		if (words.Length < 2)
-			return "type: <object> <method> [argument], wait <seconds>, key <name>, touch <x> <y> | off, or quit";
+			return "type: <object> <method> [argument], wait <seconds>, key <name>, touch <x> <y> | off, shake, or quit";
 		GameObject target = Scene.Find(words[0]);
 		if (target == null)
 			return "no active object named " + words[0];

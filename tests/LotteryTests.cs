@@ -21,7 +21,7 @@ public class LotteryTests : GameTest
 		Assert.Equal(8, LotteryManager.lotteryAwards.Length);
 		Assert.Equal("摇一摇", lottery.tips.text);
 
-		Type("LotteryUI startShake", "wait 2");
+		Type("shake", "wait 2");
 		Assert.Equal("J22战机x1", lottery.awardNum.text);
 		Assert.Equal(1, PlaneMaster.UNPlaneBuy[1]);
 		Assert.Equal(1, PlayerPrefs.GetInt("UNPlaneBuy1"));
@@ -40,7 +40,7 @@ public class LotteryTests : GameTest
 		Assert.Equal("获取信息失败,请检查网络连接后退出重试!", lottery.tips.text);
 		Assert.False(LotteryManager.isInit);
 
-		Type("LotteryUI startShake", "wait 5");
+		Type("shake", "wait 5");
 		Assert.Equal(string.Empty, lottery.awardNum.text);
 		Assert.Equal(2000, PlaneMaster.Money);
 		Assert.Empty(Engine.Errors);

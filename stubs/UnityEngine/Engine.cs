@@ -18,7 +18,6 @@
 //   Engine.MakeTouch(Vector2 pos, TouchPhase p) builds a Touch for Engine.Touches
 //   Engine.KeyDown(KeyCode key)                Input.GetKeyDown/GetKey(key) are true during the next frame only
 //   Engine.MousePosition, Engine.Acceleration  Vector3s behind Input.mousePosition and Input.acceleration
-//   Engine.Click(Vector2 guiPoint)             GUI.Button over that point (GUI coordinates, y down) is true in the next frame
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -49,9 +48,6 @@ namespace UnityEngine
 		static readonly List<Object> pendingDestroy = new List<Object>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static HashSet<KeyCode> keysQueued = new HashSet<KeyCode>(), keysNow = new HashSet<KeyCode>();
-		static Vector2? clickQueued;
-		internal static Vector2? clickNow;
-		internal static bool inGUI;
 		internal static int holding, frameCount;
 		internal static PendingLoad pendingLoad;
 
@@ -65,7 +61,6 @@ namespace UnityEngine
 		public static void Seed(int seed) { Random.rng = new System.Random(seed); }
 		public static Touch MakeTouch(Vector2 position, TouchPhase phase) { return new Touch(position, phase); }
 		public static void KeyDown(KeyCode key) { keysQueued.Add(key); }
-		public static void Click(Vector2 guiPoint) { clickQueued = guiPoint; }
 		internal static bool KeyIsDown(KeyCode key) { return keysNow.Contains(key); }
 		public static GameObject Prefab(string name) { return new GameObject(name, true); }
 
@@ -83,7 +78,6 @@ namespace UnityEngine
 			Time.dt = seconds * Time.scale;
 			Time.t += Time.dt;
 			HashSet<KeyCode> k = keysNow; keysNow = keysQueued; keysQueued = k; keysQueued.Clear();
-			clickNow = clickQueued; clickQueued = null;
 
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.on && !mb.started && !mb.destroyed) StartNow(mb);
 			if (Time.scale > 0f) Phase("FixedUpdate", false);
@@ -93,11 +87,9 @@ namespace UnityEngine
 			RunCoroutines();
 			foreach (Component c in tickers.ToArray()) if (!c.destroyed && !c.go.IsAsset) c.Tick(Time.dt);
 			Phase("LateUpdate", false);
-			inGUI = true;
-			try { Phase("OnGUI", false); } finally { inGUI = false; }
+			Phase("OnGUI", false);
 			EndOfFrame();
 			keysNow.Clear();
-			clickNow = null;
 		}
 
 		public static void BuildScene(Action build)
@@ -162,7 +154,6 @@ namespace UnityEngine
 			holding = 0;
 			Touches.Clear();
 			keysQueued.Clear(); keysNow.Clear();
-			clickQueued = null; clickNow = null;
 			MousePosition = Vector3.zero; Acceleration = Vector3.zero;
 			QuitRequested = false;
 			AudioListener.paused = false;

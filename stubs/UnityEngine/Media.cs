@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum PlayMode { StopSameLayer = 0 }
-	public enum WrapMode { Once = 1, Loop = 2 }
+	public enum WrapMode { Once = 1 }
 
 	public sealed class AnimationState
 	{
@@ -64,8 +64,8 @@ namespace UnityEngine
 				if (!s.playing) continue;
 				s.time += dt;
 				if (s.time < s.length) continue;
-				if (wrap == WrapMode.Loop) s.time = Mathf.Repeat(s.time, s.length);
-				else { s.playing = false; s.time = 0f; }
+				s.playing = false;
+				s.time = 0f;
 			}
 		}
 		internal override void OnCloned(Component original)

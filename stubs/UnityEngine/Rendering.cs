@@ -129,13 +129,12 @@ namespace UnityEngine
 		public Font font { get { return f; } set { f = value; } }
 	}
 
-	// Immediate-mode GUI: nothing is drawn. Button is true during the OnGUI pass of the frame after the host's
-	// Engine.Click over its rect (GUI coordinates: y down from the top of the screen).
+	// Immediate-mode GUI: nothing is drawn and no button is pressed.
 	public static class GUI
 	{
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			return Engine.inGUI && Engine.clickNow.HasValue && position.Contains(Engine.clickNow.Value);
+			return false;
 		}
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void DrawTexture(Rect position, Texture image) { }
