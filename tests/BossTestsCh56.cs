@@ -1,0 +1,241 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J13, chapters 5 and 6: each boss comes when the rig reaches it, fires, dies of the damage sent
+/// to it as a bullet sends it, and ends its level with one LevelOver.
+/// </summary>
+public partial class BossTests : GameTest
+{
+	/// <summary>
+	/// Counts the LevelOver messages that reach the Manager.
+	/// </summary>
+	class LevelOversCh56 : MonoBehaviour
+	{
+		public int count;
+
+		void LevelOver()
+		{
+			count++;
+		}
+	}
+
+	LevelOversCh56 levelOvers;
+
+	/// <summary>
+	/// Into that level holding fire; the plane dodges every hit (its own dodge chance at the top),
+	/// so that the long fights cost no life.
+	/// </summary>
+	void EnterBossLevel(int level)
+	{
+		EnterLevel(level);
+		HoldFire();
+		PlaneMaster.Miss = 100;
+		levelOvers = Scene.Manager.AddComponent<LevelOversCh56>();
+	}
+
+	/// <summary>
+	/// The level ended once, with its result shown, and stays ended.
+	/// </summary>
+	void AssertLevelOverOnce()
+	{
+		Type("wait 1");
+		Assert.Equal(GameState.LevelOver, Master.gameState);
+		Assert.True(Shown(Scene.UI.LevelCompleteUI));
+		Assert.Equal(1, levelOvers.count);
+		Assert.Empty(Engine.Errors);
+	}
+
+	static bool[] On(Attack[] attacks)
+	{
+		return attacks.Select(a => a.enabled).ToArray();
+	}
+
+	static bool Shell()
+	{
+		return GameObject.Find("HeavyBullet(Clone)") != null;
+	}
+
+	/// <summary>
+	/// A shell of the boss is in the air within the next two seconds (a burst and its pause).
+	/// </summary>
+	bool Fires()
+	{
+		for (int i = 0; i < 40 && !Shell(); i++)
+			Type("wait 0.05");
+		return Shell();
+	}
+
+	// Level 11: L5Boss1 flies into view and attacks; its health picks the attacks (0-2, then 3-5
+	// at 75%, then 5 and 6 at 40%).
+	[Fact]
+	public void L5Boss1ChangesAttacksWithItsHealthAndDies()
+	{
+		EnterBossLevel(11);
+		GameObject boss = GameObject.Find("L5Boss1");
+		Attack[] attacks = boss.transform.GetComponents<Attack>();
+		Type("wait 8");
+		Assert.Equal("Untagged", boss.tag);
+		Assert.False(Shell());
+
+		Type("wait 2");
+		Assert.Equal("Enemy", boss.tag);
+		Assert.Equal(new[] { true, true, true, false, false, false, false }, On(attacks));
+		Assert.True(Fires());
+		Type("L5Boss1 ApplyDamage 60");
+		Assert.Equal(new[] { false, false, false, true, true, true, false }, On(attacks));
+		Type("L5Boss1 ApplyDamage 70");
+		Assert.Equal(new[] { false, false, false, false, false, true, true }, On(attacks));
+		Type("L5Boss1 ApplyDamage 70");
+		Assert.Equal("Dead", boss.tag);
+		Assert.All(attacks, a => Assert.False(a.enabled));
+		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
+		Type("L5Boss1 ApplyDamage 10");
+		AssertLevelOverOnce();
+	}
+
+	// Level 12: level05_Boss02 waits for the rig to come down on it; each group of guns opens when
+	// the one before is down; a turret dies only below zero.
+	[Fact]
+	public void Level05Boss02OpensItsGroupsInTurnAndDies()
+	{
+		EnterBossLevel(12);
+		GameObject control = GameObject.FindWithTag("Control");
+		Type("wait 10");
+		Assert.Equal(20, control.transform.position.y);
+		Assert.Equal("Enemy", GameObject.Find("War1Gun0").tag);
+		Type("wait 1");
+		Assert.True(Fires());
+
+		Type("War1Gun0 ApplyDamage 200");
+		Assert.Equal("Enemy", GameObject.Find("War1Gun0").tag);
+		Type("War1Gun0 ApplyDamage 1", "War1Gun1 ApplyDamage 201", "wait 0.1");
+		GameObject war2 = GameObject.Find("War2Gun");
+		Assert.Equal("Enemy", war2.tag);
+		Assert.True(war2.GetComponent<Attack>().enabled);
+		Assert.Equal("Untagged", GameObject.Find("War3Gun").tag);
+
+		Type("War2Gun ApplyDamage 41", "wait 0.1");
+		Assert.False(war2.GetComponent<Attack>().enabled);
+		Assert.True(GameObject.Find("War3Gun").GetComponent<Attack>().enabled);
+		Type("War3Gun ApplyDamage 41", "wait 0.1");
+		Assert.Equal("Enemy", GameObject.Find("War4Tower").tag);
+		Type("War4Tower ApplyDamage 101");
+		AssertLevelOverOnce();
+	}
+
+	// Level 13: L5Boss3 wakes with the trigger, waits for the terrain to scroll, rises and opens
+	// its blocks 3, 5 and 2 at a time; each block counts once.
+	[Fact]
+	public void L5Boss3RisesWithTheTerrainOpensThreeGroupsAndDies()
+	{
+		EnterBossLevel(13);
+		GameObject boss = GameObject.Find("L5Boss3");
+		Assert.False(boss.GetComponent<L5Boss3>().enabled);
+		Type("wait 3");
+		Assert.True(boss.GetComponent<L5Boss3>().enabled);
+		Assert.Equal(-130, boss.transform.position.y);
+		Type("wait 19");
+		Assert.Equal(-42, boss.transform.position.y);
+		Assert.True(GameObject.Find("CyclicTerrain").GetComponent<CyclicTerrainMove>().startMove);
+		Assert.Equal("Enemy", GameObject.Find("Cube2").tag);
+		Assert.True(Fires());
+
+		Type("Cube0 ApplyDamage 60", "Cube0 ApplyDamage 60", "Cube1 ApplyDamage 60", "Cube3 ApplyDamage 60");
+		Assert.Equal("Untagged", GameObject.Find("Cube3").tag);
+		Type("Cube2 ApplyDamage 60", "wait 0.1");
+		Assert.Equal("Enemy", GameObject.Find("Cube3").tag);
+		Assert.True(GameObject.Find("Cube7").GetComponent<Attack>().enabled);
+		for (int i = 3; i < 8; i++)
+			Type("Cube" + i + " ApplyDamage 60");
+		Type("wait 0.1");
+		Assert.Equal("Enemy", GameObject.Find("Cube9").tag);
+		Type("Cube8 ApplyDamage 60", "Cube9 ApplyDamage 60");
+		AssertLevelOverOnce();
+	}
+
+	// Level 14: L6Boss1 wakes with the trigger, comes down the screen and opens blocks 1-2, 3-4,
+	// then 0, each phase with its attacks.
+	[Fact]
+	public void L6Boss1OpensThreePhasesAndDies()
+	{
+		EnterBossLevel(14);
+		GameObject boss = GameObject.Find("L6Boss1");
+		Attack[] attacks = boss.transform.GetComponents<Attack>();
+		Type("wait 7");
+		Assert.Equal("Enemy", GameObject.Find("Cube1").tag);
+		Assert.Equal(new[] { true, true, true, false, false, false, false }, On(attacks));
+		Assert.True(Fires());
+
+		Type("Cube1 ApplyDamage 80");
+		Assert.Equal(new[] { false, true, true, false, false, false, false }, On(attacks));
+		Type("Cube2 ApplyDamage 80", "wait 0.1");
+		Assert.Equal(new[] { false, false, false, true, true, true, false }, On(attacks));
+		Type("Cube3 ApplyDamage 80", "Cube4 ApplyDamage 80", "wait 0.1");
+		Assert.Equal(new[] { false, false, false, false, false, true, true }, On(attacks));
+		Assert.Equal("Enemy", GameObject.Find("Cube0").tag);
+		Type("Cube0 ApplyDamage 80");
+		Assert.All(attacks, a => Assert.False(a.enabled));
+		AssertLevelOverOnce();
+	}
+
+	// Level 15: level06_02Boss stops the rig over it, rises from under the ground to just below
+	// the player and fights in two groups.
+	[Fact]
+	public void Level06_02BossRisesAndFightsInTwoGroups()
+	{
+		EnterBossLevel(15);
+		GameObject boss = GameObject.Find("level06_02Boss");
+		Type("wait 4");
+		Assert.Equal(0, GameObject.FindWithTag("Control").GetComponent<Control>().ForwardSpeed);
+		Type("wait 14");
+		Assert.Equal(65, boss.transform.position.y, 1);
+		Assert.Equal("Enemy", GameObject.Find("War1Cube0").tag);
+		Assert.Equal("Untagged", GameObject.Find("War2Cube0").tag);
+		Assert.True(Fires());
+
+		Type("War1Cube0 ApplyDamage 60", "War1Cube1 ApplyDamage 60", "wait 0.1");
+		Assert.Equal("Enemy", GameObject.Find("War2Cube1").tag);
+		Assert.True(GameObject.Find("War2Cube1").GetComponent<Attack>().enabled);
+		Type("War2Cube0 ApplyDamage 80", "War2Cube1 ApplyDamage 80");
+		AssertLevelOverOnce();
+	}
+
+	// Level 16: L6Boss3 stops the rig and opens five phases; block 8 joins the Enemy layer when it
+	// is the last of its phase; its tanks come one at a time and its lightning runs to the end.
+	[Fact]
+	public void L6Boss3FightsFivePhasesWithTanksAndLightning()
+	{
+		EnterBossLevel(16);
+		Type("wait 6");
+		Assert.Equal(0, GameObject.FindWithTag("Control").GetComponent<Control>().ForwardSpeed);
+		Type("wait 2");
+		Assert.Equal("Enemy", GameObject.Find("Cube3").tag);
+		Type("wait 1");
+		Assert.True(Fires());
+
+		Type("Cube0 ApplyDamage 60", "Cube1 ApplyDamage 60", "Cube2 ApplyDamage 60", "Cube3 ApplyDamage 60", "wait 2.1");
+		Type("Cube4 ApplyDamage 60", "Cube5 ApplyDamage 60");
+		Assert.Null(GameObject.Find("Armour0"));
+		Type("wait 2.1");
+		GameObject last = GameObject.Find("Cube8");
+		Assert.Equal(0, last.layer);
+		Type("Cube6 ApplyDamage 60", "Cube7 ApplyDamage 60");
+		Assert.Equal(LayerMask.NameToLayer("Enemy"), last.layer);
+		Type("Cube8 ApplyDamage 60", "wait 4.1");
+		Assert.Null(GameObject.Find("Armour2"));
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Linghting").Length);
+		Assert.NotNull(GameObject.Find("BossTank0"));
+		Assert.Null(GameObject.Find("BossTank1"));
+
+		Type("Cube9 ApplyDamage 60", "wait 2.1");
+		Assert.Equal("Enemy", GameObject.Find("Cube10").tag);
+		Type("Cube10 ApplyDamage 60", "wait 0.1");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Linghting"));
+		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
+		Assert.Equal(GameState.Running, Master.gameState);
+		Type("wait 5");
+		AssertLevelOverOnce();
+	}
+}
