@@ -32,7 +32,8 @@ public static partial class Scene
 	static GameObject BuildLevel(int index)
 	{
 		GameObject control = Obj("Control", null, "Control");
-		control.transform.position = new Vector3(0, 100, 0);
+		// Level03_03's boss takes its stand at z 920 (Level03_3Boss), so that level's rig starts near it.
+		control.transform.position = new Vector3(0, 100, index == 7 ? 880 : 0);
 		Add<Control>(control);
 		GameObject camera = Obj("Main Camera", control, "MainCamera");
 		camera.transform.localRotation = Quaternion.Euler(90, 0, 0);

@@ -40,8 +40,8 @@ public class Attack : MonoBehaviour {
 	
 	/// <summary>
 	/// Projects a point between the depth of the player and the depth of who, as seen from the
-	/// main camera; y is always 70. With up, who is carried to the player's depth; otherwise the
-	/// player is carried to who's depth.
+	/// main camera. With up, who is carried to the player's depth (y is the player's); otherwise the
+	/// player is carried to who's depth (y is 70).
 	/// </summary>
 	public static Vector3 CountTarget(Vector3 who, bool up) {
 		Camera camera = Camera.mainCamera;
@@ -54,7 +54,7 @@ public class Attack : MonoBehaviour {
 		float hWidth = (int)(cameraPos.y - who.y) * camera.aspect;
 		
 		if (up) {
-			return new Vector3((who.x - cameraPos.x) / hWidth * sWidth + cameraPos.x, 70, (who.z - cameraPos.z) / hHeight * sHeight + cameraPos.z);
+			return new Vector3((who.x - cameraPos.x) / hWidth * sWidth + cameraPos.x, playerPos.y, (who.z - cameraPos.z) / hHeight * sHeight + cameraPos.z);
 		}
 		return new Vector3((playerPos.x - cameraPos.x) / sWidth * hWidth + cameraPos.x, 70, (playerPos.z - cameraPos.z) / sHeight * hHeight + cameraPos.z);
 	}
