@@ -2,28 +2,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J13, chapter 2: each boss wakes when the rig reaches it, goes through its states, fires, dies
-/// of the damage its hit boxes take and ends the level once.
+/// J13, chapter 2.
 /// </summary>
 public partial class BossTests : GameTest
 {
-	/// <summary>
-	/// Counts the LevelOver messages that reach the Manager.
-	/// </summary>
-	class Ch2LevelOvers : MonoBehaviour
-	{
-		public int count;
-		void LevelOver() { count++; }
-	}
-
-	static void Ch2AssertLevelOverOnce(Ch2LevelOvers levelOvers)
-	{
-		Assert.Equal(GameState.LevelOver, Master.gameState);
-		Assert.True(Shown(Scene.UI.LevelCompleteUI));
-		Assert.Equal(1, levelOvers.count);
-		Assert.Empty(Engine.Errors);
-	}
-
 	/// <summary>
 	/// Runs frames until an object of that name is about, for at most that long.
 	/// </summary>
@@ -45,9 +27,7 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void L2Boss01WaitsMovesFiresChangesPatternAtHalfBloodAndDies()
 	{
-		EnterLevel(2);
-		HoldFire();
-		Ch2LevelOvers levelOvers = Scene.Manager.AddComponent<Ch2LevelOvers>();
+		EnterBossLevel(2);
 		GameObject boss = GameObject.Find("L2_Boss01");
 		Assert.False(boss.GetComponent<L2_Boss01>().enabled);
 
@@ -73,7 +53,7 @@ public partial class BossTests : GameTest
 		Assert.True(fire.enabled && fire.StartAnima);
 		Assert.NotNull(GameObject.Find("SkillShield(Clone)"));
 		Type("L2_Boss01 ApplyDamage 100", "wait 1");
-		Ch2AssertLevelOverOnce(levelOvers);
+		AssertLevelOverOnce();
 	}
 
 	// Level02_boss: once its far end is on screen the rig stops and circles it; it opens (hittable
@@ -82,9 +62,7 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void Level02BossWakesOnScreenCirclesTheRigFiresAndDies()
 	{
-		EnterLevel(3);
-		HoldFire();
-		Ch2LevelOvers levelOvers = Scene.Manager.AddComponent<Ch2LevelOvers>();
+		EnterBossLevel(3);
 		GameObject boss = GameObject.Find("Level02_boss");
 		Control rig = GameObject.Find("Control").GetComponent<Control>();
 		GameObject tower = GameObject.Find("Level02_boss/Tower0");
@@ -112,7 +90,7 @@ public partial class BossTests : GameTest
 		Assert.True(GameObject.Find("Level02_boss/Blast").renderer.enabled);
 		Type("Level02_boss ApplyDamage 100", "wait 4");
 		Assert.Equal("Untagged", boss.tag);
-		Ch2AssertLevelOverOnce(levelOvers);
+		AssertLevelOverOnce();
 	}
 
 	// L2Boss03Control: off until the rig's trigger reaches it, it lies still, sails to its place
@@ -121,9 +99,7 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void L2Boss03FightsInPhasesAndEndsTheLevel()
 	{
-		EnterLevel(4);
-		HoldFire();
-		Ch2LevelOvers levelOvers = Scene.Manager.AddComponent<Ch2LevelOvers>();
+		EnterBossLevel(4);
 		GameObject boss = GameObject.Find("L2Boss03");
 		Assert.False(boss.GetComponent<L2Boss03Control>().enabled);
 
@@ -148,6 +124,6 @@ public partial class BossTests : GameTest
 		Assert.Equal(L2Boss03Control.L2Boss3State.Dead, L2Boss03Control.l2Boss3State);
 		Assert.NotNull(GameObject.Find("SkillHealing(Clone)"));
 		Type("CollisionCube5 ApplyDamage 200", "wait 1");
-		Ch2AssertLevelOverOnce(levelOvers);
+		AssertLevelOverOnce();
 	}
 }

@@ -3,50 +3,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J13, chapters 3 and 4: each boss comes when the rig reaches it, goes through its phases, fires,
-/// dies of the damage its hit boxes take and ends the level once.
+/// J13, chapters 3 and 4.
 /// </summary>
 public partial class BossTests : GameTest
 {
-	/// <summary>
-	/// Counts the LevelOver messages that reach the Manager-tagged object.
-	/// </summary>
-	class LevelOverCount34 : MonoBehaviour
-	{
-		public int count;
-
-		void LevelOver()
-		{
-			count++;
-		}
-	}
-
-	LevelOverCount34 levelOvers;
-
-	/// <summary>
-	/// Enters the level with the player holding fire, and counts the LevelOver messages.
-	/// </summary>
-	GameObject BossOfLevel34(int level, string name)
-	{
-		EnterLevel(level);
-		HoldFire();
-		levelOvers = GameObject.FindWithTag("Manager").AddComponent<LevelOverCount34>();
-		GameObject boss = GameObject.Find(name);
-		Assert.NotNull(boss);
-		return boss;
-	}
-
-	static bool OnScreen34(Transform t)
-	{
-		Vector3 p = Camera.main.WorldToScreenPoint(t.position);
-		return p.x > 0 && p.x < Screen.width && p.y > 0 && p.y < Screen.height;
-	}
-
-	static bool[] Enabled34(Attack[] attacks)
-	{
-		return attacks.Select(a => a.enabled).ToArray();
-	}
-
 	/// <summary>
 	/// A shot of that name comes within two seconds (bullets that reach the player are gone at
 	/// once).
@@ -69,21 +29,9 @@ public partial class BossTests : GameTest
 			Transform t = e.transform;
 			while (t != null && t != boss.transform)
 				t = t.parent;
-			if (t == null && OnScreen34(e.transform))
+			if (t == null && OnScreen(e.transform))
 				e.SendMessage("ApplyDamage", 1000);
 		}
-	}
-
-	/// <summary>
-	/// The level ended once: LevelOver came once, and the level-complete screen shows.
-	/// </summary>
-	void LevelEndedOnce34()
-	{
-		Type("wait 1");
-		Assert.Equal(GameState.LevelOver, Master.gameState);
-		Assert.True(Shown(Scene.UI.LevelCompleteUI));
-		Assert.Equal(1, levelOvers.count);
-		Assert.Empty(Engine.Errors);
 	}
 
 	// L3Boss01: waits below the screen for the terrain, comes up and slows into a fight; each
@@ -92,30 +40,31 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void L3Boss01ComesUpFightsByQuartersAndEndsTheLevel()
 	{
-		GameObject boss = BossOfLevel34(5, "L3Boss01");
+		EnterBossLevel(5);
+		GameObject boss = GameObject.Find("L3Boss01");
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
 		Type("wait 8");
 		Assert.True(GameObject.Find("CyclicTerrain").GetComponent<CyclicTerrainMove>().startMove);
 		Assert.NotEqual("Enemy", boss.tag);
 		Type("wait 5");
 		Assert.Equal("Enemy", boss.tag);
-		Assert.True(OnScreen34(boss.transform));
-		Assert.Equal(new[] { true, false, false, false }, Enabled34(attacks));
+		Assert.True(OnScreen(boss.transform));
+		Assert.Equal(new[] { true, false, false, false }, Enabled(attacks));
 		SeeFire34("BossBullet(Clone)");
 
 		Type("L3Boss01 ApplyDamage 500", "wait 0.1");
-		Assert.Equal(new[] { true, true, false, false }, Enabled34(attacks));
+		Assert.Equal(new[] { true, true, false, false }, Enabled(attacks));
 		Type("L3Boss01 ApplyDamage 500", "wait 0.1");
-		Assert.Equal(new[] { false, false, true, false }, Enabled34(attacks));
+		Assert.Equal(new[] { false, false, true, false }, Enabled(attacks));
 		Assert.False(boss.GetComponentInChildren<Animation>().isPlaying);
 		Type("L3Boss01 ApplyDamage 500", "wait 0.1");
-		Assert.Equal(new[] { false, false, true, true }, Enabled34(attacks));
+		Assert.Equal(new[] { false, false, true, true }, Enabled(attacks));
 		Assert.True(boss.GetComponentInChildren<Animation>().isPlaying);
 		Type("L3Boss01 ApplyDamage 500");
 		Assert.Equal("Dead", boss.tag);
 		Assert.Equal("L3Boss01Broken", boss.transform.FindChild("Hull").renderer.material.name);
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
-		LevelEndedOnce34();
+		AssertLevelOverOnce();
 	}
 
 	// L3Boss2: starts with its terrain, holds still for eight seconds and comes down into view; its
@@ -124,19 +73,20 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void L3Boss2LosesItsPodsThenItsBodyAndEndsTheLevel()
 	{
-		GameObject boss = BossOfLevel34(6, "L3Boss2");
+		EnterBossLevel(6);
+		GameObject boss = GameObject.Find("L3Boss2");
 		Attack[] attacks = boss.transform.GetComponentsInChildren<Attack>();
 		GameObject left = GameObject.Find("LeftPod"), right = GameObject.Find("RightPod");
 		Type("wait 9");
 		Assert.True(boss.transform.FindChild("CyclicTerrain").GetComponent<CyclicTerrainMove>().startMove);
-		Assert.Equal(new[] { false, false, false, false }, Enabled34(attacks));
+		Assert.Equal(new[] { false, false, false, false }, Enabled(attacks));
 		Type("wait 2");
-		Assert.True(OnScreen34(left.transform) && OnScreen34(right.transform));
-		Assert.Equal(new[] { true, false, true, true }, Enabled34(attacks));
+		Assert.True(OnScreen(left.transform) && OnScreen(right.transform));
+		Assert.Equal(new[] { true, false, true, true }, Enabled(attacks));
 		SeeFire34("BossBullet(Clone)");
 
 		Type("L3Boss2 ApplyDamage 5000", "LeftPod ApplyDamage 400", "wait 0.1");
-		Assert.Equal(new[] { true, false, false, true }, Enabled34(attacks));
+		Assert.Equal(new[] { true, false, false, true }, Enabled(attacks));
 		Assert.Equal("Dead", left.tag);
 		Assert.NotEqual("Dead", boss.tag);
 		Type("RightPod ApplyDamage 400", "wait 0.1");
@@ -144,10 +94,10 @@ public partial class BossTests : GameTest
 		Type("wait 3");
 		Assert.True(left == null && right == null);
 		Assert.Equal("Enemy", boss.tag);
-		Assert.Equal(new[] { true, true }, Enabled34(attacks.Take(2).ToArray()));
+		Assert.Equal(new[] { true, true }, Enabled(attacks.Take(2).ToArray()));
 
 		Type("L3Boss2 ApplyDamage 1500");
-		LevelEndedOnce34();
+		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 	}
 
@@ -157,7 +107,8 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void Level03_3BossFliesPastTakesItsStandAndEndsTheLevel()
 	{
-		GameObject boss = BossOfLevel34(7, "Level03_3Boss");
+		EnterBossLevel(7);
+		GameObject boss = GameObject.Find("Level03_3Boss");
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
 		ParticleEmitter[] charge = boss.transform.GetComponentsInChildren<ParticleEmitter>().Where(e => e.name == "Charge").ToArray();
 		Type("wait 6");
@@ -166,21 +117,21 @@ public partial class BossTests : GameTest
 		Assert.NotEqual("Enemy", boss.tag);
 		Type("wait 6");
 		Assert.Equal("Enemy", boss.tag);
-		Assert.True(OnScreen34(boss.transform));
-		Assert.Equal(new[] { true, true }, Enabled34(attacks));
+		Assert.True(OnScreen(boss.transform));
+		Assert.Equal(new[] { true, true }, Enabled(attacks));
 		SeeFire34("BossBullet(Clone)");
 		SeeFire34("Boss3Missile(Clone)");
 
 		Type("Level03_3Boss ApplyDamage 1501", "wait 0.1");
-		Assert.Equal(new[] { false, false }, Enabled34(attacks));
+		Assert.Equal(new[] { false, false }, Enabled(attacks));
 		Assert.True(charge.All(e => e.emit));
 		Type("wait 5");
-		Assert.Equal(new[] { false, true }, Enabled34(attacks));
+		Assert.Equal(new[] { false, true }, Enabled(attacks));
 		Assert.True(charge.All(e => !e.emit));
 
 		Type("Level03_3Boss ApplyDamage 1500");
 		Assert.Equal("Dead", boss.tag);
-		LevelEndedOnce34();
+		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 	}
 
@@ -190,15 +141,16 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void L4Boss1OpensItsPartsPhaseByPhaseAndEndsTheLevel()
 	{
-		GameObject boss = BossOfLevel34(8, "L4Boss1");
+		EnterBossLevel(8);
+		GameObject boss = GameObject.Find("L4Boss1");
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
 		Type("wait 9");
 		Assert.False(boss.GetComponent<L4Boss1>().enabled);
 		Type("wait 3");
-		Assert.True(OnScreen34(boss.transform.FindChild("Fuselage")));
+		Assert.True(OnScreen(boss.transform.FindChild("Fuselage")));
 		Assert.Equal(new[] { "Untagged", "Enemy", "Untagged", "Untagged", "Untagged", "Untagged", "Enemy", "Untagged", "Untagged", "Untagged" },
 			boss.GetComponent<L4Boss1>().cubeCollision.Select(c => c.tag).ToArray());
-		Assert.Equal(new[] { false, true, false, false, false, false, true, false }, Enabled34(attacks));
+		Assert.Equal(new[] { false, true, false, false, false, false, true, false }, Enabled(attacks));
 		SeeFire34("BossBullet(Clone)");
 
 		string[][] phases = { new[] { "Part6" }, new[] { "Part2", "Part5" }, new[] { "Part8", "Part9" }, new[] { "Part0" },
@@ -217,12 +169,12 @@ public partial class BossTests : GameTest
 			Type("wait 0.1");
 		}
 		Assert.True(GameObject.Find("Part8").transform.position.y < 20);
-		Assert.Equal(new[] { false, false, false, false, false, false, false, true }, Enabled34(attacks));
+		Assert.Equal(new[] { false, false, false, false, false, false, false, true }, Enabled(attacks));
 		Assert.Equal("Enemy", boss.tag);
 
 		Type("L4Boss1 ApplyDamage 2000", "wait 0.1");
 		Assert.False(attacks[7].enabled);
-		LevelEndedOnce34();
+		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 	}
 
@@ -232,36 +184,37 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void Level04Boss02FightsThreeGroupsAndEndsTheLevel()
 	{
-		GameObject boss = BossOfLevel34(9, "level04_boss_02");
+		EnterBossLevel(9);
+		GameObject boss = GameObject.Find("level04_boss_02");
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
 		level04_boss_02 script = boss.GetComponent<level04_boss_02>();
 		Type("wait 5");
 		Assert.InRange(boss.transform.position.y, 10, 25);
 		Type("wait 4");
 		Assert.All(script.war1G, t => Assert.Equal("Enemy", t.tag));
-		Assert.All(script.war1G, t => Assert.True(OnScreen34(t)));
-		Assert.Equal(new[] { true, true, true, false, false, false, false, false, false, false }, Enabled34(attacks));
+		Assert.All(script.war1G, t => Assert.True(OnScreen(t)));
+		Assert.Equal(new[] { true, true, true, false, false, false, false, false, false, false }, Enabled(attacks));
 		SeeFire34("BossBullet(Clone)");
 
 		Type("Turret0 ApplyDamage 300", "Turret1 ApplyDamage 300", "wait 1");
-		Assert.Equal(new[] { false, false, true }, Enabled34(attacks.Take(3).ToArray()));
+		Assert.Equal(new[] { false, false, true }, Enabled(attacks.Take(3).ToArray()));
 		Assert.All(script.war2G, t => Assert.NotEqual("Enemy", t.tag));
 		float z = boss.transform.position.z;
 		Type("Turret2 ApplyDamage 300", "wait 1");
 		Assert.True(boss.transform.position.z < z);
 		Type("wait 5");
 		Assert.All(script.war2G, t => Assert.Equal("Enemy", t.tag));
-		Assert.All(script.war2G, t => Assert.True(OnScreen34(t)));
-		Assert.Equal(new[] { true, true, true, true }, Enabled34(attacks.Skip(3).Take(4).ToArray()));
+		Assert.All(script.war2G, t => Assert.True(OnScreen(t)));
+		Assert.Equal(new[] { true, true, true, true }, Enabled(attacks.Skip(3).Take(4).ToArray()));
 
 		Type("Battery0 ApplyDamage 300", "Battery1 ApplyDamage 300", "wait 7");
 		Assert.All(script.war3G, t => Assert.Equal("Enemy", t.tag));
-		Assert.All(script.war3G, t => Assert.True(OnScreen34(t)));
-		Assert.Equal(new[] { true, true }, Enabled34(attacks.Skip(7).Take(2).ToArray()));
+		Assert.All(script.war3G, t => Assert.True(OnScreen(t)));
+		Assert.Equal(new[] { true, true }, Enabled(attacks.Skip(7).Take(2).ToArray()));
 		Assert.Equal(0, levelOvers.count);
 
 		Type("Launcher0 ApplyDamage 300", "Launcher1 ApplyDamage 300");
-		LevelEndedOnce34();
+		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 	}
 
@@ -273,7 +226,8 @@ public partial class BossTests : GameTest
 	[Fact]
 	public void L4Boss3OpensFiveTurretGroupsLaunchesPlanesAndEndsTheLevel()
 	{
-		GameObject boss = BossOfLevel34(10, "L4Boss3");
+		EnterBossLevel(10);
+		GameObject boss = GameObject.Find("L4Boss3");
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
 		Transform[] turrets = boss.GetComponent<L4Boss3>().cubeCollision;
 		Transform rig = GameObject.Find("Control").transform;
@@ -292,7 +246,7 @@ public partial class BossTests : GameTest
 		{
 			Type("wait " + waits[g]);
 			Assert.Equal(groups[g], Enumerable.Range(0, turrets.Length).Where(i => turrets[i].tag == "Enemy").ToArray());
-			Assert.All(groups[g], i => Assert.True(attacks[i].enabled && OnScreen34(turrets[i])));
+			Assert.All(groups[g], i => Assert.True(attacks[i].enabled && OnScreen(turrets[i])));
 			SeeFire34("BossBullet(Clone)");
 			Assert.Equal(35, GameObject.Find("BossBullet(Clone)").transform.position.y, 1);
 			if (g == 2)
@@ -301,7 +255,7 @@ public partial class BossTests : GameTest
 				Type("wait 3");
 				Assert.True(plane.GetComponent<level04_03plane>().enabled);
 				Type("DeckPlane0 ApplyDamage 30", "wait 8.5");
-				Assert.True(plane != null && OnScreen34(plane.transform));
+				Assert.True(plane != null && OnScreen(plane.transform));
 				int kills = UIManager.destroyEnemyNum;
 				Type("DeckPlane0 ApplyDamage 30");
 				Assert.True(plane == null);
@@ -316,7 +270,7 @@ public partial class BossTests : GameTest
 		Assert.Equal(0, levelOvers.count);
 		Type("wait 1");
 		Assert.InRange(rig.position.y, 95, 100);
-		LevelEndedOnce34();
+		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 	}
 }

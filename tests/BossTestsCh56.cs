@@ -3,53 +3,17 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J13, chapters 5 and 6: each boss comes when the rig reaches it, fires, dies of the damage sent
-/// to it as a bullet sends it, and ends its level with one LevelOver.
+/// J13, chapters 5 and 6.
 /// </summary>
 public partial class BossTests : GameTest
 {
 	/// <summary>
-	/// Counts the LevelOver messages that reach the Manager.
+	/// The plane dodges every hit (its own dodge chance at the top), so that the long fights cost
+	/// no life.
 	/// </summary>
-	class LevelOversCh56 : MonoBehaviour
+	static void DodgeAll()
 	{
-		public int count;
-
-		void LevelOver()
-		{
-			count++;
-		}
-	}
-
-	LevelOversCh56 levelOvers;
-
-	/// <summary>
-	/// Into that level holding fire; the plane dodges every hit (its own dodge chance at the top),
-	/// so that the long fights cost no life.
-	/// </summary>
-	void EnterBossLevel(int level)
-	{
-		EnterLevel(level);
-		HoldFire();
 		PlaneMaster.Miss = 100;
-		levelOvers = Scene.Manager.AddComponent<LevelOversCh56>();
-	}
-
-	/// <summary>
-	/// The level ended once, with its result shown, and stays ended.
-	/// </summary>
-	void AssertLevelOverOnce()
-	{
-		Type("wait 1");
-		Assert.Equal(GameState.LevelOver, Master.gameState);
-		Assert.True(Shown(Scene.UI.LevelCompleteUI));
-		Assert.Equal(1, levelOvers.count);
-		Assert.Empty(Engine.Errors);
-	}
-
-	static bool[] On(Attack[] attacks)
-	{
-		return attacks.Select(a => a.enabled).ToArray();
 	}
 
 	static bool Shell()
@@ -73,6 +37,7 @@ public partial class BossTests : GameTest
 	public void L5Boss1ChangesAttacksWithItsHealthAndDies()
 	{
 		EnterBossLevel(11);
+		DodgeAll();
 		GameObject boss = GameObject.Find("L5Boss1");
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
 		Type("wait 8");
@@ -81,12 +46,12 @@ public partial class BossTests : GameTest
 
 		Type("wait 2");
 		Assert.Equal("Enemy", boss.tag);
-		Assert.Equal(new[] { true, true, true, false, false, false, false }, On(attacks));
+		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enabled(attacks));
 		Assert.True(Fires());
 		Type("L5Boss1 ApplyDamage 60");
-		Assert.Equal(new[] { false, false, false, true, true, true, false }, On(attacks));
+		Assert.Equal(new[] { false, false, false, true, true, true, false }, Enabled(attacks));
 		Type("L5Boss1 ApplyDamage 70");
-		Assert.Equal(new[] { false, false, false, false, false, true, true }, On(attacks));
+		Assert.Equal(new[] { false, false, false, false, false, true, true }, Enabled(attacks));
 		Type("L5Boss1 ApplyDamage 70");
 		Assert.Equal("Dead", boss.tag);
 		Assert.All(attacks, a => Assert.False(a.enabled));
@@ -101,6 +66,7 @@ public partial class BossTests : GameTest
 	public void Level05Boss02OpensItsGroupsInTurnAndDies()
 	{
 		EnterBossLevel(12);
+		DodgeAll();
 		GameObject control = GameObject.FindWithTag("Control");
 		Type("wait 10");
 		Assert.Equal(20, control.transform.position.y);
@@ -131,6 +97,7 @@ public partial class BossTests : GameTest
 	public void L5Boss3RisesWithTheTerrainOpensThreeGroupsAndDies()
 	{
 		EnterBossLevel(13);
+		DodgeAll();
 		GameObject boss = GameObject.Find("L5Boss3");
 		Assert.False(boss.GetComponent<L5Boss3>().enabled);
 		Type("wait 3");
@@ -161,19 +128,20 @@ public partial class BossTests : GameTest
 	public void L6Boss1OpensThreePhasesAndDies()
 	{
 		EnterBossLevel(14);
+		DodgeAll();
 		GameObject boss = GameObject.Find("L6Boss1");
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
 		Type("wait 7");
 		Assert.Equal("Enemy", GameObject.Find("Cube1").tag);
-		Assert.Equal(new[] { true, true, true, false, false, false, false }, On(attacks));
+		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enabled(attacks));
 		Assert.True(Fires());
 
 		Type("Cube1 ApplyDamage 80");
-		Assert.Equal(new[] { false, true, true, false, false, false, false }, On(attacks));
+		Assert.Equal(new[] { false, true, true, false, false, false, false }, Enabled(attacks));
 		Type("Cube2 ApplyDamage 80", "wait 0.1");
-		Assert.Equal(new[] { false, false, false, true, true, true, false }, On(attacks));
+		Assert.Equal(new[] { false, false, false, true, true, true, false }, Enabled(attacks));
 		Type("Cube3 ApplyDamage 80", "Cube4 ApplyDamage 80", "wait 0.1");
-		Assert.Equal(new[] { false, false, false, false, false, true, true }, On(attacks));
+		Assert.Equal(new[] { false, false, false, false, false, true, true }, Enabled(attacks));
 		Assert.Equal("Enemy", GameObject.Find("Cube0").tag);
 		Type("Cube0 ApplyDamage 80");
 		Assert.All(attacks, a => Assert.False(a.enabled));
@@ -186,6 +154,7 @@ public partial class BossTests : GameTest
 	public void Level06_02BossRisesAndFightsInTwoGroups()
 	{
 		EnterBossLevel(15);
+		DodgeAll();
 		GameObject boss = GameObject.Find("level06_02Boss");
 		Type("wait 4");
 		Assert.Equal(0, GameObject.FindWithTag("Control").GetComponent<Control>().ForwardSpeed);
@@ -208,6 +177,7 @@ public partial class BossTests : GameTest
 	public void L6Boss3FightsFivePhasesWithTanksAndLightning()
 	{
 		EnterBossLevel(16);
+		DodgeAll();
 		Type("wait 6");
 		Assert.Equal(0, GameObject.FindWithTag("Control").GetComponent<Control>().ForwardSpeed);
 		Type("wait 2");

@@ -1,0 +1,59 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J13: each boss comes when the rig reaches it, goes through its states, fires, dies of the damage
+/// its hit boxes take as a bullet sends it, and ends the level once (one test per boss, by chapter
+/// in BossTestsCh*.cs).
+/// </summary>
+public partial class BossTests : GameTest
+{
+	/// <summary>
+	/// Counts the LevelOver messages that reach the Manager-tagged object.
+	/// </summary>
+	class LevelOvers : MonoBehaviour
+	{
+		public int count;
+
+		void LevelOver()
+		{
+			count++;
+		}
+	}
+
+	LevelOvers levelOvers;
+
+	/// <summary>
+	/// Into the boss's level with the player holding fire, counting the LevelOver messages.
+	/// </summary>
+	void EnterBossLevel(int level)
+	{
+		EnterLevel(level);
+		HoldFire();
+		levelOvers = Scene.Manager.AddComponent<LevelOvers>();
+	}
+
+	/// <summary>
+	/// The level ended once, with its result shown.
+	/// </summary>
+	void AssertLevelOverOnce()
+	{
+		Type("wait 1");
+		Assert.Equal(GameState.LevelOver, Master.gameState);
+		Assert.True(Shown(Scene.UI.LevelCompleteUI));
+		Assert.Equal(1, levelOvers.count);
+		Assert.Empty(Engine.Errors);
+	}
+
+	static bool[] Enabled(Attack[] attacks)
+	{
+		return attacks.Select(a => a.enabled).ToArray();
+	}
+
+	static bool OnScreen(Transform t)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(t.position);
+		return p.x > 0 && p.x < Screen.width && p.y > 0 && p.y < Screen.height;
+	}
+}
