@@ -42,4 +42,25 @@ public static partial class Scene
 	static partial void Boss14(GameObject control);
 	static partial void Boss15(GameObject control);
 	static partial void Boss16(GameObject control);
+
+	/// <summary>
+	/// A boss shell that flies straight (way1) or homes on the player for a while (way2), with
+	/// the boss damage it carries.
+	/// </summary>
+	static GameObject BossShell(string name, BulletMove.MoveWay way, float speed = 15)
+	{
+		GameObject shell = Engine.Prefab(name);
+		With<BulletMove>(shell, b => {
+			b.Demage = new int[0];
+			b.moveWay = way;
+			b.speed = speed;
+			b.findPlayerTime = 0.5f;
+			b.trackTime = 3;
+			b.expEffect = enemyExplode;
+			b.explodeParticle = enemyExplode.transform;
+		});
+		Box(shell, Vector3.one);
+		Dress(shell);
+		return shell;
+	}
 }

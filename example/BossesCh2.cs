@@ -58,8 +58,8 @@ public static partial class Scene
 			x.explodeParticles = enemyExplode;
 			x.explodeSoundEffect = enemyExplodeSound;
 			x.bulletPrefab = Ch2Bullet("L2_Boss01Bullet");
-			x.guidedPrefab = Ch2Shell("L2_Boss01Missile", BulletMove.MoveWay.way2);
-			x.guidedPrefab1 = Ch2Shell("L2_Boss01Rocket", BulletMove.MoveWay.way1);
+			x.guidedPrefab = BossShell("L2_Boss01Missile", BulletMove.MoveWay.way2);
+			x.guidedPrefab1 = BossShell("L2_Boss01Rocket", BulletMove.MoveWay.way1);
 			x.rotationpos = turret.transform;
 			x.bulletpos = new Transform[] { Child(turret, "BulletPos0", new Vector3(-1, 0, 3)), Child(turret, "BulletPos1", new Vector3(1, 0, 3)),
 				Child(turret, "MissilePos", new Vector3(0, 1, -2)), Child(boss, "RocketPos", new Vector3(0, 3, -6)) };
@@ -201,7 +201,7 @@ public static partial class Scene
 			x.rotateAxis = cube;
 			x.bulletPos = bulletPos;
 			x.muzzle = muzzle;
-			GameObject gun = Ch2Bullet("L2Boss03Bullet"), shell = Ch2Shell("L2Boss03Shell", BulletMove.MoveWay.way1);
+			GameObject gun = Ch2Bullet("L2Boss03Bullet"), shell = BossShell("L2Boss03Shell", BulletMove.MoveWay.way1);
 			x.bulletPrefab = new Transform[] { gun.transform, gun.transform, shell.transform, shell.transform };
 			x.emissionRate = new float[0];
 		});
@@ -245,26 +245,5 @@ public static partial class Scene
 		Box(bullet, Vector3.one);
 		Dress(bullet);
 		return bullet;
-	}
-
-	/// <summary>
-	/// A boss shell that flies straight (way1) or homes on the player for a while (way2), with
-	/// the boss damage it carries.
-	/// </summary>
-	static GameObject Ch2Shell(string name, BulletMove.MoveWay way)
-	{
-		GameObject shell = Engine.Prefab(name);
-		With<BulletMove>(shell, b => {
-			b.Demage = new int[0];
-			b.moveWay = way;
-			b.speed = 15;
-			b.findPlayerTime = 0.5f;
-			b.trackTime = 3;
-			b.expEffect = enemyExplode;
-			b.explodeParticle = enemyExplode.transform;
-		});
-		Box(shell, Vector3.one);
-		Dress(shell);
-		return shell;
 	}
 }

@@ -266,15 +266,7 @@ public static partial class Scene
 			EnemyPrefabs();
 			if (Bullet != null)
 				return;
-			Bullet = Engine.Prefab("BossBullet");
-			With<BulletMove>(Bullet, b => {
-				b.Demage = new int[0];
-				b.speed = 20;
-				b.expEffect = enemyExplode;
-				b.explodeParticle = enemyExplode.transform;
-			});
-			Box(Bullet, Vector3.one);
-			Dress(Bullet);
+			Bullet = BossShell("BossBullet", BulletMove.MoveWay.way1, 20);
 			Missile = Engine.Prefab("Boss3Missile");
 			With<Boss3Bullet>(Missile, x => x.expEffect = enemyExplode);
 			Missile.tag = "Enemy";

@@ -20,15 +20,7 @@ public static partial class Scene
 		if (heavyBullet != null)
 			return heavyBullet;
 		EnemyPrefabs();
-		heavyBullet = Engine.Prefab("HeavyBullet");
-		With<BulletMove>(heavyBullet, b => {
-			b.Demage = new int[0];
-			b.speed = 20;
-			b.expEffect = enemyExplode;
-			b.explodeParticle = enemyExplode.transform;
-		});
-		Box(heavyBullet, Vector3.one);
-		Dress(heavyBullet);
+		heavyBullet = BossShell("HeavyBullet", BulletMove.MoveWay.way1, 20);
 		return heavyBullet;
 	}
 
