@@ -13,6 +13,8 @@ public static partial class Scene
 			PlaceEnemies(index, control);
 			PlaceBoss(index, control);
 			PlaceScenery(index);
+			if (index == 17)
+				PlaceEndless(control);
 		}
 	}
 

@@ -94,4 +94,43 @@ public class EndlessTests : GameTest
 		Type("wait 1.5");
 		Assert.False(Shown(Scene.UI.NetConnetingUI));
 	}
+
+	// J17 (in the endless level): planes keep coming, a boss comes with its blood scaled by the
+	// step, its death brings the next boss and a roll message; the last life lost commits the
+	// score and offers the revive with the server's answer; the menu ends the run.
+	[Fact]
+	public void TheEndlessLevelSendsWavesAndBossesAndCommitsTheScoreAtTheEnd()
+	{
+		Type("MainMenuUI OnPrizeChallenge", "NewActiveGameUI OnSure", "wait 1", "roomsParent/ActivityRoom(Clone)#1 OnClick", "wait 1",
+			"JavaInterface StartChallenge {}", "ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame");
+		Assert.Equal(Scene.SceneNames.Length - 2, Application.loadedLevel);
+		HoldFire();
+		PlaneMaster.Miss = 100;
+		Type("wait 12");
+		Assert.True(InfinitLevelNpcCreate.isInfinityBoss);
+		Assert.Equal(0.6f, InfinitLevelNpcCreate.GetBloodScale(), 3);
+		Assert.True(UIManager.levelEnemyNum >= 3);
+
+		Type("wait 50");
+		foreach (string cube in new[] { "CollisionCube0", "CollisionCube1", "CollisionCube2" })
+			Type(cube + " ApplyDamage 100");
+		Type("wait 1", "CollisionCube3 ApplyDamage 100", "CollisionCube4 ApplyDamage 100", "wait 1", "CollisionCube5 ApplyDamage 200", "wait 3");
+		Assert.Equal(1, InfinitLevelNpcCreate.bossDestroy);
+		Assert.NotEqual(string.Empty, GameRunPanel.self.rollmsg.text);
+		Type("wait 10");
+		Assert.Equal(2, InfinitLevelNpcCreate.levelStep);
+
+		PlaneMaster.TotalScores = 700;
+		PlaneMaster.Life = 1;
+		PlaneMaster.Miss = -1;
+		PlaneMaster.ApplyDamage(500);
+		Type("wait 2");
+		Assert.True(Shown(Scene.UI.ConfirmReviveUI));
+		Assert.Equal(700, Assert.Single(SingleAPI.Scores).Score);
+		Assert.Contains("积分上传成功", Scene.UI.ConfirmReviveUI.GetComponent<ConfirmRevive>().info.text);
+		Type("ConfirmReviveUI Menu", "wait 1");
+		Assert.True(Shown(Scene.UI.ChooseLevelUI));
+		Assert.False(PlaneMaster.isInfinity);
+		Assert.Empty(Engine.Errors);
+	}
 }
