@@ -38,4 +38,41 @@ public class SceneryTests : GameTest
 		Assert.Equal(Color.white, body.color);
 		Assert.Empty(Engine.Errors);
 	}
+
+	// J22, level 13's hazards: the bolt homes on the plane and discharges on it, the storm strikes
+	// in turns, the lightning line runs to the plane, and the flame's sparks die on the plane.
+	[Fact]
+	public void HazardsReachThePlane()
+	{
+		EnterLevel(13);
+		HoldFire();
+		PlaneMaster.Miss = 100;
+		GameObject arc = GameObject.Find("Arc");
+		float gap = Vector3.Distance(arc.transform.position, PlaneMaster.Player.transform.position);
+		Type("wait 3");
+		Assert.True(arc.GetComponent<ElectricArc>().shandian.GetComponent<ChangeTextrue>().StartAnima);
+		Assert.True(Vector3.Distance(arc.transform.position, PlaneMaster.Player.transform.position) < gap);
+		Type("wait 1");
+		Assert.True(arc == null);
+
+		Renderer storm = GameObject.Find("Storm").renderer;
+		bool shown = storm.enabled;
+		Type("wait 1");
+		Assert.NotEqual(shown, storm.enabled);
+
+		Vector3[] line = GameObject.Find("Linghting").GetComponent<MeshFilter>().mesh.vertices;
+		Assert.True(Vector3.Distance(PlaneMaster.Player.transform.position + new Vector3(0, 2, 0), line[6]) < 0.5f);
+		Assert.Equal(GameObject.Find("Tesla").transform.position + new Vector3(0, 2, 0), line[4]);
+
+		Type("wait 6");
+		ParticleEmitter flame = GameObject.Find("Flame").particleEmitter;
+		Assert.True(flame.particles.Length > 10);
+		for (int i = 0; i < 10; i++)
+		{
+			Vector3 at = Camera.main.WorldToScreenPoint(flame.transform.position);
+			Type("touch " + (int)at.x + " " + (int)(at.y - 80));
+		}
+		Assert.True(flame.particles.Length < 3);
+		Assert.Empty(Engine.Errors);
+	}
 }
