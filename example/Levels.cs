@@ -47,7 +47,7 @@ public static partial class Scene
 		if (index == 1)
 		{
 			Obj("ControlDown", null).AddComponent<ControlDown>().transform.position = new Vector3(0, 0, 80);
-			Obj("ControlUp", null).AddComponent<ControlUp>().transform.position = new Vector3(0, 0, 260);
+			Obj("ControlUp", null).AddComponent<ControlUp>().transform.position = new Vector3(0, 0, 145);
 			Obj("LevelEnd", null).AddComponent<LevelOver>().transform.position = new Vector3(0, 0, 150);
 		}
 		return control;

@@ -195,6 +195,8 @@ public static partial class Scene
 		GameObject camera = Obj("Main Camera", null, "MainCamera");
 		camera.AddComponent<Camera>();
 
+		Obj("UICamera", null).AddComponent<DontDestroyOnload>();
+
 		GameObject root = Obj("NGUIManager", null);
 		UI = root.AddComponent<NGUIManager>();
 		BuildPanels(root);

@@ -110,6 +110,9 @@ public class EndlessTests : GameTest
 		Assert.True(InfinitLevelNpcCreate.isInfinityBoss);
 		Assert.Equal(0.6f, InfinitLevelNpcCreate.GetBloodScale(), 3);
 		Assert.True(UIManager.levelEnemyNum >= 3);
+		Type("EnemyPlane(Clone) ApplyDamage 1000");
+		Assert.Equal(1, InfinitLevelNpcCreate.planeDestroy);
+		Assert.Equal(100, GameObject.Find("Score(Clone)").GetComponent<PropGUIGoldNum>().Num);
 
 		Type("wait 50");
 		foreach (string cube in new[] { "CollisionCube0", "CollisionCube1", "CollisionCube2" })

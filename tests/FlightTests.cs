@@ -24,6 +24,11 @@ public class FlightTests : GameTest
 		Vector3 screen = Camera.main.WorldToScreenPoint(PlaneMaster.Player.transform.position);
 		Assert.InRange(screen.x, 390, 410);
 		Assert.InRange(screen.y, 370, 390);
+
+		float low = control.position.y;
+		Type("wait 12");
+		Assert.True(control.position.y > low + 10);
+		Assert.Equal(PowerType.NULL, PlaneMaster.powerType);
 		Assert.Empty(Engine.Errors);
 	}
 

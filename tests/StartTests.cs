@@ -47,6 +47,8 @@ public class StartTests : GameTest
 		Type("NGUIManager HideAbout");
 		Assert.True(Shown(Scene.UI.MainMenuUI));
 
+		Type("NGUIManager DisplaGameExitUI", "GameExitUI OnCancel");
+		Assert.False(Shown(Scene.UI.GameExitUI));
 		Type("MainMenuUI ExitGame");
 		Assert.True(Engine.QuitRequested);
 		Assert.Equal(1, PlayerPrefs.GetInt("isSave"));
