@@ -89,22 +89,22 @@ public class Save {
 	}
 	
 	static void getSkillNum() {
-		PlaneMaster.skillElectronicNum = PlayerPrefs.GetInt("skillElectronicNum", newPlayerSkillNum);
-		PlaneMaster.skillElectronicNumReg = MD5Code.Encode(PlaneMaster.skillElectronicNum.ToString());
-		PlaneMaster.skillElectronicNum2 = PlayerPrefs.GetInt("skillElectronicNum2", newPlayerSkillNum);
-		PlaneMaster.skillElectronicNum2Reg = MD5Code.Encode(PlaneMaster.skillElectronicNum2.ToString());
-		PlaneMaster.skillFissionNum = PlayerPrefs.GetInt("skillFissionNum", newPlayerSkillNum);
-		PlaneMaster.skillFissionNumReg = MD5Code.Encode(PlaneMaster.skillFissionNum.ToString());
-		PlaneMaster.skillFissionNum2 = PlayerPrefs.GetInt("skillFissionNum2", newPlayerSkillNum);
-		PlaneMaster.skillFissionNum2Reg = MD5Code.Encode(PlaneMaster.skillFissionNum2.ToString());
-		PlaneMaster.skillSelfHealingNum = PlayerPrefs.GetInt("skillSelfHealingNum", newPlayerSkillNum);
-		PlaneMaster.skillSelfHealingNumReg = MD5Code.Encode(PlaneMaster.skillSelfHealingNum.ToString());
-		PlaneMaster.skillSelfHealingNum2 = PlayerPrefs.GetInt("skillSelfHealingNum2", newPlayerSkillNum);
-		PlaneMaster.skillSelfHealingNum2Reg = MD5Code.Encode(PlaneMaster.skillSelfHealingNum2.ToString());
-		PlaneMaster.skillShieldNum = PlayerPrefs.GetInt("skillShieldNum", newPlayerSkillNum);
-		PlaneMaster.skillShieldNumReg = MD5Code.Encode(PlaneMaster.skillShieldNum.ToString());
-		PlaneMaster.skillShieldNum2 = PlayerPrefs.GetInt("skillShieldNum2", newPlayerSkillNum);
-		PlaneMaster.skillShieldNum2Reg = MD5Code.Encode(PlaneMaster.skillShieldNum2.ToString());
+		PlaneMaster.skillElectronicNumReg = LoadSkillNum("skillElectronicNum", out PlaneMaster.skillElectronicNum);
+		PlaneMaster.skillElectronicNum2Reg = LoadSkillNum("skillElectronicNum2", out PlaneMaster.skillElectronicNum2);
+		PlaneMaster.skillFissionNumReg = LoadSkillNum("skillFissionNum", out PlaneMaster.skillFissionNum);
+		PlaneMaster.skillFissionNum2Reg = LoadSkillNum("skillFissionNum2", out PlaneMaster.skillFissionNum2);
+		PlaneMaster.skillSelfHealingNumReg = LoadSkillNum("skillSelfHealingNum", out PlaneMaster.skillSelfHealingNum);
+		PlaneMaster.skillSelfHealingNum2Reg = LoadSkillNum("skillSelfHealingNum2", out PlaneMaster.skillSelfHealingNum2);
+		PlaneMaster.skillShieldNumReg = LoadSkillNum("skillShieldNum", out PlaneMaster.skillShieldNum);
+		PlaneMaster.skillShieldNum2Reg = LoadSkillNum("skillShieldNum2", out PlaneMaster.skillShieldNum2);
+	}
+	
+	/// <summary>
+	/// A skill count and its encoded copy, as PlaneMaster keeps them.
+	/// </summary>
+	static string LoadSkillNum(string key, out int num) {
+		num = PlayerPrefs.GetInt(key, newPlayerSkillNum);
+		return MD5Code.Encode(num.ToString());
 	}
 	
 	/// <summary>
