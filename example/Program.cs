@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: loads the game's first scene as Unity would, runs frames and reads typed lines.
-///   &lt;object&gt; &lt;method&gt; [argument]   sends that message to that object (what a button does when clicked)
+///   &lt;object&gt; &lt;method&gt; [argument]   a tap: sends that message to that UI object, as a shown, enabled button does
 ///   wait &lt;seconds&gt;                 runs frames for that long
 ///   key &lt;name&gt;                     presses a key for a frame (Escape: the phone's back key)
 ///   touch &lt;x&gt; &lt;y&gt; | touch off       holds a finger moving at that screen point, or lifts it
@@ -89,6 +89,9 @@ public static class Program
 		GameObject target = Scene.Find(words[0]);
 		if (target == null)
 			return "no active object named " + words[0];
+		string refused = Scene.Refuses(target, words[1]);
+		if (refused != null)
+			return refused;
 		object argument;
 		string error = Argument(target, words[1], words.Length > 2 ? words[2] : null, out argument);
 		if (error != null)

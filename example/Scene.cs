@@ -272,6 +272,11 @@ public static partial class Scene
 			}
 		}
 		Add<DragChooseLevel>(p, "Drag");
+		ChooseLevelPanel levels = p.GetComponent<ChooseLevelPanel>();
+		Button(levels.playBtn.gameObject, p, "PlayButtonClick");
+		Button(levels.normalBtn.gameObject, p, "selectNormal");
+		Button(levels.middleBtn.gameObject, p, "selectMiddle");
+		Button(levels.difficultBtn.gameObject, p, "selectDifficult");
 
 		p = Panel("ChoosePlaneUI", root, typeof(ChoosePlanePanel));
 		ChoosePlanePanel planes = p.GetComponent<ChoosePlanePanel>();
@@ -280,6 +285,9 @@ public static partial class Scene
 		Add<UISprite>(planes.nextBtn.gameObject, "Background");
 		Add<UISprite>(planes.preBtn.gameObject, "Background");
 		Add<DragChoosePlane>(p, "Drag");
+		Button(planes.playBtn.gameObject, p, "PlayButtonClick");
+		Button(planes.buyButton.gameObject, p, "BuyButtonClick");
+		Button(planes.enhanceButton.gameObject, p, "OnEnhance");
 
 		p = Panel("GameRunUI", root, typeof(GameRunPanel));
 		GameRunPanel run = p.GetComponent<GameRunPanel>();
@@ -290,6 +298,11 @@ public static partial class Scene
 			run.skillSoundEffect[i] = Prefab("SkillSound" + i, typeof(AudioSource), typeof(SkillSoundEffect));
 		run.hpTexture = Assets<Texture>("hp", 3);
 		run.rollMsg.AddComponent<TweenPosition>();
+		Button(run.skillElectronicBtn.gameObject, p, "SkillElectronic");
+		Button(run.SkillFissionBtn.gameObject, p, "SkillFission");
+		Button(run.SkillSelfHealingBtn.gameObject, p, "SkillSelfHealing");
+		Button(run.SkillShieldBtn.gameObject, p, "SkillShield");
+		Button(run.shopBtn.gameObject, p, "OnShop");
 
 		p = Panel("ShopUI", root, typeof(ShopUI));
 		ShopUI shop = p.GetComponent<ShopUI>();
@@ -297,13 +310,23 @@ public static partial class Scene
 			Children<UISprite>(Path(shop.skillGrid, "item" + i), "node", 5, 1);
 		for (int i = 1; i <= 3; i++)
 			Children<UISprite>(Path(shop.attributeGrid, "item" + i), "node", 5, 1);
+		Button(shop.skillButton.gameObject, p, "showSkillGrid");
+		Button(shop.attributeButton.gameObject, p, "showAttributeGrid");
+		Button(shop.buySkillShield.gameObject, p, "UpSkillShield");
+		Button(shop.buySkillElectronic.gameObject, p, "UpSkillElectronicInterference");
+		Button(shop.buySkillFission.gameObject, p, "UpSkillFission");
+		Button(shop.buyillSelfHealing.gameObject, p, "UpSkillSelfHealing");
+		Button(shop.buyAttri1.gameObject, p, "BuyAttribute1");
+		Button(shop.buyAttri2.gameObject, p, "BuyAttribute2");
+		Button(shop.buyAttri3.gameObject, p, "BuyAttribute3");
 
 		p = Panel("LeaderBoardUI", root, typeof(LeaderBoardUI));
 		p.GetComponent<LeaderBoardUI>().scoreLabels = Children<UILabel>(p, "score", 9);
 
 		Panel("MainMenuUI", root, typeof(MainMenuUI));
 		Panel("ConfirmNewUI", root, typeof(DialogAction));
-		Panel("LoadingLevelUI", root, typeof(LoadinglevelUI));
+		p = Panel("LoadingLevelUI", root, typeof(LoadinglevelUI));
+		Button(p.GetComponent<LoadinglevelUI>().okBtn.gameObject, p, "EnterGame");
 		// The level download server (version 6) that LevelAssetManager names: a setting points it at this machine.
 		string levelServer = Environment.GetEnvironmentVariable("LEVEL_ASSET_SERVER_URL");
 		if (!string.IsNullOrEmpty(levelServer))
@@ -316,6 +339,8 @@ public static partial class Scene
 		LevelCompleteUI complete = p.GetComponent<LevelCompleteUI>();
 		complete.starts = Children<UISprite>(p, "star", 5);
 		complete.awardNum = Children<UILabel>(p, "awardNum", 5);
+		Button(complete.playBtn.gameObject, p, "PlayButtonClick");
+		Button(complete.getAward.gameObject, p, "OnGetAward");
 
 		Panel("MissionFailedUI", root, typeof(MissionFailedUI));
 		Panel("NewMissionFailedUI", root, typeof(NewMissionFailedUI));
@@ -323,7 +348,8 @@ public static partial class Scene
 		Panel("RechargeUI", root);
 		Panel("BuySkillUI", root, typeof(BuySkill));
 		Panel("BuyLevelUI", root, typeof(BuyLevel));
-		Panel("UploadScoreUI", root, typeof(UploadScoreUI));
+		p = Panel("UploadScoreUI", root, typeof(UploadScoreUI));
+		Button(p.GetComponent<UploadScoreUI>().uploadBtn.gameObject, p, "RetryUpload");
 		Panel("HelpUI", root);
 
 		p = Panel("InfinityLevelUI", root, typeof(InfinityLevel));
@@ -361,6 +387,8 @@ public static partial class Scene
 		p = Panel("ConfirmReviveUI", root, typeof(ConfirmRevive));
 		p.GetComponent<ConfirmRevive>().awardIcon = Assets<Texture2D>("awardIcon", 3);
 		p.GetComponent<ConfirmRevive>().awardBoard.AddComponent<TextureManager>();
+		Button(p.GetComponent<ConfirmRevive>().uploadBtn.gameObject, p, "Upload");
+		Button(p.GetComponent<ConfirmRevive>().leadboardBtn.gameObject, p, "LeadBoard");
 		Panel("ComfirmDowloadJoyUI", root, typeof(ComfirmDowloadJoy));
 		Panel("SingleDialogUI", root, typeof(SingleDialog));
 		Panel("NetConnetingUI", root, typeof(NetConneting));
@@ -399,9 +427,54 @@ public static partial class Scene
 	/// </summary>
 	static void Button(GameObject panel, string name, GameObject target, string functionName)
 	{
-		UIButtonMessage button = Add<UIButtonMessage>(panel, name);
-		button.target = target;
-		button.functionName = functionName;
+		Button(Path(panel, name), target, functionName);
+	}
+
+	static void Button(GameObject button, GameObject target, string functionName)
+	{
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = functionName;
+	}
+
+	/// <summary>
+	/// Why a tap cannot send that message to that object, or null. A tap reaches the UI only (the
+	/// NGUIManager object and what lies under it); where buttons send that message to that object,
+	/// one of them must be shown and enabled, as NGUI takes no click on a hidden or disabled button.
+	/// </summary>
+	public static string Refuses(GameObject target, string method)
+	{
+		Transform t = target.transform;
+		while (t != null && t != UI.transform)
+			t = t.parent;
+		if (t == null)
+			return target.name + " takes no tap: a typed line reaches only the UI (NGUIManager and its panels)";
+		List<UIButtonMessage> buttons = new List<UIButtonMessage>();
+		Collect(UI.transform, buttons);
+		bool sent = false;
+		foreach (UIButtonMessage b in buttons)
+			if (b.functionName == method && (b.target != null ? b.target : b.gameObject) == target)
+			{
+				if (Tappable(b.gameObject))
+					return null;
+				sent = true;
+			}
+		if (sent || (method == "OnClick" && !Tappable(target)))
+			return "the button that sends " + method + " to " + target.name + " is hidden or disabled";
+		return null;
+	}
+
+	static bool Tappable(GameObject button)
+	{
+		UIButton b = button.GetComponent<UIButton>();
+		return button.active && (b == null || b.isEnabled);
+	}
+
+	static void Collect(Transform node, List<UIButtonMessage> buttons)
+	{
+		buttons.AddRange(node.GetComponents<UIButtonMessage>());
+		for (int i = 0; i < node.childCount; i++)
+			Collect(node.GetChild(i), buttons);
 	}
 
 	/// <summary>

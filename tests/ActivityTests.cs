@@ -63,11 +63,11 @@ public class ActivityTests : GameTest
 		Assert.Equal(50, PlaneMaster.Money);
 		Assert.Equal(GameState.Ready, Master.gameState);
 
-		Type(Rooms + "1 OnClick", "wait 1", "JavaInterface StartChallenge {}");
+		Type(Rooms + "1 OnClick", "wait 1");
 		Assert.True(Shown(Scene.UI.ActivityRoomsUI));
 		Assert.Equal(50, PlaneMaster.Money);
 		PlaneMaster.Money = 150;
-		Type("JavaInterface StartChallenge {}");
+		Type(Rooms + "1 OnClick", "wait 1");
 		Assert.True(Shown(Scene.UI.ChoosePlaneUI));
 		Assert.Equal(50, PlaneMaster.Money);
 		Assert.True(PlaneMaster.isInfinity);

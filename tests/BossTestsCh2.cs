@@ -44,15 +44,17 @@ public partial class BossTests : GameTest
 		Assert.True(Ch2Comes("L2_Boss01Rocket(Clone)", 1));
 		Assert.Null(GameObject.Find("L2_Boss01Missile(Clone)"));
 
-		Type("L2_Boss01 ApplyDamage 100");
+		Hit("L2_Boss01", 100);
 		Assert.True(Ch2Comes("L2_Boss01Missile(Clone)", 3));
 
-		Type("L2_Boss01 ApplyDamage 100", "wait 0.1");
+		Hit("L2_Boss01", 100);
+		Type("wait 0.1");
 		Assert.Equal("Dead", boss.tag);
 		ChangeTextrue fire = GameObject.Find("L2_Boss01/Fire0").GetComponent<ChangeTextrue>();
 		Assert.True(fire.enabled && fire.StartAnima);
 		Assert.NotNull(GameObject.Find("SkillShield(Clone)"));
-		Type("L2_Boss01 ApplyDamage 100", "wait 1");
+		Hit("L2_Boss01", 100);
+		Type("wait 1");
 		AssertLevelOverOnce();
 	}
 
@@ -81,14 +83,16 @@ public partial class BossTests : GameTest
 		Vector3 seen = Camera.main.WorldToScreenPoint(boss.transform.position);
 		Assert.InRange(seen.y, 0, Screen.height);
 
-		Type("Level02_boss ApplyDamage 100", "wait 0.1");
+		Hit("Level02_boss", 100);
+		Type("wait 0.1");
 		Assert.Equal("Untagged", boss.tag);
 		Assert.Equal("Untagged", tower.tag);
 		Assert.Equal(GameState.Running, Master.gameState);
 		Assert.NotNull(GameObject.Find("SkillFission(Clone)"));
 		Type("wait 3");
 		Assert.True(GameObject.Find("Level02_boss/Blast").renderer.enabled);
-		Type("Level02_boss ApplyDamage 100", "wait 4");
+		Hit("Level02_boss", 100);
+		Type("wait 4");
 		Assert.Equal("Untagged", boss.tag);
 		AssertLevelOverOnce();
 	}
@@ -113,17 +117,22 @@ public partial class BossTests : GameTest
 		Assert.Equal("Enemy", GameObject.Find("CollisionCube0").tag);
 		Assert.Equal("Untagged", GameObject.Find("CollisionCube3").tag);
 
-		Type("CollisionCube5 ApplyDamage 1000", "CollisionCube0 ApplyDamage 100", "CollisionCube1 ApplyDamage 80", "CollisionCube2 ApplyDamage 80");
+		Hit("CollisionCube5", 1000);
+		Hit("CollisionCube0", 100);
+		Hit("CollisionCube1", 80);
+		Hit("CollisionCube2", 80);
 		Assert.Equal(L2Boss03Control.L2Boss3State.State2, L2Boss03Control.l2Boss3State);
 		Assert.True(Ch2Comes("L2Boss03Shell(Clone)", 6));
 		Assert.Equal("Untagged", GameObject.Find("CollisionCube5").tag);
-		Type("CollisionCube3 ApplyDamage 100", "CollisionCube4 ApplyDamage 100");
+		Hit("CollisionCube3", 100);
+		Hit("CollisionCube4", 100);
 		Assert.Equal("Enemy", GameObject.Find("CollisionCube5").tag);
 
-		Type("CollisionCube5 ApplyDamage 200");
+		Hit("CollisionCube5", 200);
 		Assert.Equal(L2Boss03Control.L2Boss3State.Dead, L2Boss03Control.l2Boss3State);
 		Assert.NotNull(GameObject.Find("SkillHealing(Clone)"));
-		Type("CollisionCube5 ApplyDamage 200", "wait 1");
+		Hit("CollisionCube5", 200);
+		Type("wait 1");
 		AssertLevelOverOnce();
 	}
 }

@@ -52,15 +52,18 @@ public partial class BossTests : GameTest
 		Assert.Equal(new[] { true, false, false, false }, Enabled(attacks));
 		SeeFire34("BossBullet(Clone)");
 
-		Type("L3Boss01 ApplyDamage 500", "wait 0.1");
+		Hit("L3Boss01", 500);
+		Type("wait 0.1");
 		Assert.Equal(new[] { true, true, false, false }, Enabled(attacks));
-		Type("L3Boss01 ApplyDamage 500", "wait 0.1");
+		Hit("L3Boss01", 500);
+		Type("wait 0.1");
 		Assert.Equal(new[] { false, false, true, false }, Enabled(attacks));
 		Assert.False(boss.GetComponentInChildren<Animation>().isPlaying);
-		Type("L3Boss01 ApplyDamage 500", "wait 0.1");
+		Hit("L3Boss01", 500);
+		Type("wait 0.1");
 		Assert.Equal(new[] { false, false, true, true }, Enabled(attacks));
 		Assert.True(boss.GetComponentInChildren<Animation>().isPlaying);
-		Type("L3Boss01 ApplyDamage 500");
+		Hit("L3Boss01", 500);
 		Assert.Equal("Dead", boss.tag);
 		Assert.Equal("L3Boss01Broken", boss.transform.FindChild("Hull").renderer.material.name);
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
@@ -85,18 +88,21 @@ public partial class BossTests : GameTest
 		Assert.Equal(new[] { true, false, true, true }, Enabled(attacks));
 		SeeFire34("BossBullet(Clone)");
 
-		Type("L3Boss2 ApplyDamage 5000", "LeftPod ApplyDamage 400", "wait 0.1");
+		Hit("L3Boss2", 5000);
+		Hit("LeftPod", 400);
+		Type("wait 0.1");
 		Assert.Equal(new[] { true, false, false, true }, Enabled(attacks));
 		Assert.Equal("Dead", left.tag);
 		Assert.NotEqual("Dead", boss.tag);
-		Type("RightPod ApplyDamage 400", "wait 0.1");
+		Hit("RightPod", 400);
+		Type("wait 0.1");
 		Assert.True(right.transform.position.y < 30);
 		Type("wait 3");
 		Assert.True(left == null && right == null);
 		Assert.Equal("Enemy", boss.tag);
 		Assert.Equal(new[] { true, true }, Enabled(attacks.Take(2).ToArray()));
 
-		Type("L3Boss2 ApplyDamage 1500");
+		Hit("L3Boss2", 1500);
 		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 	}
@@ -122,14 +128,15 @@ public partial class BossTests : GameTest
 		SeeFire34("BossBullet(Clone)");
 		SeeFire34("Boss3Missile(Clone)");
 
-		Type("Level03_3Boss ApplyDamage 1501", "wait 0.1");
+		Hit("Level03_3Boss", 1501);
+		Type("wait 0.1");
 		Assert.Equal(new[] { false, false }, Enabled(attacks));
 		Assert.True(charge.All(e => e.emit));
 		Type("wait 5");
 		Assert.Equal(new[] { false, true }, Enabled(attacks));
 		Assert.True(charge.All(e => !e.emit));
 
-		Type("Level03_3Boss ApplyDamage 1500");
+		Hit("Level03_3Boss", 1500);
 		Assert.Equal("Dead", boss.tag);
 		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
@@ -156,23 +163,24 @@ public partial class BossTests : GameTest
 		string[][] phases = { new[] { "Part6" }, new[] { "Part2", "Part5" }, new[] { "Part8", "Part9" }, new[] { "Part0" },
 			new[] { "Part7" }, new[] { "Part3", "Part4" } };
 		GameObject part1 = GameObject.Find("Part1");
-		Type("Part1 ApplyDamage 150");
+		Hit("Part1", 150);
 		Assert.True(part1.transform.FindChild("Smoke").particleEmitter.emit);
 		Assert.Equal("Enemy", part1.tag);
-		Type("Part1 ApplyDamage 150");
+		Hit("Part1", 150);
 		foreach (string[] parts in phases)
 		{
 			Assert.All(parts, p => Assert.Equal("Enemy", GameObject.Find(p).tag));
 			Assert.NotEqual("Enemy", boss.tag);
 			foreach (string p in parts)
-				Type(p + " ApplyDamage 300");
+				Hit(p, 300);
 			Type("wait 0.1");
 		}
 		Assert.True(GameObject.Find("Part8").transform.position.y < 20);
 		Assert.Equal(new[] { false, false, false, false, false, false, false, true }, Enabled(attacks));
 		Assert.Equal("Enemy", boss.tag);
 
-		Type("L4Boss1 ApplyDamage 2000", "wait 0.1");
+		Hit("L4Boss1", 2000);
+		Type("wait 0.1");
 		Assert.False(attacks[7].enabled);
 		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
@@ -196,24 +204,30 @@ public partial class BossTests : GameTest
 		Assert.Equal(new[] { true, true, true, false, false, false, false, false, false, false }, Enabled(attacks));
 		SeeFire34("BossBullet(Clone)");
 
-		Type("Turret0 ApplyDamage 300", "Turret1 ApplyDamage 300", "wait 1");
+		Hit("Turret0", 300);
+		Hit("Turret1", 300);
+		Type("wait 1");
 		Assert.Equal(new[] { false, false, true }, Enabled(attacks.Take(3).ToArray()));
 		Assert.All(script.war2G, t => Assert.NotEqual("Enemy", t.tag));
 		float z = boss.transform.position.z;
-		Type("Turret2 ApplyDamage 300", "wait 1");
+		Hit("Turret2", 300);
+		Type("wait 1");
 		Assert.True(boss.transform.position.z < z);
 		Type("wait 5");
 		Assert.All(script.war2G, t => Assert.Equal("Enemy", t.tag));
 		Assert.All(script.war2G, t => Assert.True(OnScreen(t)));
 		Assert.Equal(new[] { true, true, true, true }, Enabled(attacks.Skip(3).Take(4).ToArray()));
 
-		Type("Battery0 ApplyDamage 300", "Battery1 ApplyDamage 300", "wait 7");
+		Hit("Battery0", 300);
+		Hit("Battery1", 300);
+		Type("wait 7");
 		Assert.All(script.war3G, t => Assert.Equal("Enemy", t.tag));
 		Assert.All(script.war3G, t => Assert.True(OnScreen(t)));
 		Assert.Equal(new[] { true, true }, Enabled(attacks.Skip(7).Take(2).ToArray()));
 		Assert.Equal(0, levelOvers.count);
 
-		Type("Launcher0 ApplyDamage 300", "Launcher1 ApplyDamage 300");
+		Hit("Launcher0", 300);
+		Hit("Launcher1", 300);
 		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 	}
@@ -254,15 +268,16 @@ public partial class BossTests : GameTest
 				Assert.False(plane.GetComponent<level04_03plane>().enabled);
 				Type("wait 3");
 				Assert.True(plane.GetComponent<level04_03plane>().enabled);
-				Type("DeckPlane0 ApplyDamage 30", "wait 8.5");
+				Hit("DeckPlane0", 30);
+				Type("wait 8.5");
 				Assert.True(plane != null && OnScreen(plane.transform));
 				int kills = UIManager.destroyEnemyNum;
-				Type("DeckPlane0 ApplyDamage 30");
+				Hit("DeckPlane0", 30);
 				Assert.True(plane == null);
 				Assert.Equal(kills + 1, UIManager.destroyEnemyNum);
 			}
 			foreach (int i in groups[g])
-				Type("Turret" + i + " ApplyDamage 300");
+				Hit("Turret" + i, 300);
 			Type("wait 0.1");
 			Assert.All(groups[g], i => Assert.False(attacks[i].enabled));
 		}

@@ -48,15 +48,15 @@ public partial class BossTests : GameTest
 		Assert.Equal("Enemy", boss.tag);
 		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enabled(attacks));
 		Assert.True(Fires());
-		Type("L5Boss1 ApplyDamage 60");
+		Hit("L5Boss1", 60);
 		Assert.Equal(new[] { false, false, false, true, true, true, false }, Enabled(attacks));
-		Type("L5Boss1 ApplyDamage 70");
+		Hit("L5Boss1", 70);
 		Assert.Equal(new[] { false, false, false, false, false, true, true }, Enabled(attacks));
-		Type("L5Boss1 ApplyDamage 70");
+		Hit("L5Boss1", 70);
 		Assert.Equal("Dead", boss.tag);
 		Assert.All(attacks, a => Assert.False(a.enabled));
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
-		Type("L5Boss1 ApplyDamage 10");
+		Hit("L5Boss1", 10);
 		AssertLevelOverOnce();
 	}
 
@@ -74,20 +74,24 @@ public partial class BossTests : GameTest
 		Type("wait 1");
 		Assert.True(Fires());
 
-		Type("War1Gun0 ApplyDamage 200");
+		Hit("War1Gun0", 200);
 		Assert.Equal("Enemy", GameObject.Find("War1Gun0").tag);
-		Type("War1Gun0 ApplyDamage 1", "War1Gun1 ApplyDamage 201", "wait 0.1");
+		Hit("War1Gun0", 1);
+		Hit("War1Gun1", 201);
+		Type("wait 0.1");
 		GameObject war2 = GameObject.Find("War2Gun");
 		Assert.Equal("Enemy", war2.tag);
 		Assert.True(war2.GetComponent<Attack>().enabled);
 		Assert.Equal("Untagged", GameObject.Find("War3Gun").tag);
 
-		Type("War2Gun ApplyDamage 41", "wait 0.1");
+		Hit("War2Gun", 41);
+		Type("wait 0.1");
 		Assert.False(war2.GetComponent<Attack>().enabled);
 		Assert.True(GameObject.Find("War3Gun").GetComponent<Attack>().enabled);
-		Type("War3Gun ApplyDamage 41", "wait 0.1");
+		Hit("War3Gun", 41);
+		Type("wait 0.1");
 		Assert.Equal("Enemy", GameObject.Find("War4Tower").tag);
-		Type("War4Tower ApplyDamage 101");
+		Hit("War4Tower", 101);
 		AssertLevelOverOnce();
 	}
 
@@ -109,16 +113,21 @@ public partial class BossTests : GameTest
 		Assert.Equal("Enemy", GameObject.Find("Cube2").tag);
 		Assert.True(Fires());
 
-		Type("Cube0 ApplyDamage 60", "Cube0 ApplyDamage 60", "Cube1 ApplyDamage 60", "Cube3 ApplyDamage 60");
+		Hit("Cube0", 60);
+		Hit("Cube0", 60);
+		Hit("Cube1", 60);
+		Hit("Cube3", 60);
 		Assert.Equal("Untagged", GameObject.Find("Cube3").tag);
-		Type("Cube2 ApplyDamage 60", "wait 0.1");
+		Hit("Cube2", 60);
+		Type("wait 0.1");
 		Assert.Equal("Enemy", GameObject.Find("Cube3").tag);
 		Assert.True(GameObject.Find("Cube7").GetComponent<Attack>().enabled);
 		for (int i = 3; i < 8; i++)
-			Type("Cube" + i + " ApplyDamage 60");
+			Hit("Cube" + i, 60);
 		Type("wait 0.1");
 		Assert.Equal("Enemy", GameObject.Find("Cube9").tag);
-		Type("Cube8 ApplyDamage 60", "Cube9 ApplyDamage 60");
+		Hit("Cube8", 60);
+		Hit("Cube9", 60);
 		AssertLevelOverOnce();
 	}
 
@@ -136,14 +145,17 @@ public partial class BossTests : GameTest
 		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enabled(attacks));
 		Assert.True(Fires());
 
-		Type("Cube1 ApplyDamage 80");
+		Hit("Cube1", 80);
 		Assert.Equal(new[] { false, true, true, false, false, false, false }, Enabled(attacks));
-		Type("Cube2 ApplyDamage 80", "wait 0.1");
+		Hit("Cube2", 80);
+		Type("wait 0.1");
 		Assert.Equal(new[] { false, false, false, true, true, true, false }, Enabled(attacks));
-		Type("Cube3 ApplyDamage 80", "Cube4 ApplyDamage 80", "wait 0.1");
+		Hit("Cube3", 80);
+		Hit("Cube4", 80);
+		Type("wait 0.1");
 		Assert.Equal(new[] { false, false, false, false, false, true, true }, Enabled(attacks));
 		Assert.Equal("Enemy", GameObject.Find("Cube0").tag);
-		Type("Cube0 ApplyDamage 80");
+		Hit("Cube0", 80);
 		Assert.All(attacks, a => Assert.False(a.enabled));
 		AssertLevelOverOnce();
 	}
@@ -164,10 +176,13 @@ public partial class BossTests : GameTest
 		Assert.Equal("Untagged", GameObject.Find("War2Cube0").tag);
 		Assert.True(Fires());
 
-		Type("War1Cube0 ApplyDamage 60", "War1Cube1 ApplyDamage 60", "wait 0.1");
+		Hit("War1Cube0", 60);
+		Hit("War1Cube1", 60);
+		Type("wait 0.1");
 		Assert.Equal("Enemy", GameObject.Find("War2Cube1").tag);
 		Assert.True(GameObject.Find("War2Cube1").GetComponent<Attack>().enabled);
-		Type("War2Cube0 ApplyDamage 80", "War2Cube1 ApplyDamage 80");
+		Hit("War2Cube0", 80);
+		Hit("War2Cube1", 80);
 		AssertLevelOverOnce();
 	}
 
@@ -185,23 +200,32 @@ public partial class BossTests : GameTest
 		Type("wait 1");
 		Assert.True(Fires());
 
-		Type("Cube0 ApplyDamage 60", "Cube1 ApplyDamage 60", "Cube2 ApplyDamage 60", "Cube3 ApplyDamage 60", "wait 2.1");
-		Type("Cube4 ApplyDamage 60", "Cube5 ApplyDamage 60");
+		Hit("Cube0", 60);
+		Hit("Cube1", 60);
+		Hit("Cube2", 60);
+		Hit("Cube3", 60);
+		Type("wait 2.1");
+		Hit("Cube4", 60);
+		Hit("Cube5", 60);
 		Assert.Null(GameObject.Find("Armour0"));
 		Type("wait 2.1");
 		GameObject last = GameObject.Find("Cube8");
 		Assert.Equal(0, last.layer);
-		Type("Cube6 ApplyDamage 60", "Cube7 ApplyDamage 60");
+		Hit("Cube6", 60);
+		Hit("Cube7", 60);
 		Assert.Equal(LayerMask.NameToLayer("Enemy"), last.layer);
-		Type("Cube8 ApplyDamage 60", "wait 4.1");
+		Hit("Cube8", 60);
+		Type("wait 4.1");
 		Assert.Null(GameObject.Find("Armour2"));
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Linghting").Length);
 		Assert.NotNull(GameObject.Find("BossTank0"));
 		Assert.Null(GameObject.Find("BossTank1"));
 
-		Type("Cube9 ApplyDamage 60", "wait 2.1");
+		Hit("Cube9", 60);
+		Type("wait 2.1");
 		Assert.Equal("Enemy", GameObject.Find("Cube10").tag);
-		Type("Cube10 ApplyDamage 60", "wait 0.1");
+		Hit("Cube10", 60);
+		Type("wait 0.1");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Linghting"));
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 		Assert.Equal(GameState.Running, Master.gameState);

@@ -10,13 +10,13 @@ public class CallbackTests : GameTest
 	}
 
 	// J21: what the community SDK sends to JavaInterface changes the game's state; the avatar edit
-	// comes back as EditUserInfoCallback; a failed team page says so in a dialog.
+	// comes back as EditUserInfoCallback; a team page that cannot be reached says so in a dialog.
 	[Fact]
 	public void SdkCallbacksChangeTheGame()
 	{
 		int shields = PlaneMaster.SkillShieldNum;
-		Type("JavaInterface AddMoney 500",
-			"JavaInterface AddItem {\"status\":1,\"data\":[{\"type\":5,\"count\":2},{\"type\":4,\"count\":1}]}");
+		SdkSends("AddMoney", "500");
+		SdkSends("AddItem", "{\"status\":1,\"data\":[{\"type\":5,\"count\":2},{\"type\":4,\"count\":1}]}");
 		Assert.Equal(2500, PlaneMaster.Money);
 		Assert.Equal(shields + 2, PlaneMaster.SkillShieldNum);
 		Assert.Equal(1, PlaneMaster.UNPlaneBuy[3]);
@@ -25,15 +25,21 @@ public class CallbackTests : GameTest
 		Assert.Equal(SingleAPI.Nickname, AccountManager.myNameStr);
 		Assert.EndsWith("avatar.png?v=1", AccountManager.myIconUrl);
 
-		Type("JavaInterface onShowTearmCallback {\"status\":-1}");
+		SingleAPI.Offline = true;
+		SdkSends("StartPromotActivity", "{\"status\":1,\"data\":{\"type\":3}}");
+		Type("wait 0.1");
 		Assert.Equal("网络连接失败!", Scene.UI.SingleDialogUI.GetComponent<SingleDialog>().label.text);
-		Type("SingleDialogUI OnClose", "JavaInterface StartPromotActivity {\"status\":1,\"data\":{\"type\":5}}");
+		SingleAPI.Offline = false;
+		Type("SingleDialogUI OnClose");
+		SdkSends("StartPromotActivity", "{\"status\":1,\"data\":{\"type\":5}}");
 		Assert.True(Shown(Scene.UI.ShopUI));
 
-		Type("NGUIManager DisplayMainMenuUI", "JavaInterface StartChallenge {}", "wait 1");
+		Type("NGUIManager DisplayMainMenuUI");
+		SdkSends("StartChallenge", "{}");
+		Type("wait 1");
 		Assert.True(Shown(Scene.UI.ActivityRoomsUI));
 		Assert.True(PlaneMaster.isInfinity);
-		Type("JavaInterface StartNormalLevel");
+		SdkSends("StartNormalLevel", null);
 		Assert.True(Shown(Scene.UI.ChooseLevelUI));
 		Assert.False(Shown(Scene.UI.ActivityRoomsUI));
 		Assert.False(PlaneMaster.isInfinity);
@@ -43,13 +49,17 @@ public class CallbackTests : GameTest
 	[Fact]
 	public void CallbacksRefuseWhatTheirCodeRefuses()
 	{
-		Type("JavaInterface AddMoney -2500",
-			"JavaInterface AddItem {\"status\":0,\"data\":[{\"type\":1,\"count\":100}]}",
-			"JavaInterface StartPromotActivity {\"status\":0,\"data\":{\"type\":5}}");
+		SdkSends("AddMoney", "-2500");
+		SdkSends("AddItem", "{\"status\":0,\"data\":[{\"type\":1,\"count\":100}]}");
+		SdkSends("StartPromotActivity", "{\"status\":0,\"data\":{\"type\":5}}");
+		SdkSends("StartCharge", null);
+		Type("wait 1");
+		Assert.Equal(new[] { 4 }, com.aldenia.PaymentSdkV2.PaymentJoy.Charges);
 		Assert.Equal(2000, PlaneMaster.Money);
 		Assert.False(Shown(Scene.UI.ShopUI));
 
-		Type("MainMenuUI OnHelp", "JavaInterface StartPromotActivity {\"status\":1,\"data\":{\"type\":1}}");
+		Type("MainMenuUI OnHelp");
+		SdkSends("StartPromotActivity", "{\"status\":1,\"data\":{\"type\":1}}");
 		Assert.False(Shown(Scene.UI.ActivityRoomsUI));
 		Assert.Empty(Engine.Errors);
 	}

@@ -102,7 +102,7 @@ public class EndlessTests : GameTest
 	public void TheEndlessLevelSendsWavesAndBossesAndCommitsTheScoreAtTheEnd()
 	{
 		Type("MainMenuUI OnPrizeChallenge", "NewActiveGameUI OnSure", "wait 1", "roomsParent/ActivityRoom(Clone)#1 OnClick", "wait 1",
-			"JavaInterface StartChallenge {}", "ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame");
+			"ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame");
 		Assert.Equal(Scene.SceneNames.Length - 2, Application.loadedLevel);
 		HoldFire();
 		PlaneMaster.Miss = 100;
@@ -110,14 +110,19 @@ public class EndlessTests : GameTest
 		Assert.True(InfinitLevelNpcCreate.isInfinityBoss);
 		Assert.Equal(0.6f, InfinitLevelNpcCreate.GetBloodScale(), 3);
 		Assert.True(UIManager.levelEnemyNum >= 3);
-		Type("EnemyPlane(Clone) ApplyDamage 1000");
+		Hit("EnemyPlane(Clone)", 1000);
 		Assert.Equal(1, InfinitLevelNpcCreate.planeDestroy);
 		Assert.Equal(100, GameObject.Find("Score(Clone)").GetComponent<PropGUIGoldNum>().Num);
 
 		Type("wait 50");
 		foreach (string cube in new[] { "CollisionCube0", "CollisionCube1", "CollisionCube2" })
-			Type(cube + " ApplyDamage 100");
-		Type("wait 1", "CollisionCube3 ApplyDamage 100", "CollisionCube4 ApplyDamage 100", "wait 1", "CollisionCube5 ApplyDamage 200", "wait 3");
+			Hit(cube, 100);
+		Type("wait 1");
+		Hit("CollisionCube3", 100);
+		Hit("CollisionCube4", 100);
+		Type("wait 1");
+		Hit("CollisionCube5", 200);
+		Type("wait 3");
 		Assert.Equal(1, InfinitLevelNpcCreate.bossDestroy);
 		Assert.NotEqual(string.Empty, GameRunPanel.self.rollmsg.text);
 		Type("wait 10");

@@ -41,7 +41,7 @@ public class EnemyTests : GameTest
 		Assert.NotNull(GameObject.Find("NpcBullet(Clone)"));
 		Assert.True(planes[0].transform.FindChild("plane_shadow").position.y < planes[0].transform.position.y);
 
-		Type("EnemyPlane(Clone) ApplyDamage 1000");
+		Hit("EnemyPlane(Clone)", 1000);
 		Assert.Equal("Dead", planes[0].tag);
 		Assert.Equal(1, UIManager.destroyEnemyNum);
 		Assert.Equal(10, PlaneMaster.TotalScores);
@@ -71,7 +71,8 @@ public class EnemyTests : GameTest
 		Assert.InRange(Vector2.Distance(OnScreen(tank.transform.position), OnScreen(shadow)), 0, 5);
 
 		int score = PlaneMaster.TotalScores;
-		Type("Tank(Clone) ApplyDamage 1000", "wait 0.1");
+		Hit("Tank(Clone)", 1000);
+		Type("wait 0.1");
 		Assert.Null(GameObject.Find("Tank(Clone)"));
 		Assert.Null(GameObject.Find("Shadow(Clone)"));
 		Assert.Equal(1, UIManager.destroyEnemyNum);
@@ -117,7 +118,7 @@ public class EnemyTests : GameTest
 		Assert.Equal(3, bombers.Length);
 		Assert.All(bombers, b => Assert.True(Seen(b)));
 		int kills = UIManager.destroyEnemyNum;
-		Type("Bomber(Clone) ApplyDamage 1000");
+		Hit("Bomber(Clone)", 1000);
 		Assert.Equal(kills + 1, UIManager.destroyEnemyNum);
 		Assert.Equal(50, PlaneMaster.TotalScores);
 		Assert.Empty(Engine.Errors);
@@ -134,10 +135,12 @@ public class EnemyTests : GameTest
 		Assert.Equal("Enemy", GameObject.Find("ShipCube0").tag);
 		int enemies = UIManager.levelEnemyNum, kills = UIManager.destroyEnemyNum;
 
-		Type("ShipCube0 ApplyDamage 1000", "wait 0.1");
+		Hit("ShipCube0", 1000);
+		Type("wait 0.1");
 		Assert.Equal("Dead", GameObject.Find("ShipCube0").tag);
 		Assert.Equal(kills, UIManager.destroyEnemyNum);
-		Type("ShipCube1 ApplyDamage 1000", "wait 0.1");
+		Hit("ShipCube1", 1000);
+		Type("wait 0.1");
 		Assert.Equal(kills + 1, UIManager.destroyEnemyNum);
 		Assert.Equal(10, PlaneMaster.TotalScores);
 		Assert.Equal(enemies, UIManager.levelEnemyNum);

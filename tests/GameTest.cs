@@ -66,14 +66,17 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// A new game into that level as the player chooses it; level 2 is bought first (a paid answer
-	/// that only a test sets), and levels after the first pass the shop.
+	/// A saved player who has opened that level (the save's levelLockIndex) starts a new game and
+	/// turns the level screen to it; level 2 is bought first (a paid answer that only a test sets),
+	/// and levels after the first pass the shop.
 	/// </summary>
 	protected void EnterLevel(int level)
 	{
+		PlayerPrefs.SetInt("levelLockIndex", level);
 		StartGame();
 		Type("NGUIManager DisplayConfirmNewUI", "NGUIManager SureNewGame");
-		ChooseLevelPanel.curLevel = level;
+		for (int i = 1; i < level; i++)
+			Type("ChooseLevelUI nextLevel");
 		if (level == PlaneMaster.NeedBuyLevel)
 		{
 			com.aldenia.PaymentSdkV2.PaymentJoy.SetAnswerForTest(PaymentResultCode.PAYMENT_SUCCESS);
@@ -102,6 +105,24 @@ public abstract class GameTest : IDisposable
 	{
 		foreach (string line in lines)
 			Assert.Null(Program.Do(line));
+	}
+
+	/// <summary>
+	/// A hit on that object, as the game's bullets deliver one; one frame then runs.
+	/// </summary>
+	protected static void Hit(string name, int damage)
+	{
+		Scene.Find(name).SendMessage("ApplyDamage", damage);
+		Engine.Step(Program.Frame);
+	}
+
+	/// <summary>
+	/// What the community SDK sends the game, as the SDK sends it; one frame then runs.
+	/// </summary>
+	protected static void SdkSends(string method, string message)
+	{
+		com.unity3d.player.UnityPlayer.UnitySendMessage(com.joymeng.gamecenter.sdk.offline.api.SingleAPI.Receiver, method, message);
+		Engine.Step(Program.Frame);
 	}
 
 	protected static bool Shown(GameObject panel)

@@ -28,7 +28,6 @@ public class PaymentTests : GameTest
 	[InlineData(11, "NGUIManager DisplayBoxPromotUI true", "BoxPromotUI OnBuy")]
 	[InlineData(12, "NGUIManager DisplayShopUI", "ShopUI OnOneKeyEnhance")]
 	[InlineData(7, "MainMenuUI StartGame", "ChooseLevelUI PlayButtonClick", "ChoosePlaneUI nextPlane", "ChoosePlaneUI BuyButtonClick")]
-	[InlineData(4, "JavaInterface StartCharge")]
 	public void AnUnpaidChargeGivesNothing(int chargePoint, params string[] lines)
 	{
 		PlaneMaster.Money = 0;

@@ -51,6 +51,8 @@ public class ShopTests : GameTest
 		Assert.Equal(20000 - 600 * 15 - (800 * 5 + 200 * 10), PlaneMaster.Money);
 		Assert.Equal(30, PlaneMaster.Miss);
 		Assert.False(Shop.buyAttri2.gameObject.active);
+		Assert.NotNull(Program.Do("ShopUI BuyAttribute2"));
+		Assert.Equal(5, PlaneMaster._attribute[0].DEX);
 		Assert.True(Shop.buyAttri1.gameObject.active);
 		Type("ShopUI showSkillGrid");
 		Assert.False(Shop.buySkillFission.gameObject.active);

@@ -79,4 +79,25 @@ public class StartTests : GameTest
 		Assert.Equal(3456, PlayerPrefs.GetInt("money"));
 		Assert.Empty(Engine.Errors);
 	}
+
+	// The prompt is the player's hand: a locked level's Play, an unowned plane's Play and enhance,
+	// and the objects outside the UI take no typed line.
+	[Fact]
+	public void TypedLinesTapOnlyShownEnabledUI()
+	{
+		StartGame();
+		Type("NGUIManager SureNewGame", "ChooseLevelUI nextLevel", "ChooseLevelUI nextLevel");
+		Assert.NotNull(Program.Do("ChooseLevelUI PlayButtonClick"));
+		Assert.True(Shown(Scene.UI.ChooseLevelUI));
+		Type("ChooseLevelUI preLevel", "ChooseLevelUI preLevel", "ChooseLevelUI PlayButtonClick", "ChoosePlaneUI nextPlane");
+		Assert.NotNull(Program.Do("ChoosePlaneUI PlayButtonClick"));
+		Assert.NotNull(Program.Do("ChoosePlaneUI OnEnhance"));
+		Assert.True(Shown(Scene.UI.ChoosePlaneUI));
+
+		Assert.NotNull(Program.Do("Manager AddGoldCoin 100000"));
+		Assert.NotNull(Program.Do("JavaInterface AddItem {\"status\":1,\"data\":[{\"type\":4,\"count\":1}]}"));
+		Assert.Equal(2000, PlaneMaster.Money);
+		Assert.Equal(new[] { 1, 0, 0, 0 }, PlaneMaster.UNPlaneBuy);
+		Assert.Equal(1, UIManager._levelIndex);
+	}
 }

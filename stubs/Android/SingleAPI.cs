@@ -148,12 +148,13 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 			Answer(callbackName, Json(new { status = 1 }));
 		}
 
-		// The native item page opened (param is {"money","level"}); its callback reads status. Starting the
-		// challenge from that page is the player's StartChallenge message, not sent here.
+		// The native item page opened (param is {"money","level"}); its callback reads status. The player
+		// starts the challenge there, and the page sends StartChallenge with the item it showed.
 		public static void showItemDetailPage(string param, string callbackName)
 		{
 			Page("showItemDetailPage", param, callbackName);
 			Answer(callbackName, Json(new { status = 1 }));
+			if (!Offline) Answer("StartChallenge", param);
 		}
 
 		// The native avatar page: the new avatar gets a new URL, then the game is told to re-read the account.
