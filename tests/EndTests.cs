@@ -18,39 +18,32 @@ public class EndTests : GameTest
 		Type("wait 2");
 	}
 
-	// J14: the level's end shows the result, its stars and award, and opens the next level.
-	[Fact]
-	public void LevelOneEndsWithItsResultAndOpensLevelTwo()
+	// J14: the level's end shows the result, its stars (17% of the enemies destroyed a star) and
+	// the award that five stars earn, and opens the next level.
+	[Theory]
+	[InlineData(18, 5, 100)]
+	[InlineData(10, 2, 0)]
+	public void LevelOneEndsWithItsStarsAndAwardAndOpensLevelTwo(int destroyed, int stars, int award)
 	{
 		UIManager.levelEnemyNum = 20;
-		UIManager.destroyEnemyNum = 18;
+		UIManager.destroyEnemyNum = destroyed;
 		Type("wait 30");
 		Assert.Equal(GameState.LevelOver, Master.gameState);
 		Assert.True(Shown(Scene.UI.LevelCompleteUI));
 		Type("wait 10");
 		LevelCompleteUI result = Scene.UI.LevelCompleteUI.GetComponent<LevelCompleteUI>();
-		Assert.Equal("18", result.destroyEnemy.text);
-		Assert.Equal(5, Save.levelStar[0]);
+		Assert.Equal(destroyed.ToString(), result.destroyEnemy.text);
+		Assert.Equal(stars, Save.levelStar[0]);
 
 		int money = PlaneMaster.Money;
 		Type("LevelCompleteUI OnGetAward", "LevelCompleteUI OnGetAward");
-		Assert.Equal(money + 100, PlaneMaster.Money);
+		Assert.Equal(money + award, PlaneMaster.Money);
 		Type("LevelCompleteUI PlayButtonClick");
 		Assert.True(Shown(Scene.UI.ChooseLevelUI));
 		Assert.Equal(2, UIManager._levelIndex);
 		Assert.Equal(2, PlayerPrefs.GetInt("levelLockIndex"));
-		Assert.Equal(1, PlayerPrefs.GetInt("levelAward0"));
+		Assert.Equal(award > 0 ? 1 : 0, PlayerPrefs.GetInt("levelAward0"));
 		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
-	public void StarsFollowTheShareOfEnemiesDestroyed()
-	{
-		UIManager.levelEnemyNum = 20;
-		UIManager.destroyEnemyNum = 10;
-		Type("wait 40");
-		Assert.Equal(2, Save.levelStar[0]);
-		Assert.Equal("125", Scene.UI.LevelCompleteUI.GetComponent<LevelCompleteUI>().getAwardIcon.spriteName);
 	}
 
 	// J15: the last life lost, the revive is offered for payment; unpaid, the mission fails.

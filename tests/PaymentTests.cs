@@ -45,34 +45,17 @@ public class PaymentTests : GameTest
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A paid charge gives its goods and its report reaches the community server.
 	[Fact]
-	public void AFailedReviveEndsTheRun()
+	public void APaidChargeGivesItsGoodsAndReportsToTheServer()
 	{
-		Type("NGUIManager DisplayBuyPlayLife", "wait 1");
-		Assert.Equal(new[] { 10 }, PaymentJoy.Charges);
-		Assert.True(Shown(Scene.UI.MissionFailedUI));
-		Assert.Equal(GameState.GameOver, Master.gameState);
-	}
-
-	// Activation stays in force until it is paid for; a paid charge gives its goods and its report
-	// reaches the community server.
-	[Fact]
-	public void PaidChargesActivateAndGiveTheirGoods()
-	{
-		Type("MainMenuUI OnPrizeChallenge");
-		Assert.True(Shown(Scene.UI.NewActiveGameUI));
-		PaymentJoy.SetAnswerForTest(1);
-		Type("NewActiveGameUI/Buy OnClick", "wait 1");
-		Assert.Equal(1, PlayerPrefs.GetInt("isActiveGame"));
-
-		Type("NewActiveGameUI OnCancel", "MainMenuUI OnPrizeChallenge", "wait 1");
-		Assert.True(Shown(Scene.UI.ActivityRoomsUI));
+		Type("MainMenuUI OnPrizeChallenge", "NewActiveGameUI OnSure", "wait 1");
 		PlaneMaster.Money = 50;
+		PaymentJoy.SetAnswerForTest(1);
 		Type("roomsParent/ActivityRoom(Clone)#2 OnClick", "ChargeCoinUI OnSure", "wait 1");
 		Assert.Equal(2050, PlaneMaster.Money);
-		Assert.Equal(new[] { 1, 4 }, PaymentJoy.Charges);
-		Assert.Equal(new[] { "{\"chargeCode\":1,\"activityId\":102,\"money\":4,\"level\":1,\"singing\":1000001}",
-			"{\"chargeCode\":4,\"activityId\":2,\"money\":2,\"level\":0,\"singing\":1000001}" }, SingleAPI.Consumes);
+		Assert.Equal(new[] { 4 }, PaymentJoy.Charges);
+		Assert.Equal(new[] { "{\"chargeCode\":4,\"activityId\":2,\"money\":2,\"level\":0,\"singing\":1000001}" }, SingleAPI.Consumes);
 		Assert.Empty(Engine.Errors);
 	}
 

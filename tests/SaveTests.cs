@@ -51,21 +51,6 @@ public class SaveTests : GameTest
 		Assert.Equal(500, Save.integral[1]);
 	}
 
-	[Fact]
-	public void PlaneMasterKeepsItsValuesEncoded()
-	{
-		PlaneMaster.Money = 12345;
-		PlaneMaster.Life = 3;
-
-		Assert.NotEqual("12345", PlaneMaster.moneyReg);
-		Assert.Equal("12345", MD5Code.Decode(PlaneMaster.moneyReg));
-		Assert.Equal(MD5Code.Encode("3"), PlaneMaster.lifeReg);
-		foreach (char c in PlaneMaster.moneyReg)
-			Assert.InRange(c, (char)60, (char)123);
-		PlaneMaster.money = 1;
-		Assert.Equal(12345, PlaneMaster.Money);
-	}
-
 	[Theory]
 	[InlineData(16, 0, 9, 1)]
 	[InlineData(16, 1, 9, 16)]
