@@ -9,10 +9,10 @@ public class PlaneSkill : MonoBehaviour {
 	
 	public static float coolDown;
 	
-	public int deathWarrantDamage = 1000;
-	public int interferenceDamage = 100;
-	public float fissionTime = 10;
-	public float shieldTime = 5;
+	const int deathWarrantDamage = 1000;
+	const int interferenceDamage = 100;
+	const float fissionTime = 10;
+	const float shieldTime = 5;
 	public GameObject shieldEffect;
 	
 	private int _fissionChild;

@@ -17,7 +17,7 @@ public class Save {
 	//新玩家
 	public static int newPlayerMoney = 2000;
 	public static int newPlayerSkillNum = 3;
-	public static int newPlayerDamage = 5;
+	const int newPlayerDamage = 5;
 	
 	public static void getPlayerDate() {
 		UIManager.volumeSwitch = PlayerPrefs.GetInt("volume", 1) == 1;

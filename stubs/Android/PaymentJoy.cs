@@ -15,14 +15,13 @@ namespace com.aldenia.PaymentSdkV2
 
 		// Charge points in the order doCharge started them.
 		public static IReadOnlyList<int> Charges { get { return charges; } }
-		public static bool Created { get; private set; }
 
 		// Test-only: the code getResult gives from now on for started charge points (1 paid, 2 failed, ...).
 		public static void SetAnswerForTest(int code) { answer = code; }
 		// Test-only: forgets the charges and answers unpaid again.
-		public static void ResetForTest() { charges.Clear(); answer = Failed; Created = false; }
+		public static void ResetForTest() { charges.Clear(); answer = Failed; }
 
-		public static void onCreate(AndroidJavaObject activity) { Created = true; }
+		public static void onCreate(AndroidJavaObject activity) { }
 
 		public static void doCharge(int chargeIndex)
 		{

@@ -15,8 +15,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 {
 	public sealed class CommittedScore
 	{
-		public int Score, Boss, Plane, Type;
-		public string Uuid, Singing;
+		public int Score, Type;
 	}
 
 	public static class SingleAPI
@@ -28,16 +27,14 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 
 		internal static readonly object sync = new object();
 		static readonly List<CommittedScore> scores = new List<CommittedScore>();
-		static readonly List<int> actions = new List<int>();
 		static readonly List<string> consumes = new List<string>();
 		static readonly List<string> calls = new List<string>();
 		static string lastCommit;
 		static int avatarVersion;
 
-		// What the game sent: committed scores, sendLog action codes, commitConsumeScore reports, and
-		// every call as "name(arg, ...)". Copies, safe to read at any time.
+		// What the game sent: committed scores, commitConsumeScore reports, and every call as
+		// "name(arg, ...)". Copies, safe to read at any time.
 		public static IReadOnlyList<CommittedScore> Scores { get { lock (sync) return scores.ToArray(); } }
-		public static IReadOnlyList<int> Actions { get { lock (sync) return actions.ToArray(); } }
 		public static IReadOnlyList<string> Consumes { get { lock (sync) return consumes.ToArray(); } }
 		public static IReadOnlyList<string> Calls { get { lock (sync) return calls.ToArray(); } }
 		// The player's team on the server (getUserInfo's tearmId); 0 = in no team. A test may set it.
@@ -49,7 +46,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		// Test-only: forgets everything kept (the HTTP listener stays up).
 		public static void ResetForTest()
 		{
-			lock (sync) { scores.Clear(); actions.Clear(); consumes.Clear(); calls.Clear(); lastCommit = null; avatarVersion = 0; }
+			lock (sync) { scores.Clear(); consumes.Clear(); calls.Clear(); lastCommit = null; avatarVersion = 0; }
 			TeamId = 0;
 			Offline = false;
 		}
@@ -73,7 +70,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		public static string ShowAward() { Page("ShowAward"); return null; }
 		public static string ShowShare() { Page("ShowShare"); return Json(new { status = 1 }); }
 
-		public static void sendLog(int type) { Record("sendLog", type); lock (sync) actions.Add(type); }
+		public static void sendLog(int type) { Record("sendLog", type); }
 		public static void commitConsumeScore(string info) { Record("commitConsumeScore", info); lock (sync) consumes.Add(info); }
 
 		// ---- plain return values ----
@@ -102,7 +99,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 			string reply;
 			lock (sync)
 			{
-				scores.Add(new CommittedScore { Score = score, Uuid = uuid, Singing = singing, Boss = boss, Plane = plane, Type = type });
+				scores.Add(new CommittedScore { Score = score, Type = type });
 				int rank = 1;
 				for (int i = 0; i < scores.Count - 1; i++) if (scores[i].Score >= score) rank++;
 				reply = Json(new
