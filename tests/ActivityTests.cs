@@ -19,7 +19,7 @@ public class ActivityTests : GameTest
 	}
 
 	// J18: the server's rooms, joining the team room (the team asked for), the activity's score
-	// result, and the team leaderboard.
+	// result, which ranks on no board but its room's, and the team leaderboard that it scores.
 	[Fact]
 	public void JoinTheTeamRoomUploadAndSeeTheTeamBoard()
 	{
@@ -41,12 +41,14 @@ public class ActivityTests : GameTest
 		Assert.Equal("640", Scene.UI.UploadActivityScoreResultUI.GetComponent<UploadActivityScoreResult>().score.text);
 		Assert.Equal(3, SingleAPI.Scores[0].Type);
 
-		Type("UploadActivityScoreResultUI Replay", "wait 1", "NGUIManager DisplayTeamLeaderboardUI", "wait 1");
+		Type("UploadActivityScoreResultUI Replay", "wait 1", "ActivityRoomsUI OnInfinityInfo", "wait 1");
+		Assert.False(Scene.UI.InfinityLevelUI.GetComponent<InfinityLevel>().itemGrid.FindChild("Item1").gameObject.active);
+		Type("key Escape", "NGUIManager DisplayTeamLeaderboardUI", "wait 1");
 		Transform grid = Scene.UI.TeamLeadboardUI.GetComponent<TeamLeaderboard>().itemGrid;
-		Assert.Equal("31000", grid.FindChild("Item2/Score").GetComponent<UILabel>().text);
-		Assert.Equal("本周积分未上传", grid.FindChild("Item3/Tip").GetComponent<UILabel>().text);
+		Assert.Equal("640", grid.FindChild("Item1/Score").GetComponent<UILabel>().text);
+		Assert.Equal("本周积分未上传", grid.FindChild("Item2/Tip").GetComponent<UILabel>().text);
 		Assert.False(grid.FindChild("Item4").gameObject.active);
-		Assert.Equal(2, InfinityLevel.myTeamRank);
+		Assert.Equal(1, InfinityLevel.myTeamRank);
 		Type("TeamLeadboardUI StartInfinityLevel");
 		Assert.True(Shown(Scene.UI.ChoosePlaneUI));
 		Assert.Empty(Engine.Errors);

@@ -10,7 +10,8 @@ public class EndlessTests : GameTest
 	}
 
 	// J17 (the screens run from the menus): the local leaderboard, the score upload with its result,
-	// then the endless screen with the server's ranks and the payout countdown, on to plane choice.
+	// then the endless screen with the server's ranks (the player once, with his best) and the payout
+	// countdown, on to plane choice.
 	[Fact]
 	public void UploadShowsTheResultAndTheEndlessScreenRanksIt()
 	{
@@ -30,6 +31,9 @@ public class EndlessTests : GameTest
 		Assert.Equal(1500, PlayerPrefs.GetInt("InfinityHighScores"));
 		Assert.Equal(1500, SingleAPI.Scores[0].Score);
 
+		PlaneMaster.TotalScores = 900;
+		Type("UploadResultUI Replay", "wait 1", "NGUIManager DisplayUploadScoreUI");
+		Assert.Equal("1500", result.highScore.text);
 		Type("UploadResultUI Replay", "wait 1", "ActivityRoomsUI OnInfinityInfo", "wait 1");
 		InfinityLevel endless = Scene.UI.InfinityLevelUI.GetComponent<InfinityLevel>();
 		Transform first = endless.itemGrid.FindChild("Item1");

@@ -6,6 +6,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using com.unity3d.player;
@@ -37,7 +38,8 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		public static IReadOnlyList<CommittedScore> Scores { get { lock (sync) return scores.ToArray(); } }
 		public static IReadOnlyList<string> Consumes { get { lock (sync) return consumes.ToArray(); } }
 		public static IReadOnlyList<string> Calls { get { lock (sync) return calls.ToArray(); } }
-		// The player's team on the server (getUserInfo's tearmId); 0 = in no team. A test may set it.
+		// The player's team on the server (getUserInfo's tearmId); 0 = in no team. A test may set it. The
+		// player is the only member this server knows, so his team-room scores make his team's score.
 		public static int TeamId;
 		// Test-only: while set, the server cannot be reached: every callback answers {"status":-1}, no score
 		// is kept, and CommunityServer's URLs answer 503.
@@ -100,16 +102,16 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 			lock (sync)
 			{
 				scores.Add(new CommittedScore { Score = score, Type = type });
-				int rank = 1;
-				for (int i = 0; i < scores.Count - 1; i++) if (scores[i].Score >= score) rank++;
+				// Ranked on its own board, where the player here is the only one (see PlayerRanks).
+				object myrank = PlayerRanks(Board(type), 1).myrank;
 				reply = Json(new
 				{
 					status = 1,
 					data = new
 					{
-						msg = new[] { "积分上传成功!\n本次积分:" + score + " 当前排名:第" + rank + "名" },
+						msg = new[] { "积分上传成功!\n本次积分:" + score + " 当前排名:第1名" },
 						url = (string)null,
-						myrank = new { rank = rank, score = score, uid = Uid, name = Nickname },
+						myrank = myrank,
 					},
 				});
 				lastCommit = reply;
@@ -162,7 +164,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		}
 
 		// ---- answers ----
-		// Type 4 is the team rank, any other type the player rank over the scores kept (best first).
+		// Type 4 is the team rank, any other type the player rank of the scores committed on that board.
 		internal static object RankData(int type, int limit)
 		{
 			var (rank, myrank) = Ranks(type, limit);
@@ -170,31 +172,43 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		}
 		internal static (object[] rank, object myrank) Ranks(int type, int limit)
 		{
-			if (type == 4)
+			if (type != 4) return PlayerRanks(type, limit);
+			// A team's score is its members' best team-room (type 5) scores added up; a player in no team adds nothing.
+			int mine = Math.Max(0, Best(t => Array.Exists(RoomList, r => r.type == 5 && r.id == t)));
+			var teams = Teams.Select(t => (t.id, t.name, score: t.id == TeamId ? mine : 0)).OrderByDescending(t => t.score).Take(Math.Max(0, limit)).ToArray();
+			object[] rows = new object[teams.Length];
+			object myteam = new { };
+			for (int i = 0; i < teams.Length; i++)
 			{
-				int n = Math.Max(0, Math.Min(limit, Teams.Length));
-				object[] teams = new object[n];
-				object mine = new { };
-				for (int i = 0; i < n; i++)
-				{
-					var (id, name, score) = Teams[i];
-					teams[i] = new { ranking = i + 1, uid = id, nickname = name, score = score, pigUrl = AwardIcon(i + 1) };
-					if (id == TeamId) mine = new { rank = i + 1, score = score, uid = id, name = name };
-				}
-				return (teams, mine);
+				var (id, name, score) = teams[i];
+				rows[i] = new { ranking = i + 1, uid = id, nickname = name, score = score, pigUrl = AwardIcon(i + 1) };
+				if (id == TeamId) myteam = new { rank = i + 1, score = score, uid = id, name = name };
 			}
-			List<int> sorted;
-			lock (sync) sorted = scores.ConvertAll(s => s.Score);
-			sorted.Sort((a, b) => b.CompareTo(a));
-			object[] rank = new object[Math.Max(0, Math.Min(limit, sorted.Count))];
-			for (int i = 0; i < rank.Length; i++) rank[i] = new { ranking = i + 1, uid = Uid, nickname = Nickname, score = sorted[i], pigUrl = AwardIcon(i + 1) };
-			object myrank = sorted.Count > 0 ? new { rank = 1, score = sorted[0], uid = Uid, name = Nickname } : new { };
-			return (rank, myrank);
+			return (rows, myteam);
+		}
+
+		// The board a score was committed on: the endless scores (minus the level index) rank on the endless
+		// room's (1), a room's scores on its id. One row per player with his best score; the player here is
+		// the only one (Uid), so he ranks first once he has a score on the board.
+		static int Board(int type) { return type < 0 ? 1 : type; }
+		static (object[] rank, object myrank) PlayerRanks(int board, int limit)
+		{
+			int best = Best(t => Board(t) == board);
+			if (best < 0) return (new object[0], new { });
+			object[] rank = limit < 1 ? new object[0] : new object[] { new { ranking = 1, uid = Uid, nickname = Nickname, score = best, pigUrl = AwardIcon(1) } };
+			return (rank, new { rank = 1, score = best, uid = Uid, name = Nickname });
+		}
+		// The player's best score of the types given, -1 if he has none.
+		static int Best(Predicate<int> type)
+		{
+			int best = -1;
+			lock (sync) foreach (CommittedScore s in scores) if (type(s.Type) && s.Score > best) best = s.Score;
+			return best;
 		}
 
 		internal static string LastCommit() { lock (sync) return lastCommit; }
 
-		static readonly (int id, string name, int score)[] Teams = { (1, "雷霆战团", 52000), (2, "苍穹之翼", 31000), (3, "蓝天卫士", 0) };
+		static readonly (int id, string name)[] Teams = { (1, "雷霆战团"), (2, "苍穹之翼"), (3, "蓝天卫士") };
 
 		// id, type (1 endless, 5 team), entry fee, level needed, open flag, text.
 		static readonly (int id, int type, int money, int level, int open, string content)[] RoomList =
@@ -211,8 +225,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 			for (int i = 0; i < RoomList.Length; i++)
 			{
 				var r = RoomList[i];
-				int best = 0;
-				lock (sync) foreach (CommittedScore s in scores) if (s.Type == r.id && s.Score > best) best = s.Score;
+				int best = Math.Max(0, Best(t => Board(t) == r.id));
 				list[i] = new { id = r.id, type = r.type, money = r.money, level = r.level, open = r.open, image = CommunityServer.Url("img/room" + r.id + ".png"), content = r.content, score = best };
 			}
 			return list;
