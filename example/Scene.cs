@@ -191,6 +191,16 @@ public static partial class Scene
 		Dress(Manager);
 
 		Add<JavaInterface>(Obj("JavaInterface", null));
+		// The community pages that NetworkManager names on fixed hosts: a setting points them at the
+		// community stand-in's server on this machine (which listens where the same setting says).
+		string community = Environment.GetEnvironmentVariable("COMMUNITY_SERVER_URL");
+		if (!string.IsNullOrEmpty(community))
+		{
+			NetworkManager.BaseUrl = community.TrimEnd('/');
+			NetworkManager.NoticeUrl = OnHost(community, NetworkManager.NoticeUrl);
+			NetworkManager.AwardIconUrl = OnHost(community, NetworkManager.AwardIconUrl);
+			NetworkManager.NameUrl = OnHost(community, NetworkManager.NameUrl);
+		}
 
 		GameObject camera = Obj("Main Camera", null, "MainCamera");
 		camera.AddComponent<Camera>();
@@ -203,6 +213,12 @@ public static partial class Scene
 		Dress(root);
 		foreach (GameObject panel in Panels())
 			panel.active = false;
+	}
+
+	// The url's path and query on that host (ending in /).
+	static string OnHost(string host, string url)
+	{
+		return host + url.Substring(url.IndexOf('/', url.IndexOf("//") + 2) + 1);
 	}
 
 	public static GameObject Coin(string name, GoldValue value)
@@ -343,6 +359,7 @@ public static partial class Scene
 		{
 			GameObject item = Path(result.awardList.gameObject, "item" + i);
 			item.AddComponent<Animation>();
+			item.AddComponent<MeshRenderer>();
 			item.AddComponent<AwordListItemAnim>().duration = 0.2f * i;
 		}
 		Panel("UploadActivityScoreResultUI", root, typeof(UploadActivityScoreResult));

@@ -9,9 +9,9 @@ public class EndlessTests : GameTest
 		StartGame();
 	}
 
-	// J17 (the screens run from the menus): the local leaderboard, the score upload with its result,
-	// then the endless screen with the server's ranks (the player once, with his best) and the payout
-	// countdown, on to plane choice.
+	// J17 (the screens run from the menus): the local leaderboard, the score upload with its result
+	// and its award icons from this machine, then the endless screen with the server's ranks (the
+	// player once, with his best) and the payout countdown, on to plane choice.
 	[Fact]
 	public void UploadShowsTheResultAndTheEndlessScreenRanksIt()
 	{
@@ -30,6 +30,8 @@ public class EndlessTests : GameTest
 		Assert.True(result.animSprite.animation.isPlaying);
 		Assert.Equal(1500, PlayerPrefs.GetInt("InfinityHighScores"));
 		Assert.Equal(1500, SingleAPI.Scores[0].Score);
+		Type("wait 1");
+		Assert.Equal("award1", result.awardList.FindChild("item1").renderer.material.mainTexture.name);
 
 		PlaneMaster.TotalScores = 900;
 		Type("UploadResultUI Replay", "wait 1", "NGUIManager DisplayUploadScoreUI");

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -13,12 +15,25 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	static readonly string LevelServerUrl = LevelAssetManager.ServerUrl;
+	// Where the community stand-in's server listens and the example points the game's community pages:
+	// one address for the whole run, as that server starts once.
+	static readonly string CommunityUrl = "http://127.0.0.1:" + FreePort() + "/";
+
+	static int FreePort()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
+	}
 
 	protected GameTest()
 	{
 		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(prefs);
 		Environment.SetEnvironmentVariable("UNITY_PREFS_DIR", prefs);
+		Environment.SetEnvironmentVariable("COMMUNITY_SERVER_URL", CommunityUrl);
 		Engine.Log = s => { };
 		Engine.Clear();
 		Engine.Seed(1);

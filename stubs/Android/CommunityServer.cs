@@ -1,7 +1,9 @@
 // Stand-in for the Android device: the community server behind the URLs that SingleAPI hands the game
-// (rank and commit URLs, lottery award list and draw, avatar and icon images). One HttpListener on
-// http://127.0.0.1:<free port>/, started on first need; nothing leaves 127.0.0.1. Unknown paths get
-// 404 with {"status":-1}; while SingleAPI.Offline is set, every path gets 503 with {"status":-1}.
+// (rank and commit URLs, lottery award list and draw, avatar and icon images) and behind the community
+// pages that NetworkManager names (the award icon list), which the example points here. One HttpListener
+// on the address that the setting COMMUNITY_SERVER_URL names (e.g. http://127.0.0.1:8100/), else on
+// http://127.0.0.1:<free port>/, started on first need. Unknown paths get 404 with {"status":-1}; while
+// SingleAPI.Offline is set, every path gets 503 with {"status":-1}.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -43,18 +45,23 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 
 		static void Start()
 		{
+			string url = Environment.GetEnvironmentVariable("COMMUNITY_SERVER_URL");
 			for (int attempt = 0; ; attempt++)
 			{
-				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-				probe.Start();
-				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-				probe.Stop();
+				string prefix = url;
+				if (string.IsNullOrEmpty(url))
+				{
+					TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+					probe.Start();
+					prefix = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+					probe.Stop();
+				}
 				HttpListener l = new HttpListener();
-				l.Prefixes.Add("http://127.0.0.1:" + port + "/");
+				l.Prefixes.Add(prefix);
 				try { l.Start(); }
-				catch (HttpListenerException) { l.Close(); if (attempt < 10) continue; throw; }
+				catch (HttpListenerException) { l.Close(); if (attempt < 10 && string.IsNullOrEmpty(url)) continue; throw; }
 				listener = l;
-				root = "http://127.0.0.1:" + port + "/";
+				root = prefix;
 				new Thread(Serve) { IsBackground = true, Name = "CommunityServer" }.Start();
 				return;
 			}
@@ -86,6 +93,10 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 					json = SingleAPI.Json(new { status = 1, rank = rank, myrank = myrank });
 					break;
 				case "commit": json = SingleAPI.LastCommit(); break;
+				// NetworkManager.AwardIconUrl (type=1): the URLs of the award icons, a JSON array.
+				case "community/getNotic":
+					if (ctx.Request.QueryString["type"] == "1") json = SingleAPI.Json(new[] { SingleAPI.AwardIcon(1), SingleAPI.AwardIcon(2), SingleAPI.AwardIcon(3) });
+					break;
 				case "lottery/init": json = SingleAPI.Json(new { status = 1, data = AwardList() }); break;
 				case "lottery/draw":
 					object[] list = AwardList();

@@ -2,7 +2,7 @@
 // game's server (sign-in, scores, ranks, activities, lottery). A plain stand-in, not a rebuild: it keeps
 // what the game sends, in memory, and answers in the JSON shapes the game's parsers read. Callbacks go to
 // the receiver object through UnityPlayer.UnitySendMessage one engine frame later (as a network reply
-// would come); URLs it hands out point at CommunityServer on 127.0.0.1.
+// would come); URLs it hands out point at CommunityServer on this machine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -231,7 +231,7 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 			return list;
 		}
 
-		static string AwardIcon(int ranking) { return ranking <= 3 ? CommunityServer.Url("img/award" + ranking + ".png") : null; }
+		internal static string AwardIcon(int ranking) { return ranking <= 3 ? CommunityServer.Url("img/award" + ranking + ".png") : null; }
 
 		// The prize payout countdown: seconds since this week began (Monday 00:00 UTC) and the week's length.
 		const int Week = 7 * 24 * 3600;
