@@ -9,8 +9,9 @@ public class EndlessTests : GameTest
 		StartGame();
 	}
 
-	// J17 (the screens run from the menus): the local leaderboard, the score upload with its result,
-	// then the endless screen with the server's ranks and the payout countdown, on to plane choice.
+	// J17 (the screens run from the menus): the local leaderboard, the score upload with its result
+	// and its award icons from this machine, then the endless screen with the server's ranks (the
+	// player once, with his best) and the payout countdown, on to plane choice.
 	[Fact]
 	public void UploadShowsTheResultAndTheEndlessScreenRanksIt()
 	{
@@ -29,7 +30,12 @@ public class EndlessTests : GameTest
 		Assert.True(result.animSprite.animation.isPlaying);
 		Assert.Equal(1500, PlayerPrefs.GetInt("InfinityHighScores"));
 		Assert.Equal(1500, SingleAPI.Scores[0].Score);
+		Type("wait 1");
+		Assert.Equal("award1", result.awardList.FindChild("item1").renderer.material.mainTexture.name);
 
+		PlaneMaster.TotalScores = 900;
+		Type("UploadResultUI Replay", "wait 1", "NGUIManager DisplayUploadScoreUI");
+		Assert.Equal("1500", result.highScore.text);
 		Type("UploadResultUI Replay", "wait 1", "ActivityRoomsUI OnInfinityInfo", "wait 1");
 		InfinityLevel endless = Scene.UI.InfinityLevelUI.GetComponent<InfinityLevel>();
 		Transform first = endless.itemGrid.FindChild("Item1");
