@@ -36,60 +36,44 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	internal abstract void Sample(float f);
+}
 
-	internal static T Begin<T>(GameObject go, float duration) where T : UITweener
+// A tweener of one value of the object (its local position, scale or rotation): from -> to.
+public abstract class UITweener<T> : UITweener
+{
+	internal T from, to;
+
+	// Starts the tween of that object (added as needed) from the value it has now to the given one.
+	internal static W Begin<W>(GameObject go, float duration, T from, T to) where W : UITweener<T>
 	{
-		T t = go.GetComponent<T>();
-		if (t == null) t = go.AddComponent<T>();
+		W t = go.GetComponent<W>();
+		if (t == null) t = go.AddComponent<W>();
 		t.duration = duration;
 		t.elapsed = 0f;
+		t.from = from;
+		t.to = to;
+		if (duration <= 0f) { t.Sample(1f); t.enabled = false; }
+		else t.enabled = true;
 		return t;
-	}
-	internal void Go()
-	{
-		if (duration <= 0f) { Sample(1f); enabled = false; }
-		else enabled = true;
 	}
 }
 
-public class TweenPosition : UITweener
+public class TweenPosition : UITweener<Vector3>
 {
-	internal Vector3 from, to;
 	internal override void Sample(float f) { transform.localPosition = from + (to - from) * f; }
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-	{
-		TweenPosition t = Begin<TweenPosition>(go, duration);
-		t.from = go.transform.localPosition;
-		t.to = pos;
-		t.Go();
-		return t;
-	}
+	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) { return Begin<TweenPosition>(go, duration, go.transform.localPosition, pos); }
 }
 
-public class TweenScale : UITweener
+public class TweenScale : UITweener<Vector3>
 {
-	internal Vector3 from, to = Vector3.one;
+	public TweenScale() { to = Vector3.one; }
 	internal override void Sample(float f) { transform.localScale = from + (to - from) * f; }
-	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-	{
-		TweenScale t = Begin<TweenScale>(go, duration);
-		t.from = go.transform.localScale;
-		t.to = scale;
-		t.Go();
-		return t;
-	}
+	public static TweenScale Begin(GameObject go, float duration, Vector3 scale) { return Begin<TweenScale>(go, duration, go.transform.localScale, scale); }
 }
 
-public class TweenRotation : UITweener
+public class TweenRotation : UITweener<Quaternion>
 {
-	internal Quaternion from = Quaternion.identity, to = Quaternion.identity;
+	public TweenRotation() { from = to = Quaternion.identity; }
 	internal override void Sample(float f) { transform.localRotation = Quaternion.Slerp(from, to, f); }
-	public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-	{
-		TweenRotation t = Begin<TweenRotation>(go, duration);
-		t.from = go.transform.localRotation;
-		t.to = rot;
-		t.Go();
-		return t;
-	}
+	public static TweenRotation Begin(GameObject go, float duration, Quaternion rot) { return Begin<TweenRotation>(go, duration, go.transform.localRotation, rot); }
 }
