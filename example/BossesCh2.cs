@@ -13,7 +13,7 @@ public static partial class Scene
 	static partial void Boss2(GameObject control)
 	{
 		float z = control.transform.position.z;
-		GameObject boss = Ch2Instance(L2_Boss01Prefab(), new Vector3(0, 0, z + 89));
+		GameObject boss = PlaceBossAt(L2_Boss01Prefab(), new Vector3(0, 0, z + 89));
 		// The points it zigzags through once it moves, far enough apart to last the fight.
 		Transform[] pos = new Transform[8];
 		for (int i = 0; i < pos.Length; i++)
@@ -31,7 +31,6 @@ public static partial class Scene
 		if (l2_Boss01 != null)
 			return l2_Boss01;
 		EnemyPrefabs();
-		AwardMaster award = Manager.GetComponent<AwardMaster>();
 		GameObject boss = l2_Boss01 = Engine.Prefab("L2_Boss01");
 		GameObject body = Path(boss, "Body");
 		GameObject turret = Path(boss, "Turret");
@@ -57,7 +56,7 @@ public static partial class Scene
 			x.startTime = 14;
 			x.explodeParticles = enemyExplode;
 			x.explodeSoundEffect = enemyExplodeSound;
-			x.bulletPrefab = Ch2Bullet("L2_Boss01Bullet");
+			x.bulletPrefab = BossBullet("L2_Boss01Bullet");
 			x.guidedPrefab = BossShell("L2_Boss01Missile", BulletMove.MoveWay.way2);
 			x.guidedPrefab1 = BossShell("L2_Boss01Rocket", BulletMove.MoveWay.way1);
 			x.rotationpos = turret.transform;
@@ -65,7 +64,7 @@ public static partial class Scene
 				Child(turret, "MissilePos", new Vector3(0, 1, -2)), Child(boss, "RocketPos", new Vector3(0, 3, -6)) };
 			x.muzzle = muzzle;
 			x.BrokenObj = broken;
-			x.awardPrefab = new Transform[] { award.GoldCoin.transform, award.GoldCoin.transform, award.SkillShield.transform };
+			x.awardPrefab = BossAwards(2, 0, a => a.SkillShield);
 			x.pos = new Transform[0];
 		});
 		b.enabled = false;
@@ -77,7 +76,7 @@ public static partial class Scene
 
 	static partial void Boss3(GameObject control)
 	{
-		Ch2Instance(Level02_bossPrefab(), new Vector3(6, 0, control.transform.position.z + 76));
+		PlaceBossAt(Level02_bossPrefab(), new Vector3(6, 0, control.transform.position.z + 76));
 	}
 
 	/// <summary>
@@ -89,7 +88,6 @@ public static partial class Scene
 		if (level02_boss != null)
 			return level02_boss;
 		EnemyPrefabs();
-		AwardMaster award = Manager.GetComponent<AwardMaster>();
 		GameObject explode = Prefab("Level02_bossExplode", typeof(ParticleEmitter), typeof(ParticleAnimator), typeof(AudioSource), typeof(SoundEffect));
 		GameObject smoke = Prefab("Level02_bossSmoke", typeof(ParticleEmitter));
 		GameObject bullet = Engine.Prefab("Level02_bossBullet");
@@ -123,7 +121,7 @@ public static partial class Scene
 			x.bullet = bullet;
 			x.firePoint = Child(boss, "FirePoint", new Vector3(0, 4, 0));
 			x.plan = Path(boss, "Blast");
-			x.article = new GameObject[] { award.GoldCoin, award.GoldCoin, award.SilverCoin, award.SkillFission };
+			x.article = System.Array.ConvertAll(BossAwards(2, 1, a => a.SkillFission), t => t.gameObject);
 			x.smokePoint = new Transform[] { Child(boss, "SmokePoint0", new Vector3(-3, 4, 0)), Child(boss, "SmokePoint1", new Vector3(3, 4, 0)) };
 			x.smoke = smoke;
 			x.myRenderer = new Renderer[] { body.GetComponent<Renderer>() };
@@ -137,7 +135,7 @@ public static partial class Scene
 
 	static partial void Boss4(GameObject control)
 	{
-		Ch2Instance(L2Boss03ControlPrefab(), new Vector3(0, 0, control.transform.position.z + 85));
+		PlaceBossAt(L2Boss03ControlPrefab(), new Vector3(0, 0, control.transform.position.z + 85));
 	}
 
 	/// <summary>
@@ -152,7 +150,6 @@ public static partial class Scene
 		if (l2Boss03Control != null)
 			return l2Boss03Control;
 		EnemyPrefabs();
-		AwardMaster award = Manager.GetComponent<AwardMaster>();
 		GameObject boss = l2Boss03Control = Engine.Prefab("L2Boss03");
 		// The root is the bow, where the rig's trigger meets it; the hull lies behind.
 		GameObject boat = Child(boss, "Boat", new Vector3(0, 0, -20)).gameObject;
@@ -166,11 +163,8 @@ public static partial class Scene
 		Transform[] cube = new Transform[6];
 		for (int i = 0; i < cube.Length; i++)
 		{
-			GameObject c = Child(boat, "CollisionCube" + i, at[i]).gameObject;
-			With<BoxCollision>(c, x => x.smoking = Emitter(c, "Smoke")).enabled = false;
-			c.layer = EnemyLayer;
-			Box(c, new Vector3(4, 3, 4));
-			cube[i] = c.transform;
+			cube[i] = HitBlock(boat, "CollisionCube" + i, at[i], new Vector3(4, 3, 4));
+			cube[i].GetComponent<BoxCollision>().enabled = false;
 		}
 		// Fire points: the bow gun's two barrels are 0 and 11, 1 to 4 one per gun, 5 to 10 the
 		// bridge's fan; all point back down the screen.
@@ -201,17 +195,17 @@ public static partial class Scene
 			x.rotateAxis = cube;
 			x.bulletPos = bulletPos;
 			x.muzzle = muzzle;
-			GameObject gun = Ch2Bullet("L2Boss03Bullet"), shell = BossShell("L2Boss03Shell", BulletMove.MoveWay.way1);
+			GameObject gun = BossBullet("L2Boss03Bullet"), shell = BossShell("L2Boss03Shell", BulletMove.MoveWay.way1);
 			x.bulletPrefab = new Transform[] { gun.transform, gun.transform, shell.transform, shell.transform };
 			x.emissionRate = new float[0];
 		});
 		L2Boss03Control control = With<L2Boss03Control>(boss, x => {
 			x.CollisionCube = cube;
 			x.BossBlood = new float[] { 100, 80, 80, 100, 100, 200 };
-			x.awardPrefab = new Transform[] { award.GoldCoin.transform, award.GoldCoin.transform, award.SilverCoin.transform, award.SkillHealing.transform };
+			x.awardPrefab = BossAwards(2, 1, a => a.SkillHealing);
 			x.BossBroken = broken;
 			x.ExplodeParticle = new GameObject[] { enemyExplode };
-			x.spray = new Transform[] { Emitter(boss, "Spray0").transform, Emitter(boss, "Spray1").transform };
+			x.spray = Emitters(boss, "Spray", 2);
 			x.startMoveTime = 8;
 		});
 		move.enabled = shoot.enabled = control.enabled = false;
@@ -221,29 +215,5 @@ public static partial class Scene
 		Box(boss, new Vector3(8, 6, 6));
 		Dress(boss);
 		return boss;
-	}
-
-	// ---- chapter 2's building blocks ----
-
-	/// <summary>
-	/// A prefab's instance in the level, named as the prefab.
-	/// </summary>
-	static GameObject Ch2Instance(GameObject prefab, Vector3 position)
-	{
-		GameObject go = (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
-		go.name = prefab.name;
-		return go;
-	}
-
-	/// <summary>
-	/// A boss's bullet, with its damage for each chapter.
-	/// </summary>
-	static GameObject Ch2Bullet(string name)
-	{
-		GameObject bullet = Engine.Prefab(name);
-		With<NPCBullet>(bullet, b => b.Demage = new int[] { 6, 7, 8, 9, 10, 11 });
-		Box(bullet, Vector3.one);
-		Dress(bullet);
-		return bullet;
 	}
 }

@@ -13,15 +13,15 @@ public static partial class Scene
 	// Level03_01: the boss waits behind the rig for the terrain ahead, then comes up the screen.
 	static partial void Boss5(GameObject control)
 	{
-		GameObject boss = Chapter34.Place(L3Boss01Prefab(), GroundAhead(-60) + new Vector3(0, 6, 0));
-		boss.GetComponent<L3Boss01>().CyclicTerrain = Chapter34.Terrain(At(Obj("CyclicTerrain", null), TriggerReaches(2))).transform;
+		GameObject boss = PlaceBossAt(L3Boss01Prefab(), GroundAhead(-60) + new Vector3(0, 6, 0));
+		boss.GetComponent<L3Boss01>().CyclicTerrain = CyclicTerrain(At(Obj("CyclicTerrain", null), TriggerReaches(2)), 100).transform;
 	}
 
 	// Level03_02: the helicopter just beyond the top of the screen, with its terrain; the ground
 	// takes its falling pods.
 	static partial void Boss6(GameObject control)
 	{
-		Chapter34.Place(L3Boss2Prefab(), TriggerReaches(1));
+		PlaceBossAt(L3Boss2Prefab(), TriggerReaches(1));
 		Ground();
 	}
 
@@ -29,21 +29,21 @@ public static partial class Scene
 	// its stand at z 920; it waits well behind the rig, flies past it and then takes that stand.
 	static partial void Boss7(GameObject control)
 	{
-		GameObject boss = Chapter34.Place(Level03_3BossPrefab(), GroundAhead(-75) + new Vector3(0, 65, 0));
-		boss.GetComponent<Level03_3Boss>().CyclicTerrain = Chapter34.Terrain(At(Obj("CyclicTerrain", null), TriggerReaches(3))).transform;
+		GameObject boss = PlaceBossAt(Level03_3BossPrefab(), GroundAhead(-75) + new Vector3(0, 65, 0));
+		boss.GetComponent<Level03_3Boss>().CyclicTerrain = CyclicTerrain(At(Obj("CyclicTerrain", null), TriggerReaches(3)), 100).transform;
 	}
 
 	// Level04_01: the bomber stands on the ground at the bottom of the screen and takes off when
 	// the rig has passed it.
 	static partial void Boss8(GameObject control)
 	{
-		Chapter34.Place(L4Boss1Prefab(), GroundAhead(-28));
+		PlaceBossAt(L4Boss1Prefab(), GroundAhead(-28));
 	}
 
 	// Level04_02: the ship lies in the sea ahead and rises once it is low enough on the screen.
 	static partial void Boss9(GameObject control)
 	{
-		Chapter34.Place(Level04Boss02Prefab(), GroundAhead(28));
+		PlaceBossAt(Level04Boss02Prefab(), GroundAhead(28));
 	}
 
 	// Level04_03: the carrier wakes when the trigger reaches it. It lies 25 below the ground of the
@@ -51,7 +51,7 @@ public static partial class Scene
 	// 60 before they turn to fire.
 	static partial void Boss10(GameObject control)
 	{
-		Chapter34.Place(L4Boss3Prefab(), TriggerReaches(1) + new Vector3(0, -25, 0));
+		PlaceBossAt(L4Boss3Prefab(), TriggerReaches(1) + new Vector3(0, -25, 0));
 	}
 
 	/// <summary>
@@ -66,18 +66,18 @@ public static partial class Scene
 		GameObject boss = l3Boss01 = Engine.Prefab("L3Boss01");
 		GameObject hull = Path(boss, "Hull"), deck = Path(boss, "Deck"), cannon = Path(boss, "Cannon");
 		cannon.AddComponent<Animation>();
-		Chapter34.Gun(boss, Chapter34.Bullet, 3, hull, new Vector3(-5, 0, 8), new Vector3(5, 0, 8));
-		Chapter34.Gun(boss, Chapter34.Bullet, 5, deck, new Vector3(-3, 1, 0), new Vector3(3, 1, 0));
-		Chapter34.Gun(boss, Chapter34.Bullet, 3, cannon, new Vector3(0, 2, 6));
-		Chapter34.Gun(boss, Chapter34.Bullet, 6, cannon, new Vector3(-2, 2, 6), new Vector3(0, 2, 7), new Vector3(2, 2, 6));
+		BossGun(boss, Chapter34.Bullet, 3, BossFirePoints(hull, new Vector3(-5, 0, 8), new Vector3(5, 0, 8)));
+		BossGun(boss, Chapter34.Bullet, 5, BossFirePoints(deck, new Vector3(-3, 1, 0), new Vector3(3, 1, 0)));
+		BossGun(boss, Chapter34.Bullet, 3, BossFirePoints(cannon, new Vector3(0, 2, 6)));
+		BossGun(boss, Chapter34.Bullet, 6, BossFirePoints(cannon, new Vector3(-2, 2, 6), new Vector3(0, 2, 7), new Vector3(2, 2, 6)));
 		L3Boss01 b = boss.AddComponent<L3Boss01>();
 		b.maxBlood = 2000;
 		b.brokenMaterial = Engine.Asset<Material>("L3Boss01Broken");
 		b.brokenBody = new Transform[] { hull.transform, deck.transform };
 		b.explodeParticles = enemyExplode;
 		b.explodeSoundEffect = enemyExplodeSound;
-		b.awardPrefab = Chapter34.Awards(2, 2);
-		b.SmokingParticles = new Transform[] { Emitter(boss, "Smoke0").transform, Emitter(boss, "Smoke1").transform };
+		b.awardPrefab = BossAwards(2, 2);
+		b.SmokingParticles = Emitters(boss, "Smoke", 2);
 		HitBox(boss, null, new Vector3(12, 2, 24), hull.transform);
 		return boss;
 	}
@@ -93,20 +93,18 @@ public static partial class Scene
 		Chapter34.Prefabs();
 		GameObject boss = l3Boss2 = Engine.Prefab("L3Boss2");
 		Transform body = Child(boss, "Body", new Vector3(0, 30, 0));
-		Chapter34.Gun(boss, Chapter34.Bullet, 3, body.gameObject, new Vector3(-1, 0, 6), new Vector3(1, 0, 6));
-		Chapter34.Gun(boss, Chapter34.Bullet, 4, body.gameObject, new Vector3(0, -1, 3));
-		With<BoxCollision>(boss, x => x.smoking = Emitter(boss, "Smoke"));
-		boss.layer = EnemyLayer;
-		Box(boss, new Vector3(12, 2, 16));
-		Transform[] pods = { Chapter34.Part(boss, "LeftPod", new Vector3(-8, 30, -2), new Vector3(4, 3, 6)),
-			Chapter34.Part(boss, "RightPod", new Vector3(8, 30, -2), new Vector3(4, 3, 6)) };
+		BossGun(boss, Chapter34.Bullet, 3, BossFirePoints(body.gameObject, new Vector3(-1, 0, 6), new Vector3(1, 0, 6)));
+		BossGun(boss, Chapter34.Bullet, 4, BossFirePoints(body.gameObject, new Vector3(0, -1, 3)));
+		HitBlock(boss, null, Vector3.zero, new Vector3(12, 2, 16));
+		Transform[] pods = { HitBlock(boss, "LeftPod", new Vector3(-8, 30, -2), new Vector3(4, 3, 6), 300),
+			HitBlock(boss, "RightPod", new Vector3(8, 30, -2), new Vector3(4, 3, 6), 300) };
 		foreach (Transform pod in pods)
-			Chapter34.Gun(pod.gameObject, Chapter34.Bullet, 3, pod.gameObject, new Vector3(0, 0, 4));
-		GameObject terrain = Chapter34.Terrain(Path(boss, "CyclicTerrain"));
+			BossGun(pod.gameObject, Chapter34.Bullet, 3, BossFirePoints(pod.gameObject, new Vector3(0, 0, 4)));
+		GameObject terrain = CyclicTerrain(Path(boss, "CyclicTerrain"), 100);
 		L3Boss2 b = boss.AddComponent<L3Boss2>();
 		b.blood = new int[] { 1500, 400, 400 };
 		b.brokenMaterial = Engine.Asset<Material>("L3Boss2Broken");
-		b.awardPrefab = Chapter34.Awards(2, 1);
+		b.awardPrefab = BossAwards(2, 1);
 		b.CyclicTerrain = terrain.transform;
 		b.brokenBody = new Transform[] { body, pods[0], pods[1] };
 		b.cubeCollision = pods;
@@ -128,15 +126,15 @@ public static partial class Scene
 		GameObject body = Path(boss, "Body"), left = Path(boss, "LeftWing"), right = Path(boss, "RightWing");
 		left.transform.localPosition = new Vector3(-8, 0, 0);
 		right.transform.localPosition = new Vector3(8, 0, 0);
-		Chapter34.Gun(boss, Chapter34.Bullet, 3, body, new Vector3(-1, 0, 6), new Vector3(1, 0, 6));
-		Chapter34.Gun(boss, Chapter34.Missile, 2, body, new Vector3(-6, 0, 1), new Vector3(6, 0, 1));
+		BossGun(boss, Chapter34.Bullet, 3, BossFirePoints(body, new Vector3(-1, 0, 6), new Vector3(1, 0, 6)));
+		BossGun(boss, Chapter34.Missile, 2, BossFirePoints(body, new Vector3(-6, 0, 1), new Vector3(6, 0, 1)));
 		Level03_3Boss b = boss.AddComponent<Level03_3Boss>();
 		b.blood = 3000;
 		b.exploed = enemyExplode;
 		b.Texdamage = Engine.Asset<Texture>("Level03_3BossDamage");
 		b.planebody = new GameObject[] { body, left, right };
 		b.ParticleBullet = new Transform[] { Emitter(left, "Charge").transform, Emitter(right, "Charge").transform };
-		b.awardPrefab = Chapter34.Awards(3, 2);
+		b.awardPrefab = BossAwards(3, 2);
 		HitBox(boss, null, new Vector3(20, 2, 12), body.transform);
 		return boss;
 	}
@@ -157,16 +155,16 @@ public static partial class Scene
 			new Vector3(-15, 25, -2), new Vector3(15, 25, -2) };
 		Transform[] parts = new Transform[at.Length];
 		for (int i = 0; i < at.Length; i++)
-			parts[i] = Chapter34.Part(boss, "Part" + i, at[i], new Vector3(4, 2, 4));
+			parts[i] = HitBlock(boss, "Part" + i, at[i], new Vector3(4, 2, 4), 300);
 		for (int i = 0; i < 7; i++)
-			Chapter34.Gun(boss, Chapter34.Bullet, 3, parts[i].gameObject, new Vector3(0, 0, 2));
-		Chapter34.Gun(boss, Chapter34.Bullet, 5, hull.gameObject, new Vector3(-2, 0, 12), new Vector3(2, 0, 12));
+			BossGun(boss, Chapter34.Bullet, 3, BossFirePoints(parts[i].gameObject, new Vector3(0, 0, 2)));
+		BossGun(boss, Chapter34.Bullet, 5, BossFirePoints(hull.gameObject, new Vector3(-2, 0, 12), new Vector3(2, 0, 12)));
 		L4Boss1 b = boss.AddComponent<L4Boss1>();
 		b.cubeCollision = parts;
 		b.explodeParticles = enemyExplode;
 		b.explodeSoundEffect = enemyExplodeSound;
 		b.SmokingParticles = new Transform[] { Emitter(boss, "Smoke8").transform, Emitter(boss, "Smoke9").transform, Emitter(boss, "Smoke7").transform };
-		b.awardPrefab = Chapter34.Awards(3, 2);
+		b.awardPrefab = BossAwards(3, 2);
 		b.brokenBody = new Transform[] { hull };
 		b.brokenTex = Engine.Asset<Texture>("L4Boss1Broken");
 		HitBox(boss, null, new Vector3(30, 2, 24), hull);
@@ -185,28 +183,28 @@ public static partial class Scene
 		GameObject boss = level04Boss02 = Engine.Prefab("level04_boss_02");
 		boss.AddComponent<Animation>();
 		Path(boss, "Hull");
-		Transform[] war1 = { Chapter34.Part(boss, "Turret0", new Vector3(-6, 2, 0), new Vector3(4, 3, 4)),
-			Chapter34.Part(boss, "Turret1", new Vector3(0, 2, 3), new Vector3(4, 3, 4)),
-			Chapter34.Part(boss, "Turret2", new Vector3(6, 2, 0), new Vector3(4, 3, 4)) };
-		Transform[] war2 = { Chapter34.Part(boss, "Battery0", new Vector3(-6, 2, 30), new Vector3(4, 3, 6)),
-			Chapter34.Part(boss, "Battery1", new Vector3(6, 2, 30), new Vector3(4, 3, 6)) };
-		Transform[] war3 = { Chapter34.Part(boss, "Launcher0", new Vector3(-5, 2, 70), new Vector3(4, 3, 6)),
-			Chapter34.Part(boss, "Launcher1", new Vector3(5, 2, 70), new Vector3(4, 3, 6)) };
+		Transform[] war1 = { HitBlock(boss, "Turret0", new Vector3(-6, 2, 0), new Vector3(4, 3, 4), 300),
+			HitBlock(boss, "Turret1", new Vector3(0, 2, 3), new Vector3(4, 3, 4), 300),
+			HitBlock(boss, "Turret2", new Vector3(6, 2, 0), new Vector3(4, 3, 4), 300) };
+		Transform[] war2 = { HitBlock(boss, "Battery0", new Vector3(-6, 2, 30), new Vector3(4, 3, 6), 300),
+			HitBlock(boss, "Battery1", new Vector3(6, 2, 30), new Vector3(4, 3, 6), 300) };
+		Transform[] war3 = { HitBlock(boss, "Launcher0", new Vector3(-5, 2, 70), new Vector3(4, 3, 6), 300),
+			HitBlock(boss, "Launcher1", new Vector3(5, 2, 70), new Vector3(4, 3, 6), 300) };
 		foreach (Transform t in war1)
-			Chapter34.Gun(boss, Chapter34.Bullet, 3, t.gameObject, new Vector3(0, 0, 2));
+			BossGun(boss, Chapter34.Bullet, 3, BossFirePoints(t.gameObject, new Vector3(0, 0, 2)));
 		foreach (Transform t in war2)
 		{
-			Chapter34.Gun(boss, Chapter34.Bullet, 3, t.gameObject, new Vector3(-1, 0, 3));
-			Chapter34.Gun(boss, Chapter34.Bullet, 4, t.gameObject, new Vector3(1, 0, 3));
+			BossGun(boss, Chapter34.Bullet, 3, BossFirePoints(t.gameObject, new Vector3(-1, 0, 3)));
+			BossGun(boss, Chapter34.Bullet, 4, BossFirePoints(t.gameObject, new Vector3(1, 0, 3)));
 		}
 		foreach (Transform t in war3)
-			Chapter34.Gun(boss, Chapter34.Bullet, 6, t.gameObject, new Vector3(0, 0, 3));
-		Chapter34.Gun(boss, Chapter34.Bullet, 5, Path(boss, "MainGun"), new Vector3(0, 3, 45));
+			BossGun(boss, Chapter34.Bullet, 6, BossFirePoints(t.gameObject, new Vector3(0, 0, 3)));
+		BossGun(boss, Chapter34.Bullet, 5, BossFirePoints(Path(boss, "MainGun"), new Vector3(0, 3, 45)));
 		With<level04_boss_02>(boss, x => {
 			x.war1G = war1;
 			x.war2G = war2;
 			x.war3G = war3;
-			x.awardPrefab = Chapter34.Awards(3, 2);
+			x.awardPrefab = BossAwards(3, 2);
 			x.point = Child(boss, "AwardPoint", new Vector3(0, 2, 30));
 		});
 		Dress(boss);
@@ -232,8 +230,8 @@ public static partial class Scene
 		Transform[] turrets = new Transform[row.Length];
 		for (int i = 0; i < turrets.Length; i++)
 		{
-			turrets[i] = Chapter34.Part(boss, "Turret" + i, new Vector3(col[i], 4, row[i]), new Vector3(3, 2, 3));
-			Chapter34.Gun(boss, Chapter34.Bullet, 2, turrets[i].gameObject, new Vector3(0, 0, 2));
+			turrets[i] = HitBlock(boss, "Turret" + i, new Vector3(col[i], 4, row[i]), new Vector3(3, 2, 3), 300);
+			BossGun(boss, Chapter34.Bullet, 2, BossFirePoints(turrets[i].gameObject, new Vector3(0, 0, 2)));
 		}
 		Transform[] planes = new Transform[4];
 		for (int i = 0; i < planes.Length; i++)
@@ -242,7 +240,7 @@ public static partial class Scene
 		L4Boss3 b = boss.AddComponent<L4Boss3>();
 		b.plane = planes;
 		b.cubeCollision = turrets;
-		b.awardPrefab = Chapter34.Awards(3, 3);
+		b.awardPrefab = BossAwards(3, 3);
 		b.explodeParticles = enemyExplode;
 		b.explodeSoundEffect = enemyExplodeSound;
 		b.enabled = false;
@@ -275,63 +273,6 @@ public static partial class Scene
 		}
 
 		/// <summary>
-		/// The boss's instance in the level, named as its prefab.
-		/// </summary>
-		public static GameObject Place(GameObject prefab, Vector3 position)
-		{
-			GameObject boss = (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
-			boss.name = prefab.name;
-			return boss;
-		}
-
-		/// <summary>
-		/// Terrain that scrolls under the fight once the rig's trigger reaches it.
-		/// </summary>
-		public static GameObject Terrain(GameObject terrain)
-		{
-			terrain.AddComponent<CyclicTerrainMove>();
-			Box(terrain, new Vector3(100, 2, 10));
-			Dress(terrain);
-			return terrain;
-		}
-
-		/// <summary>
-		/// An attack of the owner, off until its boss starts it, firing bursts of that many shots
-		/// from points on the part toward the bottom of the screen.
-		/// </summary>
-		public static Attack Gun(GameObject owner, GameObject bullet, int continuous, GameObject part, params Vector3[] points)
-		{
-			Transform[] firePoint = new Transform[points.Length];
-			for (int i = 0; i < points.Length; i++)
-			{
-				firePoint[i] = Obj("FirePoint", part).transform;
-				firePoint[i].localPosition = points[i];
-				firePoint[i].localRotation = Quaternion.Euler(0, 180, 0);
-			}
-			Attack a = owner.AddComponent<Attack>();
-			a.bullet = bullet;
-			a.firePoint = firePoint;
-			a.continuous = continuous;
-			a.enabled = false;
-			return a;
-		}
-
-		/// <summary>
-		/// An armoured part: a hit block on the enemy layer that smokes when half gone.
-		/// </summary>
-		public static Transform Part(GameObject boss, string name, Vector3 local, Vector3 size)
-		{
-			Transform part = Child(boss, name, local);
-			With<BoxCollision>(part.gameObject, x => {
-				x.maxBlood = 300;
-				x.smoking = Emitter(part.gameObject, "Smoke");
-			});
-			part.gameObject.layer = EnemyLayer;
-			Box(part.gameObject, size);
-			return part;
-		}
-
-		/// <summary>
 		/// A plane on the carrier's deck that takes off and breaks away when its script is started.
 		/// </summary>
 		public static Transform DeckPlane(GameObject carrier, int i)
@@ -350,18 +291,6 @@ public static partial class Scene
 			p.enabled = false;
 			HitBox(plane, "Enemy", new Vector3(4, 2, 4), p.body.transform);
 			return plane.transform;
-		}
-
-		/// <summary>
-		/// The boss's drops: gold and silver coins of the Manager's AwardMaster.
-		/// </summary>
-		public static Transform[] Awards(int gold, int silver)
-		{
-			AwardMaster a = Manager.GetComponent<AwardMaster>();
-			Transform[] list = new Transform[gold + silver];
-			for (int i = 0; i < list.Length; i++)
-				list[i] = (i < gold ? a.GoldCoin : a.SilverCoin).transform;
-			return list;
 		}
 	}
 }

@@ -24,48 +24,14 @@ public static partial class Scene
 		return heavyBullet;
 	}
 
-	static AwardMaster BossAwards()
-	{
-		return Manager.GetComponent<AwardMaster>();
-	}
-
 	/// <summary>
-	/// A point that fires down the screen, toward the player.
-	/// </summary>
-	static Transform BossFirePoint(GameObject parent, string name, Vector3 local)
-	{
-		Transform t = Child(parent, name, local);
-		t.localRotation = Quaternion.Euler(0, 180, 0);
-		return t;
-	}
-
-	/// <summary>
-	/// An attack on owner, off until its boss starts it, firing the bosses' shells from those points.
-	/// </summary>
-	static Attack BossGun(GameObject owner, params Transform[] points)
-	{
-		Attack a = With<Attack>(owner, x => {
-			x.bullet = HeavyBullet();
-			x.firePoint = points;
-		});
-		a.enabled = false;
-		return a;
-	}
-
-	/// <summary>
-	/// A hit block of a boss (BoxCollision): on the Enemy layer but not yet tagged Enemy, with its
-	/// smoke; with a gun of its own when armed.
+	/// A hit block of a boss that flashes when hit; with a gun of its own when armed.
 	/// </summary>
 	static GameObject WeakPoint(GameObject boss, string name, Vector3 local, float blood, bool armed)
 	{
-		GameObject go = Path(boss, name);
-		go.transform.localPosition = local;
-		With<BoxCollision>(go, x => {
-			x.maxBlood = blood;
-			x.smoking = Emitter(go, "Smoke");
-		});
+		GameObject go = HitBlock(boss, name, local, new Vector3(4, 4, 4), blood).gameObject;
 		if (armed)
-			BossGun(go, BossFirePoint(go, "FirePoint", new Vector3(0, 0, -2)));
+			BossGun(go, HeavyBullet(), 3, BossFirePoint(go, "FirePoint", new Vector3(0, 0, -2)));
 		return HitBox(go, null, new Vector3(4, 4, 4), go.transform);
 	}
 
@@ -80,36 +46,6 @@ public static partial class Scene
 		return c;
 	}
 
-	static Transform[] Emitters(GameObject parent, string prefix, int n)
-	{
-		Transform[] list = new Transform[n];
-		for (int i = 0; i < n; i++)
-			list[i] = Emitter(parent, prefix + i).transform;
-		return list;
-	}
-
-	/// <summary>
-	/// The prefab's instance in the level, named as the prefab, as a scene holds it.
-	/// </summary>
-	static GameObject PlaceBossAt(GameObject prefab, Vector3 position)
-	{
-		GameObject boss = (GameObject)Object.Instantiate(prefab, position, prefab.transform.rotation);
-		boss.name = prefab.name;
-		return boss;
-	}
-
-	/// <summary>
-	/// The ground that scrolls back under the rig once its "Trigger" reaches it (CyclicTerrainMove).
-	/// </summary>
-	static GameObject CyclicTerrain(Vector3 position, float speed)
-	{
-		GameObject terrain = At(Obj("CyclicTerrain", null), position);
-		With<CyclicTerrainMove>(terrain, x => x.speed = x.maxSpeed = speed);
-		Box(terrain, new Vector3(200, 2, 10));
-		Dress(terrain);
-		return terrain;
-	}
-
 	// ---- level 11: L5Boss1, a flying boss whose attacks change with its health ----
 
 	/// <summary>
@@ -121,19 +57,18 @@ public static partial class Scene
 		if (l5Boss1 != null)
 			return l5Boss1;
 		EnemyPrefabs();
-		AwardMaster a = BossAwards();
 		GameObject boss = Engine.Prefab("L5Boss1");
 		Transform body = Path(boss, "Body").transform, wings = Path(boss, "Wings").transform;
 		Vector3[] guns = { new Vector3(-6, 0, -4), new Vector3(0, 0, -6), new Vector3(6, 0, -4), new Vector3(-3, 0, -6),
 			new Vector3(3, 0, -6), new Vector3(0, 0, -2), new Vector3(0, 0, -7) };
 		for (int i = 0; i < guns.Length; i++)
-			BossGun(boss, BossFirePoint(boss, "FirePoint" + i, guns[i]));
+			BossGun(boss, HeavyBullet(), 3, BossFirePoint(boss, "FirePoint" + i, guns[i]));
 		With<L5Boss1>(boss, x => {
 			x.brokenBody = new Transform[] { body, wings };
 			x.explodeParticles = enemyExplode;
 			x.explodeSoundEffect = enemyExplodeSound;
 			x.smokingParticles = Emitters(boss, "Smoke", 2);
-			x.awardPrefab = new Transform[] { a.GoldCoin.transform, a.GoldCoin.transform, a.SilverCoin.transform, a.SkillHealing.transform };
+			x.awardPrefab = BossAwards(2, 1, a => a.SkillHealing);
 		});
 		HitBox(boss, null, new Vector3(16, 6, 12), body);
 		return l5Boss1 = boss;
@@ -161,7 +96,6 @@ public static partial class Scene
 		if (l5Boss2 != null)
 			return l5Boss2;
 		EnemyPrefabs();
-		AwardMaster a = BossAwards();
 		GameObject boss = Engine.Prefab("level05_Boss02");
 		boss.AddComponent<Animation>();
 		Path(boss, "Hull");
@@ -200,7 +134,7 @@ public static partial class Scene
 				x.explodeSound = enemyExplodeSound;
 				x.blood = n == 2 ? 100 : 40;
 			});
-			BossGun(gun, BossFirePoint(gun, "FirePoint0", new Vector3(-1.5f, 0, -2)), BossFirePoint(gun, "FirePoint1", new Vector3(1.5f, 0, -2)));
+			BossGun(gun, HeavyBullet(), 3, BossFirePoint(gun, "FirePoint0", new Vector3(-1.5f, 0, -2)), BossFirePoint(gun, "FirePoint1", new Vector3(1.5f, 0, -2)));
 			HitBox(gun, null, new Vector3(5, 5, 5), tower);
 			towers[i] = gun.transform;
 		}
@@ -214,7 +148,7 @@ public static partial class Scene
 			x.war3Body = bodies[1];
 			x.war4 = new Transform[] { towers[2] };
 			x.war4Body = bodies[2];
-			x.awardPrefab = new GameObject[] { a.GoldCoin, a.GoldCoin, a.SilverCoin, a.SkillShield };
+			x.awardPrefab = System.Array.ConvertAll(BossAwards(2, 1, a => a.SkillShield), t => t.gameObject);
 		});
 		Dress(boss);
 		return l5Boss2 = boss;
@@ -227,7 +161,7 @@ public static partial class Scene
 	static partial void Boss12(GameObject control)
 	{
 		GameObject boss = PlaceBossAt(Level05Boss02Prefab(), GroundAhead(54) + new Vector3(0, -40, 0));
-		boss.GetComponent<level05_Boss02>().levelT = CyclicTerrain(GroundAhead(75), 8);
+		boss.GetComponent<level05_Boss02>().levelT = CyclicTerrain(At(Obj("CyclicTerrain", null), GroundAhead(75)), 200, 8);
 	}
 
 	// ---- level 13: L5Boss3, rises from under the ground when the terrain starts scrolling ----
@@ -241,7 +175,6 @@ public static partial class Scene
 		if (l5Boss3 != null)
 			return l5Boss3;
 		EnemyPrefabs();
-		AwardMaster a = BossAwards();
 		GameObject boss = Engine.Prefab("L5Boss3");
 		boss.AddComponent<Animation>();
 		Transform body = Path(boss, "Body").transform;
@@ -257,7 +190,7 @@ public static partial class Scene
 			x.brokenTex = Engine.Asset<Texture>("brokenTex");
 			x.ParticleEruption = Emitters(boss, "Eruption", 3);
 			x.SmokingParticles = Emitters(boss, "Smoke", 2);
-			x.awardPrefab = new Transform[] { a.GoldCoin.transform, a.GoldCoin.transform, a.SilverCoin.transform, a.SkillFission.transform };
+			x.awardPrefab = BossAwards(2, 1, a => a.SkillFission);
 		});
 		b.enabled = false;
 		Box(boss, new Vector3(30, 20, 10));
@@ -272,7 +205,7 @@ public static partial class Scene
 	static partial void Boss13(GameObject control)
 	{
 		GameObject boss = PlaceBossAt(L5Boss3Prefab(), GroundAhead(90) + new Vector3(0, -130, 0));
-		boss.GetComponent<L5Boss3>().CyclicTerrain = CyclicTerrain(GroundAhead(135), 8).transform;
+		boss.GetComponent<L5Boss3>().CyclicTerrain = CyclicTerrain(At(Obj("CyclicTerrain", null), GroundAhead(135)), 200, 8).transform;
 	}
 
 	// ---- level 14: L6Boss1, comes down the screen and opens its hit blocks in three phases ----
@@ -286,7 +219,6 @@ public static partial class Scene
 		if (l6Boss1 != null)
 			return l6Boss1;
 		EnemyPrefabs();
-		AwardMaster a = BossAwards();
 		GameObject boss = Engine.Prefab("L6Boss1");
 		Transform body = Path(boss, "Body").transform, turret = Path(boss, "Turret").transform;
 		Vector3[] blocks = { new Vector3(0, 0, 0), new Vector3(-8, 0, -2), new Vector3(8, 0, -2), new Vector3(-4, 0, -6), new Vector3(4, 0, -6) };
@@ -296,12 +228,12 @@ public static partial class Scene
 		Vector3[] guns = { new Vector3(-8, 0, -4), new Vector3(8, 0, -4), new Vector3(0, 0, -8), new Vector3(-4, 0, -8),
 			new Vector3(4, 0, -8), new Vector3(0, 0, -8), new Vector3(0, 0, -3) };
 		for (int i = 0; i < guns.Length; i++)
-			BossGun(boss, BossFirePoint(boss, "FirePoint" + i, guns[i]));
+			BossGun(boss, HeavyBullet(), 3, BossFirePoint(boss, "FirePoint" + i, guns[i]));
 		L6Boss1 b = With<L6Boss1>(boss, x => {
 			x.cubeCollision = cubes;
 			x.brokenBody = new Transform[] { body, turret };
 			x.ParticleEruption = Emitter(boss, "Eruption").transform;
-			x.awardPrefab = new Transform[] { a.GoldCoin.transform, a.GoldCoin.transform, a.SilverCoin.transform, a.SkillMissile.transform };
+			x.awardPrefab = BossAwards(2, 1, a => a.SkillMissile);
 		});
 		b.enabled = false;
 		Box(boss, new Vector3(24, 10, 10));
@@ -330,7 +262,6 @@ public static partial class Scene
 		if (l6Boss2 != null)
 			return l6Boss2;
 		EnemyPrefabs();
-		AwardMaster a = BossAwards();
 		GameObject boss = Engine.Prefab("level06_02Boss");
 		boss.transform.rotation = Quaternion.Euler(270, 0, 0);
 		Path(boss, "Body");
@@ -343,7 +274,7 @@ public static partial class Scene
 		Unfilled<level06_02Boss>(boss, x => {
 			x.war1 = war1;
 			x.war2 = war2;
-			x.awardPrefab = new GameObject[] { a.GoldCoin, a.GoldCoin, a.SilverCoin, a.SkillShield };
+			x.awardPrefab = System.Array.ConvertAll(BossAwards(2, 1, a => a.SkillShield), t => t.gameObject);
 		});
 		Dress(boss);
 		return l6Boss2 = boss;
@@ -375,7 +306,6 @@ public static partial class Scene
 		if (l6Boss3 != null)
 			return l6Boss3;
 		EnemyPrefabs();
-		AwardMaster a = BossAwards();
 		GameObject boss = Engine.Prefab("L6Boss3");
 		boss.AddComponent<Animation>();
 		GameObject core = Child(boss, "Core", new Vector3(0, 0, -60)).gameObject;
@@ -386,7 +316,7 @@ public static partial class Scene
 			if (i == 11)
 			{
 				GameObject gun = Child(boss, "Cube11", at).gameObject;
-				BossGun(gun, BossFirePoint(gun, "FirePoint", new Vector3(0, 0, -2)));
+				BossGun(gun, HeavyBullet(), 3, BossFirePoint(gun, "FirePoint", new Vector3(0, 0, -2)));
 				cubes[i] = gun.transform;
 			}
 			else
@@ -423,7 +353,7 @@ public static partial class Scene
 			x.explodeParticles = enemyExplode;
 			x.explodeSoundEffect = enemyExplodeSound;
 			x.bossPos = core.transform;
-			x.awardPrefab = new Transform[] { a.GoldCoin.transform, a.GoldCoin.transform, a.GoldCoin.transform, a.SkillShield.transform };
+			x.awardPrefab = BossAwards(3, 0, a => a.SkillShield);
 			x.cube = lightnings;
 		}).enabled = false;
 		Box(boss, new Vector3(40, 10, 10));
