@@ -46,6 +46,17 @@ public partial class BossTests : GameTest
 		Assert.Empty(Engine.Errors);
 	}
 
+	/// <summary>
+	/// Runs frames until an object of that name is about (a boss, its shot), for at most that long:
+	/// by default two seconds, a burst and its pause (bullets that reach the player are gone at once).
+	/// </summary>
+	bool Comes(string name, float seconds = 2)
+	{
+		for (int i = 0; i < seconds / Program.Frame && GameObject.Find(name) == null; i++)
+			Type("wait 0.05");
+		return GameObject.Find(name) != null;
+	}
+
 	static bool[] Enabled(Attack[] attacks)
 	{
 		return attacks.Select(a => a.enabled).ToArray();

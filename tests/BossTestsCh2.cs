@@ -6,16 +6,6 @@ using Xunit;
 /// </summary>
 public partial class BossTests : GameTest
 {
-	/// <summary>
-	/// Runs frames until an object of that name is about, for at most that long.
-	/// </summary>
-	bool Ch2Comes(string name, float seconds)
-	{
-		for (float t = 0; t < seconds && GameObject.Find(name) == null; t += Program.Frame)
-			Type("wait 0.05");
-		return GameObject.Find(name) != null;
-	}
-
 	static bool Ch2BossMusic()
 	{
 		return Scene.Manager.GetComponent<SoundBackground>().audioSource.clip.name == "bgBoss";
@@ -39,13 +29,13 @@ public partial class BossTests : GameTest
 		Assert.True(boss.transform.position.z > z);
 		Assert.Equal("Untagged", boss.tag);
 
-		Assert.True(Ch2Comes("L2_Boss01Bullet(Clone)", 11));
+		Assert.True(Comes("L2_Boss01Bullet(Clone)", 11));
 		Assert.Equal("Enemy", boss.tag);
-		Assert.True(Ch2Comes("L2_Boss01Rocket(Clone)", 1));
+		Assert.True(Comes("L2_Boss01Rocket(Clone)", 1));
 		Assert.Null(GameObject.Find("L2_Boss01Missile(Clone)"));
 
 		Hit("L2_Boss01", 100);
-		Assert.True(Ch2Comes("L2_Boss01Missile(Clone)", 3));
+		Assert.True(Comes("L2_Boss01Missile(Clone)", 3));
 
 		Hit("L2_Boss01", 100);
 		Type("wait 0.1");
@@ -113,7 +103,7 @@ public partial class BossTests : GameTest
 		Assert.True(Ch2BossMusic());
 		Type("wait 10");
 		Assert.Equal(L2Boss03Control.L2Boss3State.State1, L2Boss03Control.l2Boss3State);
-		Assert.True(Ch2Comes("L2Boss03Bullet(Clone)", 1));
+		Assert.True(Comes("L2Boss03Bullet(Clone)", 1));
 		Assert.Equal("Enemy", GameObject.Find("CollisionCube0").tag);
 		Assert.Equal("Untagged", GameObject.Find("CollisionCube3").tag);
 
@@ -122,7 +112,7 @@ public partial class BossTests : GameTest
 		Hit("CollisionCube1", 80);
 		Hit("CollisionCube2", 80);
 		Assert.Equal(L2Boss03Control.L2Boss3State.State2, L2Boss03Control.l2Boss3State);
-		Assert.True(Ch2Comes("L2Boss03Shell(Clone)", 6));
+		Assert.True(Comes("L2Boss03Shell(Clone)", 6));
 		Assert.Equal("Untagged", GameObject.Find("CollisionCube5").tag);
 		Hit("CollisionCube3", 100);
 		Hit("CollisionCube4", 100);

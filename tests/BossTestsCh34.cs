@@ -8,17 +8,6 @@ using Xunit;
 public partial class BossTests : GameTest
 {
 	/// <summary>
-	/// A shot of that name comes within two seconds (bullets that reach the player are gone at
-	/// once).
-	/// </summary>
-	void SeeFire34(string shot)
-	{
-		for (int i = 0; i < 40 && GameObject.Find(shot) == null; i++)
-			Type("wait 0.05");
-		Assert.NotNull(GameObject.Find(shot));
-	}
-
-	/// <summary>
 	/// The player shoots down the level's other enemies in view (their hit boxes take a bullet's
 	/// damage), so that their fire does not outlast the player's lives in a long fight.
 	/// </summary>
@@ -50,7 +39,7 @@ public partial class BossTests : GameTest
 		Assert.Equal("Enemy", boss.tag);
 		Assert.True(OnScreen(boss.transform));
 		Assert.Equal(new[] { true, false, false, false }, Enabled(attacks));
-		SeeFire34("BossBullet(Clone)");
+		Assert.True(Comes("BossBullet(Clone)"));
 
 		Hit("L3Boss01", 500);
 		Type("wait 0.1");
@@ -86,7 +75,7 @@ public partial class BossTests : GameTest
 		Type("wait 2");
 		Assert.True(OnScreen(left.transform) && OnScreen(right.transform));
 		Assert.Equal(new[] { true, false, true, true }, Enabled(attacks));
-		SeeFire34("BossBullet(Clone)");
+		Assert.True(Comes("BossBullet(Clone)"));
 
 		Hit("L3Boss2", 5000);
 		Hit("LeftPod", 400);
@@ -125,8 +114,8 @@ public partial class BossTests : GameTest
 		Assert.Equal("Enemy", boss.tag);
 		Assert.True(OnScreen(boss.transform));
 		Assert.Equal(new[] { true, true }, Enabled(attacks));
-		SeeFire34("BossBullet(Clone)");
-		SeeFire34("Boss3Missile(Clone)");
+		Assert.True(Comes("BossBullet(Clone)"));
+		Assert.True(Comes("Boss3Missile(Clone)"));
 
 		Hit("Level03_3Boss", 1501);
 		Type("wait 0.1");
@@ -158,7 +147,7 @@ public partial class BossTests : GameTest
 		Assert.Equal(new[] { "Untagged", "Enemy", "Untagged", "Untagged", "Untagged", "Untagged", "Enemy", "Untagged", "Untagged", "Untagged" },
 			boss.GetComponent<L4Boss1>().cubeCollision.Select(c => c.tag).ToArray());
 		Assert.Equal(new[] { false, true, false, false, false, false, true, false }, Enabled(attacks));
-		SeeFire34("BossBullet(Clone)");
+		Assert.True(Comes("BossBullet(Clone)"));
 
 		string[][] phases = { new[] { "Part6" }, new[] { "Part2", "Part5" }, new[] { "Part8", "Part9" }, new[] { "Part0" },
 			new[] { "Part7" }, new[] { "Part3", "Part4" } };
@@ -202,7 +191,7 @@ public partial class BossTests : GameTest
 		Assert.All(script.war1G, t => Assert.Equal("Enemy", t.tag));
 		Assert.All(script.war1G, t => Assert.True(OnScreen(t)));
 		Assert.Equal(new[] { true, true, true, false, false, false, false, false, false, false }, Enabled(attacks));
-		SeeFire34("BossBullet(Clone)");
+		Assert.True(Comes("BossBullet(Clone)"));
 
 		Hit("Turret0", 300);
 		Hit("Turret1", 300);
@@ -261,7 +250,7 @@ public partial class BossTests : GameTest
 			Type("wait " + waits[g]);
 			Assert.Equal(groups[g], Enumerable.Range(0, turrets.Length).Where(i => turrets[i].tag == "Enemy").ToArray());
 			Assert.All(groups[g], i => Assert.True(attacks[i].enabled && OnScreen(turrets[i])));
-			SeeFire34("BossBullet(Clone)");
+			Assert.True(Comes("BossBullet(Clone)"));
 			Assert.Equal(35, GameObject.Find("BossBullet(Clone)").transform.position.y, 1);
 			if (g == 2)
 			{

@@ -16,21 +16,6 @@ public partial class BossTests : GameTest
 		PlaneMaster.Miss = 100;
 	}
 
-	static bool Shell()
-	{
-		return GameObject.Find("HeavyBullet(Clone)") != null;
-	}
-
-	/// <summary>
-	/// A shell of the boss is in the air within the next two seconds (a burst and its pause).
-	/// </summary>
-	bool Fires()
-	{
-		for (int i = 0; i < 40 && !Shell(); i++)
-			Type("wait 0.05");
-		return Shell();
-	}
-
 	// Level 11: L5Boss1 flies into view and attacks; its health picks the attacks (0-2, then 3-5
 	// at 75%, then 5 and 6 at 40%).
 	[Fact]
@@ -42,12 +27,12 @@ public partial class BossTests : GameTest
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
 		Type("wait 8");
 		Assert.Equal("Untagged", boss.tag);
-		Assert.False(Shell());
+		Assert.Null(GameObject.Find("HeavyBullet(Clone)"));
 
 		Type("wait 2");
 		Assert.Equal("Enemy", boss.tag);
 		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enabled(attacks));
-		Assert.True(Fires());
+		Assert.True(Comes("HeavyBullet(Clone)"));
 		Hit("L5Boss1", 60);
 		Assert.Equal(new[] { false, false, false, true, true, true, false }, Enabled(attacks));
 		Hit("L5Boss1", 70);
@@ -72,7 +57,7 @@ public partial class BossTests : GameTest
 		Assert.Equal(20, control.transform.position.y);
 		Assert.Equal("Enemy", GameObject.Find("War1Gun0").tag);
 		Type("wait 1");
-		Assert.True(Fires());
+		Assert.True(Comes("HeavyBullet(Clone)"));
 
 		Hit("War1Gun0", 200);
 		Assert.Equal("Enemy", GameObject.Find("War1Gun0").tag);
@@ -111,7 +96,7 @@ public partial class BossTests : GameTest
 		Assert.Equal(-42, boss.transform.position.y);
 		Assert.True(GameObject.Find("CyclicTerrain").GetComponent<CyclicTerrainMove>().startMove);
 		Assert.Equal("Enemy", GameObject.Find("Cube2").tag);
-		Assert.True(Fires());
+		Assert.True(Comes("HeavyBullet(Clone)"));
 
 		Hit("Cube0", 60);
 		Hit("Cube0", 60);
@@ -143,7 +128,7 @@ public partial class BossTests : GameTest
 		Type("wait 7");
 		Assert.Equal("Enemy", GameObject.Find("Cube1").tag);
 		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enabled(attacks));
-		Assert.True(Fires());
+		Assert.True(Comes("HeavyBullet(Clone)"));
 
 		Hit("Cube1", 80);
 		Assert.Equal(new[] { false, true, true, false, false, false, false }, Enabled(attacks));
@@ -174,7 +159,7 @@ public partial class BossTests : GameTest
 		Assert.Equal(65, boss.transform.position.y, 1);
 		Assert.Equal("Enemy", GameObject.Find("War1Cube0").tag);
 		Assert.Equal("Untagged", GameObject.Find("War2Cube0").tag);
-		Assert.True(Fires());
+		Assert.True(Comes("HeavyBullet(Clone)"));
 
 		Hit("War1Cube0", 60);
 		Hit("War1Cube1", 60);
@@ -198,7 +183,7 @@ public partial class BossTests : GameTest
 		Type("wait 2");
 		Assert.Equal("Enemy", GameObject.Find("Cube3").tag);
 		Type("wait 1");
-		Assert.True(Fires());
+		Assert.True(Comes("HeavyBullet(Clone)"));
 
 		Hit("Cube0", 60);
 		Hit("Cube1", 60);
