@@ -237,8 +237,8 @@ public enum UIState
     InfinityInfo = 27,
     ActivityRooms = 28,
     QualitySetting = 29,
-    none = 30,
-    Null = 31,
+    none = MainMenu,
+    Null = MainMenu,
 }
 
 public enum Way

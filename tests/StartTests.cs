@@ -55,6 +55,25 @@ public class StartTests : GameTest
 		Assert.Empty(Engine.Errors);
 	}
 
+	// The plain main menu is the state that the back key exits from (UIState.none) and that the
+	// shop's Back returns to (UIState.Null) when a promotion opened the shop from the menu.
+	[Fact]
+	public void FromThePlainMenuTheShopsBackReturnsAndTheBackKeyExits()
+	{
+		StartGame();
+		com.unity3d.player.UnityPlayer.UnitySendMessage("JavaInterface", "StartPromotActivity", "{\"status\":1,\"data\":{\"type\":5}}");
+		Engine.Step(Program.Frame);
+		Assert.True(Shown(Scene.UI.ShopUI));
+		Type("ShopUI BackButtonClick");
+		Assert.True(Shown(Scene.UI.MainMenuUI));
+		Assert.Equal(UIState.MainMenu, UIManager.UIStated);
+		Assert.Equal(GameState.Ready, Master.gameState);
+		Assert.False(Engine.QuitRequested);
+		Type("key Escape");
+		Assert.True(Engine.QuitRequested);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// J2: new game with its confirm dialog, continue from the save, and back to the menu.
 	[Fact]
 	public void NewGameContinueAndBackToTheMenu()
