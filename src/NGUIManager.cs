@@ -118,7 +118,7 @@ public class NGUIManager : MonoBehaviour
     {
         Master.gameState = GameState.Pause;
         // Remembers the current state so HideQualitySetting can restore it.
-        PreUIState = UIManager.UIStated;
+        UIManager.PreUIStated = UIManager.UIStated;
         UIManager.UIStated = UIState.QualitySetting;
         ShowPanel(this.QualitySettingUI);
     }
@@ -131,7 +131,7 @@ public class NGUIManager : MonoBehaviour
     }
     public void HideQualitySetting()
     {
-        UIManager.UIStated = PreUIState;
+        UIManager.UIStated = UIManager.PreUIStated;
         // Always resumes as Running, whatever the game state was before the dialog opened.
         Master.gameState = GameState.Running;
         HidePanel(this.QualitySettingUI);

@@ -8,6 +8,8 @@ public class UIManager : MonoBehaviour {
 	
 	public static UIManager self;
 	public static UIState UIStated;
+	// The state that the quality panel returns to (NGUIManager.PreUIState is the shop's Back target).
+	public static UIState PreUIStated;
 	public static bool volumeSwitch = true;
 	public static int firstRun;
 	

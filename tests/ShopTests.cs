@@ -37,6 +37,21 @@ public class ShopTests : GameTest
 		Assert.Empty(Engine.Errors);
 	}
 
+	// The quality panel keeps its own state to return to, so the shop's Back still goes to the
+	// plane screen that opened the shop.
+	[Fact]
+	public void TheQualityPanelKeepsTheShopsBackTarget()
+	{
+		StartGame();
+		Type("NGUIManager SureNewGame", "ChooseLevelUI PlayButtonClick", "ChoosePlaneUI OnEnhance",
+			"NGUIManager DisplayQualitySetting", "NGUIManager HideQualitySetting");
+		Assert.Equal(UIState.GameStore, UIManager.UIStated);
+		Type("ShopUI BackButtonClick");
+		Assert.True(Shown(Scene.UI.ChoosePlaneUI));
+		Assert.False(Shown(Scene.UI.GameRunUI));
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void PricesRiseWithTheLevelAndTheButtonGoesAtTheCap()
 	{
