@@ -33,7 +33,7 @@ public class NPCcreateor : MonoBehaviour
 			// it happens only once.
 			if(other.tag == "Control")
 			{
-				CreatPlane();
+				StartCoroutine("CreatPlane");
 				isTriggerEnter=true;
 			}
 			

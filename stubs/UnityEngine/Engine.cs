@@ -343,6 +343,7 @@ namespace UnityEngine
 				Log("Coroutine couldn't be started because the the game object '" + mb.go.objName + "' is inactive!");
 				return null;
 			}
+			// As in Unity, the method runs even when it returns no IEnumerator (a void method runs once).
 			object r = Messages.Invoke(mb, m, m.GetParameters().Length == 1 ? new object[] { hasArg ? arg : null } : null);
 			return StartRoutine(mb, r as IEnumerator, name);
 		}
