@@ -2,14 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// The player's gun: while the plane flies in the run it fires BulletMaster's bullets every
-/// fireTime seconds in the current power type, straight up the screen. The bullet level (1 to 5)
-/// gives the number of bullets: M fires them in a row, W in a fan; I fires the laser with its
-/// light bullets. A NULL power type (climbing or diving) holds fire.
+/// fireTime seconds in the current power type, straight up the screen. One shot is one bullet,
+/// whose texture (BulletMaster's, by the bullet level) draws the level's spread: M a row, W a fan;
+/// I fires the laser with its light bullets. A NULL power type (climbing or diving) holds fire.
 /// </summary>
 public class PlaneShoot : MonoBehaviour {
 	public float fireTime = 0.15f;
-	public float spacing = 1.5f;
-	public float fanAngle = 10;
 	public GameObject muzzle;
 	
 	private float _time;
@@ -35,14 +33,7 @@ public class PlaneShoot : MonoBehaviour {
 		if (PlaneMaster.powerType == PowerType.FIRETYPE_I || PlaneMaster.powerType == PowerType.FIRETYPE_IFULL) {
 			BulletMaster.CreateLaser1(transform, transform.position, control.rotation, level);
 		}
-		for (int i = 0; i < level; i++) {
-			float side = i - (level - 1) * 0.5f;
-			if (PlaneMaster.powerType == PowerType.FIRETYPE_W) {
-				BulletMaster.Instantiate1(transform.position, control.rotation * Quaternion.Euler(0, side * fanAngle, 0), level - 1);
-			} else {
-				BulletMaster.Instantiate1(transform.position + control.right * side * spacing, control.rotation, level - 1);
-			}
-		}
+		BulletMaster.Instantiate1(transform.position, control.rotation, level - 1);
 		if (muzzle) {
 			muzzle.active = true;
 		}

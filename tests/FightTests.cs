@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -112,6 +113,33 @@ public class FightTests : GameTest
 		Type("wait 0.1");
 		Assert.Equal(PowerType.FIRETYPE_W, PlaneMaster.powerType);
 		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
+	}
+
+	// J8: one shot is one bullet; BulletMaster's texture for the level draws its spread.
+	[Fact]
+	public void OneShotIsOneBulletWithTheLevelsTexture()
+	{
+		PlaneMaster.BulletLevel = 3;
+		foreach (PowerType type in new[] { PowerType.FIRETYPE_M, PowerType.FIRETYPE_W })
+		{
+			PlaneMaster.powerType = type;
+			GameObject[] shot = new GameObject[0];
+			for (int frame = 0; frame < 10 && shot.Length == 0; frame++)
+			{
+				GameObject[] before = LineBullets();
+				Engine.Step(Program.Frame);
+				shot = LineBullets().Except(before).ToArray();
+			}
+			Assert.Single(shot);
+			string texture = shot[0].transform.FindChild("bullet").renderer.material.mainTexture.name;
+			Assert.Equal(type == PowerType.FIRETYPE_M ? "lineTex2" : "sectorTex2", texture);
+		}
+	}
+
+	static GameObject[] LineBullets()
+	{
+		return Enumerable.Range(0, Scene.Manager.transform.childCount).Select(i => Scene.Manager.transform.GetChild(i).gameObject)
+			.Where(g => g.name == "LineBullet(Clone)" && g.active).ToArray();
 	}
 
 	// J8: the gun fires from the pools and its bullets kill; drops are picked up; the laser type.
