@@ -142,6 +142,36 @@ public class FightTests : GameTest
 			.Where(g => g.name == "LineBullet(Clone)" && g.active).ToArray();
 	}
 
+	/// <summary>
+	/// A 4-unit enemy that counts the hits it takes.
+	/// </summary>
+	class Target : MonoBehaviour
+	{
+		public int hits;
+
+		void ApplyDamage(int damage)
+		{
+			hits++;
+		}
+	}
+
+	// Bullets fly in fixed steps of 0.02 s and so pass through no enemy: one on the ground, held
+	// just ahead of the plane for a second, takes every bullet that reaches it.
+	[Fact]
+	public void AnEnemyHeldAheadOfThePlaneTakesEveryBullet()
+	{
+		Transform plane = PlaneMaster.Player.transform;
+		GameObject enemy = new GameObject("Target");
+		enemy.tag = "Enemy";
+		enemy.layer = 8;
+		Scene.Box(enemy, new Vector3(4, 2, 4));
+		enemy.transform.parent = plane.parent;
+		enemy.transform.position = new Vector3(plane.position.x, 0, plane.position.z + 10);
+		Target target = enemy.AddComponent<Target>();
+		Type("wait 1");
+		Assert.InRange(target.hits, 6, 7);
+	}
+
 	// J8: the gun fires from the pools and its bullets kill; drops are picked up; the laser type.
 	[Fact]
 	public void BulletsKillDropsArePickedUpAndTheLaserFires()

@@ -53,6 +53,9 @@ namespace UnityEngine
 
 		// Timers compare with a little slack, so that e.g. 20 frames of 0.05 s count as 1 s despite float rounding.
 		const float Epsilon = 1e-4f;
+		// Unity's Time.fixedDeltaTime (0.02 s, in scaled time), and the scaled time that the fixed steps have not used yet.
+		const float FixedStep = 0.02f;
+		static float fixedLeft;
 
 		internal sealed class PendingLoad { internal int index; internal string name; internal readonly List<AsyncOperation> ops = new List<AsyncOperation>(); }
 		sealed class Invocation { internal MonoBehaviour mb; internal string name; internal float due, rate; internal bool cancelled; }
@@ -80,8 +83,16 @@ namespace UnityEngine
 			HashSet<KeyCode> k = keysNow; keysNow = keysQueued; keysQueued = k; keysQueued.Clear();
 
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.on && !mb.started && !mb.destroyed) StartNow(mb);
-			if (Time.scale > 0f) Phase("FixedUpdate", false);
-			Triggers();
+			// As in Unity: as many fixed steps as the frame holds, the remainder carried on, each step
+			// FixedUpdate (with Time.deltaTime the fixed step) and then the trigger checks.
+			float frameDelta = Time.dt;
+			for (fixedLeft += frameDelta; fixedLeft >= FixedStep - Epsilon; fixedLeft -= FixedStep)
+			{
+				Time.dt = FixedStep;
+				Phase("FixedUpdate", false);
+				Triggers();
+			}
+			Time.dt = frameDelta;
 			Phase("Update", true);
 			RunInvokes();
 			RunCoroutines();
@@ -149,6 +160,7 @@ namespace UnityEngine
 			Application.loaded = 0;
 			Errors.Clear();
 			Time.t = 0f; Time.dt = 0f; Time.scale = 1f;
+			fixedLeft = 0f;
 			UnscaledDeltaTime = 0f;
 			frameCount = 0;
 			holding = 0;
