@@ -41,6 +41,14 @@ public class UIManager : MonoBehaviour {
 		self = this;
 	}
 	
+	/// <summary>
+	/// The kill counts belong to one level: they start from nothing with each loaded scene.
+	/// </summary>
+	void OnLevelWasLoaded(int level) {
+		levelEnemyNum = 0;
+		destroyEnemyNum = 0;
+	}
+	
 	public static void AddEnemyCount() {
 		levelEnemyNum++;
 	}

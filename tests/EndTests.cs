@@ -53,6 +53,20 @@ public class EndTests : GameTest
 		Assert.Equal("125", Scene.UI.LevelCompleteUI.GetComponent<LevelCompleteUI>().getAwardIcon.spriteName);
 	}
 
+	// The kill counts belong to one level: left through the pause menu and entered again, the level
+	// counts its enemies from nothing.
+	[Fact]
+	public void KillCountsStartAgainWithEachLevel()
+	{
+		Assert.True(UIManager.levelEnemyNum > 0);
+		Type("NGUIManager GamePause", "GamePauseUI OnSure", "wait 1", "MainMenuUI ContinueGame", "wait 1");
+		Assert.Equal(0, UIManager.levelEnemyNum);
+		Assert.Equal(0, UIManager.destroyEnemyNum);
+		Type("LoadingLevelUI EnterGame", "wait 6");
+		Assert.Equal(4, UIManager.levelEnemyNum);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// J15: the last life lost, the revive is offered for payment; unpaid, the mission fails.
 	[Fact]
 	public void AnUnpaidReviveEndsInMissionFailed()

@@ -299,6 +299,8 @@ namespace UnityEngine
 			Compact();
 			Application.loaded = load.index;
 			BuildScene(delegate { if (LoadScene != null) LoadScene(load.index, load.name); });
+			// As Unity does: after the new scene's Awake and OnEnable, before its Start.
+			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.on && !mb.destroyed) Messages.Call(mb, "OnLevelWasLoaded", load.index, true);
 			foreach (AsyncOperation op in load.ops) op.done = true;
 		}
 
