@@ -350,13 +350,13 @@ public static partial class Scene
 	}
 
 	/// <summary>
-	/// Under the ground ahead, with the ground that opens over it; the rig stops over it about 3 s
+	/// Under the ground ahead, with the ground that opens over it; the rig stops over it about 14 s
 	/// into the run and it fights 14 s later.
 	/// </summary>
 	static partial void Boss15(GameObject control)
 	{
-		GameObject boss = PlaceBossAt(Level06_02BossPrefab(), GroundAhead(9) + new Vector3(0, -110, 0));
-		GameObject ground = At(Obj("Dixing", null), GroundAhead(9));
+		GameObject boss = PlaceBossAt(Level06_02BossPrefab(), GroundAhead(42) + new Vector3(0, -110, 0));
+		GameObject ground = At(Obj("Dixing", null), GroundAhead(42));
 		ground.AddComponent<Animation>();
 		Dress(ground);
 		boss.GetComponent<level06_02Boss>().dixing = ground;
@@ -432,11 +432,11 @@ public static partial class Scene
 	}
 
 	/// <summary>
-	/// Ahead on the ground: the trigger reaches it about 5 s into the run and the rig stops with its
+	/// Ahead on the ground: the trigger reaches it about 14 s into the run and the rig stops with its
 	/// body in the upper half of the view.
 	/// </summary>
 	static partial void Boss16(GameObject control)
 	{
-		PlaceBossAt(L6Boss3Prefab(), GroundAhead(100));
+		PlaceBossAt(L6Boss3Prefab(), GroundAhead(127));
 	}
 }

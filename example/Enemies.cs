@@ -19,6 +19,10 @@ public static partial class Scene
 	static float rigSpeed, triggerAhead;
 	static AwardMaster awards;
 
+	// When the player has come in and its invincibility is over (PlaneCtrl: 1.5 s and 7 s), each
+	// level's planes come again.
+	const float InTheFight = 10;
+
 	static partial void PlaceEnemies(int index, GameObject control)
 	{
 		if (index > 16)
@@ -38,9 +42,9 @@ public static partial class Scene
 			case 2: PlaneWave(PATH.DOWNWARD2, 1); Bombers(PLANEPATH.ABOVE, 2); BoatAt(1); break;
 			case 3: PlaneWave(PATH.UP_ARC, 1); Bombers(PLANEPATH.LEfT, 1); BuildingAt(); break;
 			case 4: PlaneWave(PATH.HELICOPTER, 1); ShipAt(); TowerAt(); break;
-			case 5: PlaneWave(PATH.DOWN_ARC, 1); Tanks(CreateNpcTank.CreatWay.way3, 1); Skids(); Ground(); break;
+			case 5: PlaneWave(PATH.DOWN_ARC, 1); TrainAt(); Tanks(CreateNpcTank.CreatWay.way3, 1); Skids(); Ground(); break;
 			case 6: PlaneWave(PATH.ROW_LEFT_RIGHT, 1); Carriers(); BoatAt(1); break;
-			case 7: PlaneWave(PATH.X_ROTATE, 1); TrainAt(); Tanks(CreateNpcTank.CreatWay.way1, 2); ChangeBlood(); break;
+			case 7: PlaneWave(PATH.X_ROTATE, 1); Tanks(CreateNpcTank.CreatWay.way1, 2); ChangeBlood(); break;
 			case 8: Bombers(PLANEPATH.BELOW, 1); Tanks(CreateNpcTank.CreatWay.way2, 0); GunTower(); break;
 			case 9: PlaneWave(PATH.LEFT_ARC, 1); DefenseTowerAt(Way.isFlower); TrainAt(); break;
 			case 10: PlaneWave(PATH.SCREEN_CIRCLE_RIGHT, 1); ShipAt(); DefenseTowerAt(Way.ordinary); break;
@@ -243,6 +247,8 @@ public static partial class Scene
 			s.article = new GameObject[] { awards.SilverCoin, awards.SilverCoin, awards.GoldCoin, null, null };
 		});
 		Box(spawner, new Vector3(20, 10, 10));
+		if (seconds < InTheFight)
+			PlaneWave(path, InTheFight);
 	}
 
 	/// <summary>
@@ -256,6 +262,8 @@ public static partial class Scene
 			s.path = path;
 		});
 		Box(spawner, new Vector3(20, 10, 10));
+		if (seconds < InTheFight)
+			Bombers(path, InTheFight);
 	}
 
 	/// <summary>

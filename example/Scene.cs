@@ -176,7 +176,10 @@ public static partial class Scene
 		awards.SkillMissile = SkillProp("SkillMissile", type.daodan);
 		awards.SkillHealing = SkillProp("SkillHealing", type.selfheal);
 		awards.SkillShield = SkillProp("SkillShield", type.wudi);
-		awards.Ammo = bullets.AmmoPref;
+		// BulletMaster's ammo is M, the gun's first type (PlaneMaster.NewPlayerData); AwardMaster drops W.
+		awards.Ammo = Prefab("AmmoW", typeof(Prop), typeof(Collider));
+		awards.Ammo.GetComponent<Prop>().isAmmo = true;
+		awards.Ammo.GetComponent<Prop>().bullet = SpecialBulletType.W;
 		awards.Score = Prefab("Score", typeof(Prop), typeof(PropGUIGoldNum), typeof(Collider));
 		awards.Score.GetComponent<Prop>().score = awards.Score.GetComponent<PropGUIGoldNum>().Num = 100;
 		Add<LotteryManager>(Manager);

@@ -156,7 +156,7 @@ public partial class BossTests : GameTest
 		EnterBossLevel(15);
 		DodgeAll();
 		GameObject boss = GameObject.Find("level06_02Boss");
-		Type("wait 4");
+		Type("wait 15");
 		Assert.Equal(0, GameObject.FindWithTag("Control").GetComponent<Control>().ForwardSpeed);
 		Type("wait 14");
 		Assert.Equal(65, boss.transform.position.y, 1);
@@ -178,7 +178,7 @@ public partial class BossTests : GameTest
 	{
 		EnterBossLevel(16);
 		DodgeAll();
-		Type("wait 6");
+		Type("wait 15");
 		Assert.Equal(0, GameObject.FindWithTag("Control").GetComponent<Control>().ForwardSpeed);
 		Type("wait 2");
 		Assert.Equal("Enemy", GameObject.Find("Cube3").tag);

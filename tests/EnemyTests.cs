@@ -28,11 +28,12 @@ public class EnemyTests : GameTest
 	{
 		EnterLevel(1);
 		HoldFire();
+		GameObject group = GameObject.Find("NpcCreate");
 		Assert.NotNull(GameObject.Find("PlaneSpawner"));
 		Assert.Null(GameObject.Find("EnemyPlane(Clone)"));
 
 		Type("wait 2");
-		Assert.Null(GameObject.Find("NpcCreate"));
+		Assert.True(group == null);
 		GameObject[] planes = Named("EnemyPlane(Clone)");
 		Assert.Equal(3, planes.Length);
 		Assert.True(Seen(planes[0]));
@@ -45,6 +46,26 @@ public class EnemyTests : GameTest
 		Assert.Equal("Dead", planes[0].tag);
 		Assert.Equal(1, UIManager.destroyEnemyNum);
 		Assert.Equal(10, PlaneMaster.TotalScores);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The level's planes come again once the player is in the fight (its invincibility over), and
+	// their fire reaches it.
+	[Fact]
+	public void PlanesComeAgainOnceThePlayerFightsAndTheirFireHitsIt()
+	{
+		EnterLevel(1);
+		HoldFire();
+		Type("wait 8");
+		Assert.Equal(PlaneState.PlaneInvincible, PlaneMaster.planeState);
+		GameObject.Find("Tank(Clone)").SendMessage("ApplyDamage", 1000);
+		Engine.Step(Program.Frame);
+		Assert.Equal(4, UIManager.levelEnemyNum);
+
+		Type("wait 4");
+		Assert.Equal(PlaneState.PlaneWar, PlaneMaster.planeState);
+		Assert.Equal(7, UIManager.levelEnemyNum);
+		Assert.True(PlaneMaster.Health < PlaneMaster.MAXHEALTH);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -108,11 +129,12 @@ public class EnemyTests : GameTest
 	{
 		EnterLevel(8);
 		HoldFire();
-		Assert.NotNull(GameObject.Find("BomberSpawner"));
+		GameObject spawner = GameObject.Find("BomberSpawner");
+		Assert.NotNull(spawner);
 		Assert.Empty(Named("Bomber(Clone)"));
 
 		Type("wait 4");
-		Assert.Null(GameObject.Find("BomberSpawner"));
+		Assert.True(spawner == null);
 		GameObject[] bombers = Named("Bomber(Clone)");
 		Assert.Equal(3, bombers.Length);
 		Assert.All(bombers, b => Assert.True(Seen(b)));
@@ -141,6 +163,26 @@ public class EnemyTests : GameTest
 		Assert.Equal(kills + 1, UIManager.destroyEnemyNum);
 		Assert.Equal(10, PlaneMaster.TotalScores);
 		Assert.Equal(enemies, UIManager.levelEnemyNum);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Level 5's train runs up from below the screen, slows to fight with both cars, and counts as
+	// one enemy and, once both cars are down, one kill.
+	[Fact]
+	public void TrainRunsUpFightsAndCountsOneKill()
+	{
+		EnterLevel(5);
+		HoldFire();
+		Type("wait 4");
+		GameObject[] cars = { GameObject.Find("TrainCar0"), GameObject.Find("TrainCar1") };
+		Assert.True(Seen(cars[0]));
+		Assert.All(cars, c => Assert.Equal("Enemy", c.tag));
+		Assert.All(cars, c => Assert.True(c.GetComponent<Attack>().enabled));
+		int kills = UIManager.destroyEnemyNum;
+		foreach (GameObject car in cars)
+			car.SendMessage("ApplyDamage", 60);
+		Type("wait 0.1");
+		Assert.Equal(kills + 1, UIManager.destroyEnemyNum);
 		Assert.Empty(Engine.Errors);
 	}
 }

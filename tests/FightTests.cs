@@ -107,9 +107,7 @@ public class FightTests : GameTest
 		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
 		Assert.Equal(PlaneMaster.fullPower, PlaneMaster.PowerLevel);
 
-		AwardMaster.self.Ammo.GetComponent<Prop>().bullet = SpecialBulletType.W;
-		BulletMaster.CreateAmmo(PlaneMaster.Player.transform.position);
-		AwardMaster.self.Ammo.GetComponent<Prop>().bullet = SpecialBulletType.M;
+		Object.Instantiate(AwardMaster.self.Ammo, PlaneMaster.Player.transform.position, Quaternion.identity);
 		Type("wait 0.1");
 		Assert.Equal(PowerType.FIRETYPE_W, PlaneMaster.powerType);
 		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
