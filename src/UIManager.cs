@@ -8,6 +8,8 @@ public class UIManager : MonoBehaviour {
 	
 	public static UIManager self;
 	public static UIState UIStated;
+	// The state that the quality panel returns to (NGUIManager.PreUIState is the shop's Back target).
+	public static UIState PreUIStated;
 	public static bool volumeSwitch = true;
 	public static int firstRun;
 	
@@ -37,6 +39,14 @@ public class UIManager : MonoBehaviour {
 	
 	void Awake () {
 		self = this;
+	}
+	
+	/// <summary>
+	/// The kill counts belong to one level: they start from nothing with each loaded scene.
+	/// </summary>
+	void OnLevelWasLoaded(int level) {
+		levelEnemyNum = 0;
+		destroyEnemyNum = 0;
 	}
 	
 	public static void AddEnemyCount() {

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -106,12 +107,67 @@ public class FightTests : GameTest
 		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
 		Assert.Equal(PlaneMaster.fullPower, PlaneMaster.PowerLevel);
 
-		AwardMaster.self.Ammo.GetComponent<Prop>().bullet = SpecialBulletType.W;
-		BulletMaster.CreateAmmo(PlaneMaster.Player.transform.position);
-		AwardMaster.self.Ammo.GetComponent<Prop>().bullet = SpecialBulletType.M;
+		Object.Instantiate(AwardMaster.self.Ammo, PlaneMaster.Player.transform.position, Quaternion.identity);
 		Type("wait 0.1");
 		Assert.Equal(PowerType.FIRETYPE_W, PlaneMaster.powerType);
 		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
+	}
+
+	// J8: one shot is one bullet; BulletMaster's texture for the level draws its spread.
+	[Fact]
+	public void OneShotIsOneBulletWithTheLevelsTexture()
+	{
+		PlaneMaster.BulletLevel = 3;
+		foreach (PowerType type in new[] { PowerType.FIRETYPE_M, PowerType.FIRETYPE_W })
+		{
+			PlaneMaster.powerType = type;
+			GameObject[] shot = new GameObject[0];
+			for (int frame = 0; frame < 10 && shot.Length == 0; frame++)
+			{
+				GameObject[] before = LineBullets();
+				Engine.Step(Program.Frame);
+				shot = LineBullets().Except(before).ToArray();
+			}
+			Assert.Single(shot);
+			string texture = shot[0].transform.FindChild("bullet").renderer.material.mainTexture.name;
+			Assert.Equal(type == PowerType.FIRETYPE_M ? "lineTex2" : "sectorTex2", texture);
+		}
+	}
+
+	static GameObject[] LineBullets()
+	{
+		return Enumerable.Range(0, Scene.Manager.transform.childCount).Select(i => Scene.Manager.transform.GetChild(i).gameObject)
+			.Where(g => g.name == "LineBullet(Clone)" && g.active).ToArray();
+	}
+
+	/// <summary>
+	/// A 4-unit enemy that counts the hits it takes.
+	/// </summary>
+	class Target : MonoBehaviour
+	{
+		public int hits;
+
+		void ApplyDamage(int damage)
+		{
+			hits++;
+		}
+	}
+
+	// Bullets fly in fixed steps of 0.02 s and so pass through no enemy: one on the ground, held
+	// just ahead of the plane for a second, takes every bullet that reaches it.
+	[Fact]
+	public void AnEnemyHeldAheadOfThePlaneTakesEveryBullet()
+	{
+		Transform plane = PlaneMaster.Player.transform;
+		GameObject enemy = new GameObject("Target");
+		enemy.tag = "Enemy";
+		enemy.layer = 8;
+		Scene.Box(enemy, new Vector3(4, 2, 4));
+		enemy.transform.parent = plane.parent;
+		enemy.transform.position = new Vector3(plane.position.x, 0, plane.position.z + 10);
+		Target target = enemy.AddComponent<Target>();
+		Type("wait 1");
+		Assert.InRange(target.hits, 6, 7);
 	}
 
 	// J8: the gun fires from the pools and its bullets kill; drops are picked up; the laser type.
