@@ -19,7 +19,7 @@ public abstract class GameTest : IDisposable
 	// one address for the whole run, as that server starts once.
 	static readonly string CommunityUrl = "http://127.0.0.1:" + FreePort() + "/";
 
-	static int FreePort()
+	protected static int FreePort()
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();

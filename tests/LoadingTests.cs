@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -66,11 +65,7 @@ public class LoadingTests : GameTest
 	[Fact]
 	public void VersionSixDownloadsTheLevelOrSendsBackToLevelSelect()
 	{
-		int port;
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
+		int port = FreePort();
 		HttpListener server = new HttpListener();
 		server.Prefixes.Add("http://127.0.0.1:" + port + "/levels/");
 		server.Start();
