@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-	// J1: the menu comes up with a new player; sound, help, about and exit.
+	// J1: the menu comes up with a new player; sound, help, about (the back key closes them) and exit.
 	[Fact]
 	public void MainMenuKeepsSoundOpensHelpAndAboutAndExitSaves()
 	{
@@ -19,11 +19,12 @@ public class StartTests : GameTest
 
 		Type("MainMenuUI OnHelp");
 		Assert.True(Shown(Scene.UI.HelpUI));
-		Type("NGUIManager HideHelp", "MainMenuUI ShowAbout");
+		Type("key Escape", "MainMenuUI ShowAbout");
 		Assert.False(Shown(Scene.UI.HelpUI));
 		Assert.True(Shown(Scene.UI.AboutUI));
-		Type("NGUIManager HideAbout");
+		Type("key Escape");
 		Assert.True(Shown(Scene.UI.MainMenuUI));
+		Assert.False(Engine.QuitRequested);
 
 		Type("NGUIManager DisplaGameExitUI", "GameExitUI OnCancel");
 		Assert.False(Shown(Scene.UI.GameExitUI));

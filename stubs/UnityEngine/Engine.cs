@@ -220,9 +220,10 @@ namespace UnityEngine
 			mb.started = true;
 			Messages.Call(mb, "Start", null, false);
 		}
+		// As in Unity, a behaviour switched on during a pass takes no part in the rest of it.
 		static void Phase(string message, bool startFirst)
 		{
-			foreach (MonoBehaviour mb in behaviours.ToArray())
+			foreach (MonoBehaviour mb in behaviours.FindAll(b => b.on))
 			{
 				if (!mb.on || mb.destroyed) continue;
 				if (!mb.started) { if (!startFirst) continue; StartNow(mb); if (!mb.on || mb.destroyed) continue; }
