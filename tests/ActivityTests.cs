@@ -18,13 +18,16 @@ public class ActivityTests : GameTest
 		return Shown(Scene.UI.SingleDialogUI) ? Scene.UI.SingleDialogUI.GetComponent<SingleDialog>().label.text : null;
 	}
 
-	// J18: the server's rooms, joining the team room (the team asked for), the activity's score
-	// result, which ranks on no board but its room's, and the team leaderboard that it scores.
+	// J18: the server's rooms, joining a team on the SDK's team page (which the team board opens
+	// for a player without a ranked team), the team room, the activity's score result, which ranks
+	// on no board but its room's, and the team leaderboard that it scores.
 	[Fact]
 	public void JoinTheTeamRoomUploadAndSeeTheTeamBoard()
 	{
 		UIManager.levelLockIndex = 5;
-		SingleAPI.TeamId = 2;
+		Type("NGUIManager DisplayTeamLeaderboardUI", "wait 1", "TeamLeadboardUI StartInfinityLevel");
+		Assert.True(Shown(Scene.UI.MainMenuUI));
+		Type("MainMenuUI OnPrizeChallenge", "NewActiveGameUI OnSure", "wait 1");
 		ActivityRooms rooms = Scene.UI.ActivityRoomsUI.GetComponent<ActivityRooms>();
 		Assert.Equal(4, rooms.RoomsInfo.Length);
 		Assert.Equal(300, rooms.RoomsInfo[2].money);
@@ -32,7 +35,7 @@ public class ActivityTests : GameTest
 		Type(Rooms + "3 OnClick");
 		Assert.True(Shown(Scene.UI.ChoosePlaneUI));
 		Assert.Equal(1700, PlaneMaster.Money);
-		Assert.Equal(2, PlaneMaster.tearmId);
+		Assert.Equal(1, PlaneMaster.tearmId);
 		Assert.True(PlaneMaster.isInActivity);
 
 		PlaneMaster.TotalScores = 640;

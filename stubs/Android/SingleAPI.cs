@@ -38,9 +38,9 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		public static IReadOnlyList<CommittedScore> Scores { get { lock (sync) return scores.ToArray(); } }
 		public static IReadOnlyList<string> Consumes { get { lock (sync) return consumes.ToArray(); } }
 		public static IReadOnlyList<string> Calls { get { lock (sync) return calls.ToArray(); } }
-		// The player's team on the server (getUserInfo's tearmId); 0 = in no team. A test may set it. The
+		// The player's team on the server (getUserInfo's tearmId); 0 = in no team. showMyTeam joins one. The
 		// player is the only member this server knows, so his team-room scores make his team's score.
-		public static int TeamId;
+		static int TeamId;
 		// Test-only: while set, the server cannot be reached: every callback answers {"status":-1}, no score
 		// is kept, and CommunityServer's URLs answer 503.
 		public static bool Offline;
@@ -63,7 +63,6 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 		public static void showAwardPage(int type) { Page("showAwardPage", type); }
 		public static void showSharePage(int score) { Page("showSharePage", score); }
 		public static void downloadGamebox() { Page("downloadGamebox"); }
-		public static void showMyTeam() { Page("showMyTeam"); }
 		public static void showTeamDetail(int warId) { Page("showTeamDetail", warId); }
 		public static void showGetAwardPage() { Page("showGetAwardPage"); }
 		public static void showAwardDetailPage(int type) { Page("showAwardDetailPage", type); }
@@ -103,13 +102,13 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 			{
 				scores.Add(new CommittedScore { Score = score, Type = type });
 				// Ranked on its own board, where the player here is the only one (see PlayerRanks).
-				object myrank = PlayerRanks(Board(type), 1).myrank;
+				dynamic myrank = PlayerRanks(Board(type), 1).myrank;
 				reply = Json(new
 				{
 					status = 1,
 					data = new
 					{
-						msg = new[] { "积分上传成功!\n本次积分:" + score + " 当前排名:第1名" },
+						msg = new[] { "积分上传成功!\n本次积分:" + score + " 当前排名:第" + myrank.rank + "名" },
 						url = (string)null,
 						myrank = myrank,
 					},
@@ -154,6 +153,13 @@ namespace com.joymeng.gamecenter.sdk.offline.api
 			Page("showItemDetailPage", param, callbackName);
 			Answer(callbackName, Json(new { status = 1 }));
 			if (!Offline) Answer("StartChallenge", param);
+		}
+
+		// The native own-team page, where a player joins a team: a player in no team joins the first.
+		public static void showMyTeam()
+		{
+			Page("showMyTeam");
+			if (!Offline && TeamId == 0) TeamId = Teams[0].id;
 		}
 
 		// The native avatar page: the new avatar gets a new URL, then the game is told to re-read the account.
