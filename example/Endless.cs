@@ -13,6 +13,9 @@ public static partial class Scene
 		GameObject endless = Obj("InfinitLevelNpcCreate", null);
 		InfinitLevelNpcCreate npc = endless.AddComponent<InfinitLevelNpcCreate>();
 		NPCPlaneMotion motion = enemyPlane.GetComponent<NPCPlaneMotion>();
+		// InfinitLevelNpcCreate spawns them unturned (Quaternion.identity): the path that flies down
+		// the screen whatever the heading brings them to the player.
+		motion._path = PATH.HELICOPTER;
 		motion.IsBullet = true;
 		motion.IsPlayer = true;
 		motion.BulletCount = 3;

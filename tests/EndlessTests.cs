@@ -101,24 +101,27 @@ public class EndlessTests : GameTest
 		Assert.False(Shown(Scene.UI.NetConnetingUI));
 	}
 
-	// J17 (in the endless level): planes keep coming, a boss comes with its blood scaled by the
-	// step, its death brings the next boss and a roll message; the last life lost commits the
-	// score and offers the revive with the server's answer; the menu ends the run.
+	// J17 (in the endless level): planes keep coming down the screen, where the player's bullets
+	// shoot one down; a boss comes with its blood scaled by the step, its death brings the next
+	// boss and a roll message; the last life lost commits the score and offers the revive with the
+	// server's answer; the menu ends the run.
 	[Fact]
 	public void TheEndlessLevelSendsWavesAndBossesAndCommitsTheScoreAtTheEnd()
 	{
 		Type("MainMenuUI OnPrizeChallenge", "NewActiveGameUI OnSure", "wait 1", "roomsParent/ActivityRoom(Clone)#1 OnClick", "wait 1",
 			"ChoosePlaneUI PlayButtonClick", "wait 1", "LoadingLevelUI EnterGame");
 		Assert.Equal(Scene.SceneNames.Length - 2, Application.loadedLevel);
-		HoldFire();
 		PlaneMaster.Miss = 100;
-		Type("wait 12");
+		Type("touch 240 200");
+		for (int i = 0; i < 100 && InfinitLevelNpcCreate.planeDestroy == 0; i++)
+			Type("wait 0.05");
+		Assert.Equal(1, InfinitLevelNpcCreate.planeDestroy);
+		Assert.Equal(100, GameObject.Find("Score(Clone)").GetComponent<PropGUIGoldNum>().Num);
+		HoldFire();
+		Type("wait 8");
 		Assert.True(InfinitLevelNpcCreate.isInfinityBoss);
 		Assert.Equal(0.6f, InfinitLevelNpcCreate.GetBloodScale(), 3);
 		Assert.True(UIManager.levelEnemyNum >= 3);
-		Hit("EnemyPlane(Clone)", 1000);
-		Assert.Equal(1, InfinitLevelNpcCreate.planeDestroy);
-		Assert.Equal(100, GameObject.Find("Score(Clone)").GetComponent<PropGUIGoldNum>().Num);
 
 		Type("wait 50");
 		foreach (string cube in new[] { "CollisionCube0", "CollisionCube1", "CollisionCube2" })
