@@ -44,10 +44,11 @@ public static partial class Scene
 		GameObject trigger = Obj("Trigger", control, "Trigger");
 		trigger.transform.localPosition = new Vector3(0, -100, 70);
 		Box(trigger, new Vector3(120, 300, 20));
+		// Level 1 dives once its second wave (10 s) has gone by and climbs back before its end (40 s).
 		if (index == 1)
 		{
-			Obj("ControlDown", null).AddComponent<ControlDown>().transform.position = new Vector3(0, 0, 80);
-			Obj("ControlUp", null).AddComponent<ControlUp>().transform.position = new Vector3(0, 0, 145);
+			Obj("ControlDown", null).AddComponent<ControlDown>().transform.position = new Vector3(0, 0, 105);
+			Obj("ControlUp", null).AddComponent<ControlUp>().transform.position = new Vector3(0, 0, 170);
 			Obj("LevelEnd", null).AddComponent<LevelOver>().transform.position = new Vector3(0, 0, 150);
 		}
 		return control;

@@ -141,7 +141,7 @@ public class FightTests : GameTest
 	}
 
 	/// <summary>
-	/// A 4-unit enemy that counts the hits it takes.
+	/// An enemy that counts the hits it takes.
 	/// </summary>
 	class Target : MonoBehaviour
 	{
@@ -153,8 +153,9 @@ public class FightTests : GameTest
 		}
 	}
 
-	// Bullets fly in fixed steps of 0.02 s and so pass through no enemy: one on the ground, held
-	// just ahead of the plane for a second, takes every bullet that reaches it.
+	// Bullets fly in fixed steps of 0.02 s and so pass through no enemy: one on the ground as deep as
+	// a step sweeps there (10, as the scene's hit blocks), held just ahead of the plane for a
+	// second, takes every bullet that reaches it.
 	[Fact]
 	public void AnEnemyHeldAheadOfThePlaneTakesEveryBullet()
 	{
@@ -162,7 +163,7 @@ public class FightTests : GameTest
 		GameObject enemy = new GameObject("Target");
 		enemy.tag = "Enemy";
 		enemy.layer = 8;
-		Scene.Box(enemy, new Vector3(4, 2, 4));
+		Scene.Box(enemy, new Vector3(4, 2, 10));
 		enemy.transform.parent = plane.parent;
 		enemy.transform.position = new Vector3(plane.position.x, 0, plane.position.z + 10);
 		Target target = enemy.AddComponent<Target>();

@@ -14,7 +14,7 @@ public class FlightTests : GameTest
 
 		Type("wait 2");
 		Assert.Equal(PlaneState.PlaneInvincible, PlaneMaster.planeState);
-		Type("wait 8");
+		Type("wait 15");
 		Assert.Equal(PlaneState.PlaneWar, PlaneMaster.planeState);
 		Assert.True(control.position.z > 25);
 		Assert.True(control.position.y < 95);
@@ -26,7 +26,7 @@ public class FlightTests : GameTest
 		Assert.InRange(screen.y, 370, 390);
 
 		float low = control.position.y;
-		Type("wait 12");
+		Type("wait 14");
 		Assert.True(control.position.y > low + 10);
 		Assert.Equal(PowerType.NULL, PlaneMaster.powerType);
 		Assert.Empty(Engine.Errors);
