@@ -138,7 +138,7 @@ public static partial class Scene
 			x.smoking = Emitter(go, "Smoke");
 		});
 		go.layer = EnemyLayer;
-		Box(go, size);
+		Box(go, new Vector3(size.x, size.y, size.z < BulletStep ? BulletStep : size.z));
 		return go.transform;
 	}
 

@@ -188,8 +188,8 @@ public static partial class Scene
 			HitBlock(boss, "Turret2", new Vector3(6, 2, 0), new Vector3(4, 3, 4), 300) };
 		Transform[] war2 = { HitBlock(boss, "Battery0", new Vector3(-6, 2, 30), new Vector3(4, 3, 6), 300),
 			HitBlock(boss, "Battery1", new Vector3(6, 2, 30), new Vector3(4, 3, 6), 300) };
-		Transform[] war3 = { HitBlock(boss, "Launcher0", new Vector3(-5, 2, 70), new Vector3(4, 3, 6), 300),
-			HitBlock(boss, "Launcher1", new Vector3(5, 2, 70), new Vector3(4, 3, 6), 300) };
+		Transform[] war3 = { HitBlock(boss, "Launcher0", new Vector3(-5, 2, 100), new Vector3(4, 3, 6), 300),
+			HitBlock(boss, "Launcher1", new Vector3(5, 2, 100), new Vector3(4, 3, 6), 300) };
 		foreach (Transform t in war1)
 			BossGun(boss, Chapter34.Bullet, 3, BossFirePoints(t.gameObject, new Vector3(0, 0, 2)));
 		foreach (Transform t in war2)

@@ -32,7 +32,7 @@ public static partial class Scene
 		GameObject go = HitBlock(boss, name, local, new Vector3(4, 4, 4), blood).gameObject;
 		if (armed)
 			BossGun(go, HeavyBullet(), 3, BossFirePoint(go, "FirePoint", new Vector3(0, 0, -2)));
-		return HitBox(go, null, new Vector3(4, 4, 4), go.transform);
+		return HitBox(go, null, new Vector3(4, 4, BulletStep), go.transform);
 	}
 
 	/// <summary>
@@ -115,7 +115,7 @@ public static partial class Scene
 				x.explode = enemyExplode;
 				x.explodeSound = enemyExplodeSound;
 			});
-			HitBox(gun, null, new Vector3(4, 4, 4), tower);
+			HitBox(gun, null, new Vector3(4, 4, BulletStep), tower);
 			war1[i] = gun.transform;
 		}
 		float[] groups = { 39.4f, 89f, 138.5f };
@@ -135,7 +135,7 @@ public static partial class Scene
 				x.blood = n == 2 ? 100 : 40;
 			});
 			BossGun(gun, HeavyBullet(), 3, BossFirePoint(gun, "FirePoint0", new Vector3(-1.5f, 0, -2)), BossFirePoint(gun, "FirePoint1", new Vector3(1.5f, 0, -2)));
-			HitBox(gun, null, new Vector3(5, 5, 5), tower);
+			HitBox(gun, null, new Vector3(5, 5, BulletStep), tower);
 			towers[i] = gun.transform;
 		}
 		Unfilled<level05_Boss02>(boss, x => {
@@ -167,8 +167,9 @@ public static partial class Scene
 	// ---- level 13: L5Boss3, rises from under the ground when the terrain starts scrolling ----
 
 	/// <summary>
-	/// L5Boss3: off until the rig's "Trigger" reaches it; ten armed hit blocks opened 3, 5 and 2 at
-	/// a time; eruptions and smoke.
+	/// L5Boss3: off until the rig's "Trigger" reaches it; ten armed hit blocks in three rows (a
+	/// bullet's step apart, so that none covers another) opened 3, 5 and 2 at a time; eruptions and
+	/// smoke.
 	/// </summary>
 	public static GameObject L5Boss3Prefab()
 	{
@@ -181,7 +182,7 @@ public static partial class Scene
 		Transform[] cubes = new Transform[10];
 		for (int i = 0; i < cubes.Length; i++)
 		{
-			Vector3 at = i < 3 ? new Vector3(i * 8 - 8, 0, -6) : i < 8 ? new Vector3((i - 3) * 5 - 10, 0, 0) : new Vector3(i * 8 - 68, 0, 5);
+			Vector3 at = i < 3 ? new Vector3(i * 8 - 8, 0, -BulletStep) : i < 8 ? new Vector3((i - 3) * 5 - 10, 0, 0) : new Vector3(i * 8 - 68, 0, BulletStep);
 			cubes[i] = WeakPoint(boss, "Cube" + i, at, 60, true).transform;
 		}
 		L5Boss3 b = Unfilled<L5Boss3>(boss, x => {

@@ -13,6 +13,12 @@ public static partial class Scene
 	// The layer that the player's bullets and lasers hit (LayerMask "Enemy").
 	const int EnemyLayer = 8;
 
+	// How far a bullet's ray sweeps over the ground in one physics step (its step of 3 at the plane's
+	// depth, 30 under the camera, is 10 at the ground's, 100): the hit blocks of the bosses and the
+	// train, which hold still on the screen while they fight, are no less deep, so that no step
+	// passes over one.
+	const float BulletStep = 10;
+
 	// Where the rig starts, how fast it advances, how far ahead its trigger wakes things, and the
 	// pickups that enemies drop.
 	static Vector3 rig;
@@ -389,14 +395,14 @@ public static partial class Scene
 		for (int i = 0; i < cars.Length; i++)
 		{
 			GameObject car = Path(train, "TrainCar" + i);
-			car.transform.localPosition = new Vector3(0, 1, -8 * i);
+			car.transform.localPosition = new Vector3(0, 1, -BulletStep * i);
 			Gun(car, car);
 			With<BoxCollision>(car, x => {
 				x.maxBlood = 60;
 				x.smoking = Emitter(car, "Smoke");
 			});
 			car.layer = EnemyLayer;
-			Box(car, new Vector3(3, 3, 7));
+			Box(car, new Vector3(3, 3, BulletStep));
 			cars[i] = car.transform;
 		}
 		With<MinTrain>(train, x => {

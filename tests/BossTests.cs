@@ -57,6 +57,18 @@ public partial class BossTests : GameTest
 		return GameObject.Find(name) != null;
 	}
 
+	/// <summary>
+	/// The player fires from under that hit block (at its screen x, low on the screen) for that many
+	/// seconds, so that the player's own bullets make the hits, then holds fire again.
+	/// </summary>
+	void FireUnder(string name, int seconds)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
+		PlaneMaster.powerType = PowerType.FIRETYPE_M;
+		Type("touch " + (int)p.x + " 160", "wait " + seconds, "touch off");
+		HoldFire();
+	}
+
 	static bool[] Enabled(Attack[] attacks)
 	{
 		return attacks.Select(a => a.enabled).ToArray();

@@ -177,7 +177,8 @@ public partial class BossTests : GameTest
 
 	// level04_boss_02: rises from the sea once low enough on the screen, then fights with three groups of guns, backing
 	// down the screen between them; each group opens after its own delay and the boss moves on once
-	// the whole group is down; the last group's fall ends the level.
+	// the whole group is down; the last group falls to the player's bullets from under each of its
+	// launchers, which ends the level.
 	[Fact]
 	public void Level04Boss02FightsThreeGroupsAndEndsTheLevel()
 	{
@@ -215,8 +216,9 @@ public partial class BossTests : GameTest
 		Assert.Equal(new[] { true, true }, Enabled(attacks.Skip(7).Take(2).ToArray()));
 		Assert.Equal(0, levelOvers.count);
 
-		Hit("Launcher0", 300);
-		Hit("Launcher1", 300);
+		DodgeAll();
+		FireUnder("Launcher0", 12);
+		FireUnder("Launcher1", 12);
 		AssertLevelOverOnce();
 		Assert.NotNull(GameObject.Find("GoldCoin(Clone)"));
 	}

@@ -117,7 +117,7 @@ public partial class BossTests : GameTest
 	}
 
 	// Level 14: L6Boss1 wakes with the trigger, comes down the screen and opens blocks 1-2, 3-4,
-	// then 0, each phase with its attacks.
+	// then 0, each phase with its attacks; the player's bullets bring block 1 down from under it.
 	[Fact]
 	public void L6Boss1OpensThreePhasesAndDies()
 	{
@@ -130,7 +130,7 @@ public partial class BossTests : GameTest
 		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enabled(attacks));
 		Assert.True(Comes("HeavyBullet(Clone)"));
 
-		Hit("Cube1", 80);
+		FireUnder("Cube1", 4);
 		Assert.Equal(new[] { false, true, true, false, false, false, false }, Enabled(attacks));
 		Hit("Cube2", 80);
 		Type("wait 0.1");
