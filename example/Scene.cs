@@ -182,6 +182,8 @@ public static partial class Scene
 		awards.Ammo.GetComponent<Prop>().bullet = SpecialBulletType.W;
 		awards.Score = Prefab("Score", typeof(Prop), typeof(PropGUIGoldNum), typeof(Collider));
 		awards.Score.GetComponent<Prop>().score = awards.Score.GetComponent<PropGUIGoldNum>().Num = 100;
+		// A kill's score drops where the plane fell, at the top of the screen: it lasts until it has come down to the player.
+		awards.Score.GetComponent<PropGUIGoldNum>().DestroyTimes = 15;
 		Add<LotteryManager>(Manager);
 		Add<DianJin>(Manager);
 		Manager.AddComponent<PaymentUnityDemo>();

@@ -102,7 +102,7 @@ public class EndlessTests : GameTest
 	}
 
 	// J17 (in the endless level): planes keep coming down the screen, where the player's bullets
-	// shoot one down; a boss comes with its blood scaled by the step, its death brings the next
+	// shoot one down and he picks up the score that it drops; a boss comes with its blood scaled by the step, its death brings the next
 	// boss and a roll message; the last life lost commits the score and offers the revive with the
 	// server's answer; the menu ends the run.
 	[Fact]
@@ -116,9 +116,10 @@ public class EndlessTests : GameTest
 		for (int i = 0; i < 100 && InfinitLevelNpcCreate.planeDestroy == 0; i++)
 			Type("wait 0.05");
 		Assert.Equal(1, InfinitLevelNpcCreate.planeDestroy);
-		Assert.Equal(100, GameObject.Find("Score(Clone)").GetComponent<PropGUIGoldNum>().Num);
+		Vector3 drop = Camera.mainCamera.WorldToScreenPoint(GameObject.Find("Score(Clone)").transform.position);
 		HoldFire();
-		Type("wait 8");
+		Type("touch " + (int)drop.x + " 200", "wait 8");
+		Assert.Equal(100, PlaneMaster.TotalScores);
 		Assert.True(InfinitLevelNpcCreate.isInfinityBoss);
 		Assert.Equal(0.6f, InfinitLevelNpcCreate.GetBloodScale(), 3);
 		Assert.True(UIManager.levelEnemyNum >= 3);
