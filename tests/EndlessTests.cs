@@ -102,9 +102,9 @@ public class EndlessTests : GameTest
 	}
 
 	// J17 (in the endless level): planes keep coming down the screen, where the player's bullets
-	// shoot one down and he picks up the score that it drops; a boss comes with its blood scaled by the step, its death brings the next
-	// boss and a roll message; the last life lost commits the score and offers the revive with the
-	// server's answer; the menu ends the run.
+	// shoot one down and he picks up the score that it drops; a boss comes with its blood scaled by
+	// the step, its death brings the next boss and a roll message; the last life lost commits the
+	// score and offers the revive with the server's answer; the menu ends the run.
 	[Fact]
 	public void TheEndlessLevelSendsWavesAndBossesAndCommitsTheScoreAtTheEnd()
 	{
