@@ -224,8 +224,9 @@ public static partial class Scene
 		Path(boss, "Deck");
 		Box(boss, new Vector3(30, 10, 10));
 		// Groups 0-1, 2-11, 13-16, 17-20, 21-26 along both sides of the flight deck, each further up
-		// than the one before (it backs down the screen between them); 12 is a spare that no phase arms.
-		float[] row = { 30, 30, 56, 56, 56, 56, 56, 64, 64, 64, 64, 64, 80, 98, 98, 98, 98, 114, 114, 114, 114, 122, 122, 122, 130, 130, 130 };
+		// than the one before (it backs down the screen between them), rows that share columns a
+		// bullet's step apart so that none covers another; 12 is a spare that no phase arms.
+		float[] row = { 30, 30, 56, 56, 56, 56, 56, 66, 66, 66, 66, 66, 80, 98, 98, 98, 98, 114, 114, 114, 114, 124, 124, 124, 134, 134, 134 };
 		float[] col = { -10, 10, -16, -13, -10, 10, 13, -13, -10, 10, 13, 16, 0, -14, -10, 10, 14, -15, -11, 11, 15, -14, -10, 10, -10, 10, 14 };
 		Transform[] turrets = new Transform[row.Length];
 		for (int i = 0; i < turrets.Length; i++)

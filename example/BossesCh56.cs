@@ -180,10 +180,15 @@ public static partial class Scene
 		boss.AddComponent<Animation>();
 		Transform body = Path(boss, "Body").transform;
 		Transform[] cubes = new Transform[10];
+		// It fights 140 under the camera, where a bullet's step sweeps 1.4 times what it does at the
+		// ground's depth: its blocks are that much deeper, and its rows, that far apart, lie behind
+		// its root so that the last is in view.
+		const float step = BulletStep * 1.4f;
 		for (int i = 0; i < cubes.Length; i++)
 		{
-			Vector3 at = i < 3 ? new Vector3(i * 8 - 8, 0, -BulletStep) : i < 8 ? new Vector3((i - 3) * 5 - 10, 0, 0) : new Vector3(i * 8 - 68, 0, BulletStep);
+			Vector3 at = i < 3 ? new Vector3(i * 8 - 8, 0, -2 * step) : i < 8 ? new Vector3((i - 3) * 5 - 10, 0, -step) : new Vector3(i * 8 - 68, 0, 0);
 			cubes[i] = WeakPoint(boss, "Cube" + i, at, 60, true).transform;
+			Box(cubes[i].gameObject, new Vector3(4, 4, step));
 		}
 		L5Boss3 b = Unfilled<L5Boss3>(boss, x => {
 			x.cubeCollision = cubes;
@@ -298,9 +303,10 @@ public static partial class Scene
 
 	/// <summary>
 	/// L6Boss3: off until the rig's "Trigger" reaches it (its root leads its body by 60). Twelve
-	/// parts: 0-8 armed hit blocks (8 off the Enemy layer until it is the last of its phase), 9 a hit
-	/// block, 10 an armed hit block and 11 a gun taking turns with it; two tanks, two lightnings and
-	/// three pieces of armour that fall off.
+	/// parts in three rows (a bullet's step apart, so that none covers another): 0-8 armed hit
+	/// blocks (8 off the Enemy layer until it is the last of its phase), 9 a hit block, 10 an armed
+	/// hit block and 11 a gun taking turns with it; two tanks, two lightnings and three pieces of
+	/// armour that fall off.
 	/// </summary>
 	public static GameObject L6Boss3Prefab()
 	{
@@ -313,7 +319,7 @@ public static partial class Scene
 		Transform[] cubes = new Transform[12];
 		for (int i = 0; i < cubes.Length; i++)
 		{
-			Vector3 at = new Vector3((i % 4) * 8 - 12, 0, -60 - (i / 4) * 5);
+			Vector3 at = new Vector3((i % 4) * 8 - 12, 0, -60 - (i / 4) * BulletStep);
 			if (i == 11)
 			{
 				GameObject gun = Child(boss, "Cube11", at).gameObject;

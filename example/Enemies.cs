@@ -14,9 +14,9 @@ public static partial class Scene
 	const int EnemyLayer = 8;
 
 	// How far a bullet's ray sweeps over the ground in one physics step (its step of 3 at the plane's
-	// depth, 30 under the camera, is 10 at the ground's, 100): the hit blocks of the bosses and the
-	// train, which hold still on the screen while they fight, are no less deep, so that no step
-	// passes over one.
+	// depth, 30 under the camera, is 10 at the ground's, 100, and grows with the depth): the hit
+	// blocks of the bosses and the train, which hold still on the screen while they fight, are no
+	// less deep where they fight, and no block covers another, so that no step passes over one.
 	const float BulletStep = 10;
 
 	// Where the rig starts, how fast it advances, how far ahead its trigger wakes things, and the

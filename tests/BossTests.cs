@@ -58,14 +58,15 @@ public partial class BossTests : GameTest
 	}
 
 	/// <summary>
-	/// The player fires from under that hit block (at its screen x, low on the screen) for that many
-	/// seconds, so that the player's own bullets make the hits, then holds fire again.
+	/// The player fires from under that hit block (at its screen x, low on the screen or at that
+	/// height) for that many seconds, so that the player's own bullets make the hits, then holds fire
+	/// again.
 	/// </summary>
-	void FireUnder(string name, int seconds)
+	void FireUnder(string name, int seconds, int y = 160)
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position);
 		PlaneMaster.powerType = PowerType.FIRETYPE_M;
-		Type("touch " + (int)p.x + " 160", "wait " + seconds, "touch off");
+		Type("touch " + (int)p.x + " " + y, "wait " + seconds, "touch off");
 		HoldFire();
 	}
 

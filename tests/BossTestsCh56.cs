@@ -81,7 +81,8 @@ public partial class BossTests : GameTest
 	}
 
 	// Level 13: L5Boss3 wakes with the trigger, waits for the terrain to scroll, rises and opens
-	// its blocks 3, 5 and 2 at a time; each block counts once.
+	// its blocks 3, 5 and 2 at a time; each block counts once; the player's bullets bring block 1
+	// down from under it, 140 below the camera.
 	[Fact]
 	public void L5Boss3RisesWithTheTerrainOpensThreeGroupsAndDies()
 	{
@@ -100,7 +101,7 @@ public partial class BossTests : GameTest
 
 		Hit("Cube0", 60);
 		Hit("Cube0", 60);
-		Hit("Cube1", 60);
+		FireUnder("Cube1", 4, 170);
 		Hit("Cube3", 60);
 		Assert.Equal("Untagged", GameObject.Find("Cube3").tag);
 		Hit("Cube2", 60);
@@ -172,7 +173,8 @@ public partial class BossTests : GameTest
 	}
 
 	// Level 16: L6Boss3 stops the rig and opens five phases; block 8 joins the Enemy layer when it
-	// is the last of its phase; its tanks come one at a time and its lightning runs to the end.
+	// is the last of its phase; its tanks come one at a time and its lightning runs to the end; the
+	// player's bullets bring block 1 down from under it, past the next row.
 	[Fact]
 	public void L6Boss3FightsFivePhasesWithTanksAndLightning()
 	{
@@ -186,7 +188,7 @@ public partial class BossTests : GameTest
 		Assert.True(Comes("HeavyBullet(Clone)"));
 
 		Hit("Cube0", 60);
-		Hit("Cube1", 60);
+		FireUnder("Cube1", 4, 140);
 		Hit("Cube2", 60);
 		Hit("Cube3", 60);
 		Type("wait 2.1");
