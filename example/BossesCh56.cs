@@ -25,14 +25,14 @@ public static partial class Scene
 	}
 
 	/// <summary>
-	/// A hit block of a boss that flashes when hit; with a gun of its own when armed.
+	/// A hit block of a boss that flashes when hit, that deep; with a gun of its own when armed.
 	/// </summary>
-	static GameObject WeakPoint(GameObject boss, string name, Vector3 local, float blood, bool armed)
+	static GameObject WeakPoint(GameObject boss, string name, Vector3 local, float blood, bool armed, float depth = BulletStep)
 	{
 		GameObject go = HitBlock(boss, name, local, new Vector3(4, 4, 4), blood).gameObject;
 		if (armed)
 			BossGun(go, HeavyBullet(), 3, BossFirePoint(go, "FirePoint", new Vector3(0, 0, -2)));
-		return HitBox(go, null, new Vector3(4, 4, BulletStep), go.transform);
+		return HitBox(go, null, new Vector3(4, 4, depth), go.transform);
 	}
 
 	/// <summary>
@@ -187,8 +187,7 @@ public static partial class Scene
 		for (int i = 0; i < cubes.Length; i++)
 		{
 			Vector3 at = i < 3 ? new Vector3(i * 8 - 8, 0, -2 * step) : i < 8 ? new Vector3((i - 3) * 5 - 10, 0, -step) : new Vector3(i * 8 - 68, 0, 0);
-			cubes[i] = WeakPoint(boss, "Cube" + i, at, 60, true).transform;
-			Box(cubes[i].gameObject, new Vector3(4, 4, step));
+			cubes[i] = WeakPoint(boss, "Cube" + i, at, 60, true, step).transform;
 		}
 		L5Boss3 b = Unfilled<L5Boss3>(boss, x => {
 			x.cubeCollision = cubes;
