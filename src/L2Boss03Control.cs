@@ -169,7 +169,7 @@ public class L2Boss03Control : MonoBehaviour {
 			
 			// Runs after the death check above, so block 5 is tagged "Enemy" one frame after its
 			// two neighbours die.
-			if(CollisionCube[3].tag == "Dead" && CollisionCube[4].tag == "Dead") {
+			if(CollisionCube[3].tag == "Dead" && CollisionCube[4].tag == "Dead" && CollisionCube[5].tag == "Untagged") {
 				CollisionCube[5].tag = "Enemy";
 			}
 			break;

@@ -116,9 +116,8 @@ public class L2_Boss01 : MonoBehaviour
            
         }
 
-        // Nothing stops this block from running again if more damage lands after death, so the
-        // sound, particles and coroutine can repeat.
-        if (maxBlood <= 0)
+        // The Dead state makes this block run once, whatever damage lands after death.
+        if (maxBlood <= 0 && _l2Boss01State != L2Boss01State.Dead)
         {
             //声音
             GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarEnd();
@@ -281,7 +280,7 @@ public class L2_Boss01 : MonoBehaviour
     {
         // intervalTime needs at least 4 entries because index runs from 0 to 3; the volley fires
         // at indexes 0 to 2 and index 3 is a silent pause that restarts the cycle.
-        if (_Currenttime[0] + intervalTime[index] <= Time.time)
+        if (_Currenttime[0] + intervalTime[index] <= Time.time && PlaneMaster.Player)
         {
             if (getAngle)
             {
@@ -317,7 +316,7 @@ public class L2_Boss01 : MonoBehaviour
     }
     void Shoot2()
     {
-        if (_Currenttime[1] + intervalTime1[index1] <= Time.time)
+        if (_Currenttime[1] + intervalTime1[index1] <= Time.time && PlaneMaster.Player)
         {
             if (getAngle1)
             {

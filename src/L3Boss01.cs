@@ -47,11 +47,15 @@ public class L3Boss01 : MonoBehaviour {
 		// phase; 200 health gives 150, 100 and 50.
 		if(_currentBlood <= 0) {
 			_l3Boss1State = L3Boss1State.Dead;
+			attackScript[0].enabled = false;	//组件脚本身上的属性
+			attackScript[1].enabled = false;	//组件脚本身上的属性
 			attackScript[2].enabled = false;	//组件脚本身上的属性
 			attackScript[3].enabled = false;	//组件脚本身上的属性
 			StartCoroutine("explodeParticlesInstan");
 		} else if(_currentBlood <= maxBlood*0.25f ) {	//血量小于等于1/4最大的
 			_l3Boss1State = L3Boss1State.Shoot4;	//发射状态
+			attackScript[0].enabled = false;	//组件脚本身上的属性
+			attackScript[1].enabled = false;	//组件脚本身上的属性
 			// The cannon animation plays only once, the first time health reaches a quarter.
 			if(AnimaPlay) {
 				cannonAnima.Play();

@@ -135,7 +135,7 @@ public class L3Boss2 : MonoBehaviour
 				}
 				// The main body is only made "Enemy", and so open to attack, after both side parts
 				// are gone.
-				if (cubeCollision [0] == null && cubeCollision [1] == null) 
+				if (cubeCollision [0] == null && cubeCollision [1] == null && _l3Boss2State != L3Boss2.L3Boss2State.Dead) 
 				{
 					_thisTransform.tag = "Enemy";
 				}

@@ -46,8 +46,10 @@ public class L5Boss1 : MonoBehaviour
 	{
 		_thisTransform = transform;
 		flash = _thisTransform.GetComponent<MaterialFlash> ();
-		// Health scales with the endless-mode factor and rounds up, e.g. 200 * 1.25 = 250.
-		_currentBlood = Mathf.CeilToInt (maxBlood * InfinitLevelNpcCreate.GetBloodScale());
+		// Health, and with it the phase thresholds, scales with the endless-mode factor and rounds
+		// up, e.g. 200 * 1.25 = 250.
+		maxBlood = Mathf.CeilToInt (maxBlood * InfinitLevelNpcCreate.GetBloodScale());
+		_currentBlood = maxBlood;
 		_attackScript = _thisTransform.GetComponents<Attack>();
 	}
 	
@@ -166,6 +168,9 @@ public class L5Boss1 : MonoBehaviour
 			if (!_execute[2])
 			{
 				_execute[2] = true;
+				_attackScript[0].enabled = false;
+				_attackScript[1].enabled = false;
+				_attackScript[2].enabled = false;
 				_attackScript[4].enabled = false;
 				_attackScript[3].enabled = false;
 				
@@ -176,6 +181,11 @@ public class L5Boss1 : MonoBehaviour
 			if (!_execute[3])
 			{
 				_execute[3] = true;
+				_attackScript[0].enabled = false;
+				_attackScript[1].enabled = false;
+				_attackScript[2].enabled = false;
+				_attackScript[3].enabled = false;
+				_attackScript[4].enabled = false;
 				_attackScript[5].enabled = false;
 				_attackScript[6].enabled = false;
 				

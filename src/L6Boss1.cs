@@ -57,7 +57,7 @@ public class L6Boss1 : MonoBehaviour {
 				// 70% of screen height minus 75 pixels.
 				if(Camera.main.WorldToScreenPoint(_thisTransform.position).y <= Screen.height*0.7f-75){
 					_currentSpeed = Mathf.Lerp(_currentSpeed,3,Time.deltaTime);
-					if(_currentSpeed<=3.3f){
+					if(_currentSpeed>=2.7f){
 						_currentSpeed=3;
 						_l6Boss1State= L6Boss1State.Shoot1;
 					}

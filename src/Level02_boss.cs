@@ -113,7 +113,7 @@ public class Level02_boss : MonoBehaviour
 		yield return new WaitForSeconds(1.5f);
 		thisAnimation.Blend("top1");
 		yield return new WaitForSeconds(1);
-		thisAnimation.Stop("top");
+		thisAnimation.Stop("top1");
 		tag="Untagged";
 		_isStart=false;
 	}

@@ -360,9 +360,9 @@ public class level04_03plane : MonoBehaviour
 			{
 				for(int i=0; i<BulletCount; i++)
 				{
-					GameObject temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
+					GameObject temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), temp_rotatoin);
 					temp.transform.LookAt(PlaneMaster.Player.transform.position);
-					temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
+					temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), temp_rotatoin);
 					temp.transform.LookAt(PlaneMaster.Player.transform.position);
 					yield return new WaitForSeconds(BulletTime);
 				}
@@ -372,8 +372,8 @@ public class level04_03plane : MonoBehaviour
 			{
 				for(int i=0; i<BulletCount; i++)
 				{
-					Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
-					Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
+					Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), temp_rotatoin);
+					Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), temp_rotatoin);
 					yield return new WaitForSeconds(BulletTime);
 				}
 			}

@@ -95,13 +95,13 @@ public class level04_boss_02 : MonoBehaviour
 				}
 			}
 			this.thisTransform.Translate(Vector3.forward * this.speed1 * Time.deltaTime);
-			// Time windows of 0.1 s make each action fire on about one frame, so a long frame can
+			// Each action fires in the frames that overlap its 0.1 s window, so a long frame does not
 			// skip it. The IsPlaying check stops a restart when the window spans several frames.
-			if (this.stateTime > 0.6f && this.stateTime < 0.7f && !this.thisAnimation.IsPlaying("idle"))
+			if (this.stateTime > 0.6f && this.stateTime - Time.deltaTime < 0.7f && !this.thisAnimation.IsPlaying("idle"))
 			{
 				this.thisAnimation.Play("idle");
 			}
-			if (this.stateTime > 1f && this.stateTime < 1.1f)
+			if (this.stateTime > 1f && this.stateTime - Time.deltaTime < 1.1f)
 			{
 				for (int i = 0; i < this.war1G.Length; i++)
 				{
@@ -150,25 +150,25 @@ public class level04_boss_02 : MonoBehaviour
 			{
 				this.thisAnimation.Play("idle4");
 			}
-			if (this.stateTime > 6f && this.stateTime < 6.1f && !this.thisAnimation.IsPlaying("idle0"))
+			if (this.stateTime > 6f && this.stateTime - Time.deltaTime < 6.1f && !this.thisAnimation.IsPlaying("idle0"))
 			{
 				this.thisAnimation.Play("idle0");
 			}
-			if (this.stateTime > 7f && this.stateTime < 7.1f && !this.thisAnimation.IsPlaying("idle1"))
+			if (this.stateTime > 7f && this.stateTime - Time.deltaTime < 7.1f && !this.thisAnimation.IsPlaying("idle1"))
 			{
 				this.thisAnimation.Play("idle1");
 			}
-			if (this.stateTime > 8f && this.stateTime < 8.1f && !this.thisAnimation.IsPlaying("idle2"))
+			if (this.stateTime > 8f && this.stateTime - Time.deltaTime < 8.1f && !this.thisAnimation.IsPlaying("idle2"))
 			{
 				this.thisAnimation.Play("idle2");
 			}
-			if (this.stateTime > 9f && this.stateTime < 9.1f && !this.thisAnimation.IsPlaying("idle3"))
+			if (this.stateTime > 9f && this.stateTime - Time.deltaTime < 9.1f && !this.thisAnimation.IsPlaying("idle3"))
 			{
 				this.thisAnimation.Play("idle3");
 				// Attack 9 stays on through war3 and is switched off only on the move to dead.
 				this._attackScript[9].enabled = true;
 			}
-			if (this.stateTime > 5.8f && this.stateTime < 5.9f)
+			if (this.stateTime > 5.8f && this.stateTime - Time.deltaTime < 5.9f)
 			{
 				for (int k = 0; k < this.war2G.Length; k++)
 				{
@@ -209,11 +209,11 @@ public class level04_boss_02 : MonoBehaviour
 				}
 			}
 			this.thisTransform.Translate(Vector3.forward * this.speed1 * Time.deltaTime);
-			if (this.stateTime > 5.6f && this.stateTime < 5.7f && !this.thisAnimation.IsPlaying("idle5"))
+			if (this.stateTime > 5.6f && this.stateTime - Time.deltaTime < 5.7f && !this.thisAnimation.IsPlaying("idle5"))
 			{
 				this.thisAnimation.Play("idle5");
 			}
-			if (this.stateTime > 6.3f && this.stateTime < 6.4f)
+			if (this.stateTime > 6.3f && this.stateTime - Time.deltaTime < 6.4f)
 			{
 				for (int l = 0; l < this.war3G.Length; l++)
 				{

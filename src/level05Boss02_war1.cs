@@ -77,7 +77,7 @@ public class level05Boss02_war1 : MonoBehaviour {
 	{
 		if(PlaneMaster.Player == null)
 		{
-			return Vector3.zero;
+			return firePoint;
 		}
 		float distanceY = PlaneMaster.Player.transform.position.y - firePoint.y;
 		Ray ray = Camera.mainCamera.ScreenPointToRay(Camera.mainCamera.WorldToScreenPoint(firePoint));

@@ -120,6 +120,7 @@ public partial class BossTests : GameTest
 
 		Hit("CollisionCube5", 200);
 		Assert.Equal(L2Boss03Control.L2Boss3State.Dead, L2Boss03Control.l2Boss3State);
+		Assert.Equal("Dead", GameObject.Find("CollisionCube5").tag);
 		Assert.NotNull(GameObject.Find("SkillHealing(Clone)"));
 		Hit("CollisionCube5", 200);
 		Type("wait 1");

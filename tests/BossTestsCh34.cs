@@ -59,6 +59,23 @@ public partial class BossTests : GameTest
 		AssertLevelOverOnce();
 	}
 
+	// L3Boss01: one hit from the first quarter to the last, or to death, stops the first attacks.
+	[Theory]
+	[InlineData(1500, true)]
+	[InlineData(2000, false)]
+	public void L3Boss01HitPastPhasesStopsTheirAttacks(int damage, bool lastPhase)
+	{
+		EnterBossLevel(5);
+		GameObject boss = GameObject.Find("L3Boss01");
+		Attack[] attacks = boss.transform.GetComponents<Attack>();
+		Type("wait 13");
+		Assert.Equal("Enemy", boss.tag);
+
+		Hit("L3Boss01", damage);
+		Type("wait 0.1");
+		Assert.Equal(new[] { false, false, false, lastPhase }, Enabled(attacks));
+	}
+
 	// L3Boss2: starts with its terrain, holds still for eight seconds and comes down into view; its
 	// pods fire and take damage, fall and are gone on the ground; only then does the body open, fire
 	// and take damage; its death ends the level.
@@ -188,7 +205,8 @@ public partial class BossTests : GameTest
 		level04_boss_02 script = boss.GetComponent<level04_boss_02>();
 		Type("wait 5");
 		Assert.InRange(boss.transform.position.y, 10, 25);
-		Type("wait 4");
+		// A slow device: frames of 0.25 s, longer than the 0.1 s in which the first group opens.
+		Engine.Run(4, 0.25f);
 		Assert.All(script.war1G, t => Assert.Equal("Enemy", t.tag));
 		Assert.All(script.war1G, t => Assert.True(OnScreen(t)));
 		Assert.Equal(new[] { true, true, true, false, false, false, false, false, false, false }, Enabled(attacks));

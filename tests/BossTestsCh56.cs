@@ -45,6 +45,22 @@ public partial class BossTests : GameTest
 		AssertLevelOverOnce();
 	}
 
+	// L5Boss1: one hit from the first attacks to the last phase, or to death, stops them.
+	[Theory]
+	[InlineData(130, true)]
+	[InlineData(200, false)]
+	public void L5Boss1HitPastPhasesStopsTheirAttacks(int damage, bool lastPhase)
+	{
+		EnterBossLevel(11);
+		GameObject boss = GameObject.Find("L5Boss1");
+		Attack[] attacks = boss.transform.GetComponents<Attack>();
+		Type("wait 10");
+		Assert.Equal("Enemy", boss.tag);
+
+		Hit("L5Boss1", damage);
+		Assert.Equal(new[] { false, false, false, false, false, false, lastPhase }, Enabled(attacks));
+	}
+
 	// Level 12: level05_Boss02 waits for the rig to come down on it; each group of guns opens when
 	// the one before is down; a turret dies only below zero.
 	[Fact]
@@ -117,8 +133,9 @@ public partial class BossTests : GameTest
 		AssertLevelOverOnce();
 	}
 
-	// Level 14: L6Boss1 wakes with the trigger, comes down the screen and opens blocks 1-2, 3-4,
-	// then 0, each phase with its attacks; the player's bullets bring block 1 down from under it.
+	// Level 14: L6Boss1 wakes with the trigger, comes down the screen, eases to a stop and opens
+	// blocks 1-2, 3-4, then 0, each phase with its attacks; the player's bullets bring block 1
+	// down from under it.
 	[Fact]
 	public void L6Boss1OpensThreePhasesAndDies()
 	{
@@ -126,7 +143,7 @@ public partial class BossTests : GameTest
 		DodgeAll();
 		GameObject boss = GameObject.Find("L6Boss1");
 		Attack[] attacks = boss.transform.GetComponents<Attack>();
-		Type("wait 7");
+		Type("wait 10");
 		Assert.Equal("Enemy", GameObject.Find("Cube1").tag);
 		Assert.Equal(new[] { true, true, true, false, false, false, false }, Enabled(attacks));
 		Assert.True(Comes("HeavyBullet(Clone)"));
