@@ -31,7 +31,7 @@ public class AccountManager : MonoBehaviour
         {
             JsonData acountJson = JsonMapper.ToObject(accountInfo);
             // The name and icon are updated only when the reply contains a nickname.
-            if (acountJson["nickname"] != null)
+            if (acountJson.ContainsKey("nickname") && acountJson["nickname"] != null)
             {
                 myNameStr = acountJson["nickname"].ToString(); //玩家昵称
                 print("myNameStr:" + myNameStr);

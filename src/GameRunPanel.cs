@@ -139,6 +139,8 @@ public class GameRunPanel : MonoBehaviour
         SkillSelfHealingBtn.transform.localScale = Vector3.one;
         SkillShieldBtn.transform.localScale = Vector3.one;
         skillTipAnim.gameObject.active = false;
+        // Cancelled first, so that each enable leaves one repeating check, not one more.
+        CancelInvoke("UpdateSkillTip");
         InvokeRepeating("UpdateSkillTip", 5, 1);
     }
 

@@ -46,6 +46,11 @@ public class LevelAssetManager : MonoBehaviour {
 		}
 		levelAssetDownload = WWW.LoadFromCacheOrDownload(ServerUrl+fileName,21);
 	 	yield return levelAssetDownload ;
+		if(levelAssetDownload.error != null)
+		{
+			levelAssetDownload = null;
+			yield break;
+		}
 		print("assetbundle loaded");
 		Instantiate(levelAssetDownload.assetBundle.mainAsset);
 	}

@@ -232,7 +232,9 @@ public class LevelCompleteUI : MonoBehaviour {
 			{
 				Save.savePlayerDate();
 				Save.setIntegral();
-			 	UIManager._levelIndex++;
+				// Level 16 is the last: there is no next level to move on to.
+				if(UIManager._levelIndex < 16)
+			 		UIManager._levelIndex++;
 				ChooseLevelPanel.curLevel = UIManager._levelIndex;
 				UIManager.UIStated = UIState.SelectLevel;
 				NGUIManager.self.DisplayChooseLevels();

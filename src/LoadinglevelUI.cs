@@ -50,7 +50,7 @@ public class LoadinglevelUI : MonoBehaviour {
 	{
 		loadingBar.sliderValue = 0f;
 		okBtn.gameObject.SetActiveRecursively(false);
-		loadingTips.text = tips[UnityEngine.Random.Range(0,6)];
+		loadingTips.text = tips[UnityEngine.Random.Range(0,tips.Length)];
  		loadingTip.text = "游戏加载中...";
 		loadingAnim.gameObject.active = true;
 		
@@ -216,6 +216,12 @@ public class LoadinglevelUI : MonoBehaviour {
 		print(LevelAssetManager.ServerUrl+fileName);
 		levelAssetDownload = WWW.LoadFromCacheOrDownload(LevelAssetManager.ServerUrl+fileName,23);
 	 	yield return levelAssetDownload ;
+		if(levelAssetDownload.error!=null)
+		{
+			download = levelAssetDownload;
+		    ShowDownloadError();
+		    yield break;
+		}
   		levelAssetBundle = levelAssetDownload.assetBundle;
   		Instantiate(levelAssetBundle.mainAsset);//instantiate at the currect level----Level010
 		 

@@ -15,7 +15,7 @@ public class PropGUIGoldNum : MonoBehaviour {
 		_fontStyle.normal.textColor=Color.yellow;
 		// A negative y means no screen position has been taken yet, so the first OnGUI places the
 		// label at the player.
-		point=new Vector3(0,-1,0);
+		point=new Vector3(0,float.NegativeInfinity,0);
 		player=GameObject.FindWithTag("Player").transform;
 	}
 	

@@ -201,6 +201,15 @@ public class Shakeshake : MonoBehaviour
 			shaking=false;
 			StopCoroutine("GetLotteryResult");
         }
+        else
+        {
+            // A failed draw shows the error and lets the next shake ask again.
+            if (request.error != null)
+            {
+                LotteryNetworkError();
+            }
+            shaking=false;
+        }
     }
 	
     /// <summary>

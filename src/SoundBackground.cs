@@ -29,9 +29,10 @@ public class SoundBackground : MonoBehaviour {
 	void Update ()
 	{
 		// With sound off, playback stops and the method returns before any clip switching happens.
+		// In GameRun the switch below starts the next clip itself.
 		if (UIManager.volumeSwitch) {
 			audioSource.volume = 1f;
-			if (!audioSource.isPlaying) {
+			if (!audioSource.isPlaying && UIManager.UIStated != UIState.GameRun) {
 				audioSource.Play ();          
 			}
 		} else {            
@@ -72,8 +73,7 @@ public class SoundBackground : MonoBehaviour {
 				{
 					if (item.name == audioSource.clip.name)
 					{
-						// _bgPlay is not cleared when leaving GameRun except by switching back to
-						// the main clip.
+						// _bgPlay is cleared only by switching to the main or the boss clip.
 						_bgPlay = true;
 						break;
 					}
@@ -99,6 +99,7 @@ public class SoundBackground : MonoBehaviour {
 				if(audioSource.clip.name!=bgBoss.name)
 				{
 					audioSource.clip = bgBoss;
+					_bgPlay = false;
 				}
 	
 				if (!audioSource.isPlaying && !AudioListener.pause)

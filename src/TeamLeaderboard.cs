@@ -131,7 +131,7 @@ public class TeamLeaderboard : MonoBehaviour
 		}
 		JsonData myrank = JsonDataRank ["myrank"];
 		
-		print (JsonDataRank ["myrank"].ToJson ());
+		print (myrank == null ? "null" : myrank.ToJson ());
 		
 		// The player's own rank is applied only when the reply carries a non-empty "myrank"
 		// object.

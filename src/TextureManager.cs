@@ -57,6 +57,8 @@ public class TextureManager : MonoBehaviour
 		if (textureVector.ContainsKey (curTextureUrl)) {
 			curObj.renderer.material.mainTexture = (Texture2D)textureVector [curTextureUrl];
 			CancelInvoke ("setTextureAfterDowload");
+			repeatTime = 0;
+			return;
 		}
 		
 		// Polling stops after about 30 ticks, roughly 15 s, even if the texture never arrives.
@@ -85,8 +87,13 @@ public class TextureManager : MonoBehaviour
 		yield return request;
 		if (request.error == null) {
 			textureVector.Add (textureUrl, request.texture);
-			curObj.renderer.material.mainTexture = request.texture;
+			// Only the object that asked for this URL gets it; a preload sets nothing.
+			if (textureUrl == curTextureUrl) {
+				curObj.renderer.material.mainTexture = request.texture;
+			}
 		} else {
+			// Unmarked, so that a later request downloads it again.
+			textureUrlVector.Remove (textureUrl);
 			StopCoroutine ("setTextureAfterDowload");
 		}
 		StopCoroutine ("DowloadTexture");

@@ -27,6 +27,7 @@ public class UploadScoreUI : MonoBehaviour {
     void OnEnable()
     {
         info.text = "正在获取你的排行信息.\n请稍后...";
+        showUpload = false;
         score.text = PlaneMaster.TotalScores.ToString();
         StartCoroutine("Upload");
     }
@@ -128,6 +129,7 @@ public class UploadScoreUI : MonoBehaviour {
     void RetryUpload()
     {
         info.text = "正在上传积分...\n请稍后...";
+        showUpload = false;
         CommunityInsUnity.Instance.CommitScore(PlaneMaster.TotalScores);
     }
             

@@ -191,7 +191,8 @@ public partial class BossTests : GameTest
 
 	// Level 16: L6Boss3 stops the rig and opens five phases; block 8 joins the Enemy layer when it
 	// is the last of its phase; its tanks come one at a time and its lightning runs to the end; the
-	// player's bullets bring block 1 down from under it, past the next row.
+	// player's bullets bring block 1 down from under it, past the next row; the level screen then
+	// stays on this last level.
 	[Fact]
 	public void L6Boss3FightsFivePhasesWithTanksAndLightning()
 	{
@@ -235,5 +236,11 @@ public partial class BossTests : GameTest
 		Assert.Equal(GameState.Running, Master.gameState);
 		Type("wait 5");
 		AssertLevelOverOnce();
+
+		// The last level's next is no level: the level screen stays on it.
+		Type("wait 10", "LevelCompleteUI PlayButtonClick");
+		Assert.True(Shown(Scene.UI.ChooseLevelUI));
+		Assert.Equal(16, UIManager._levelIndex);
+		Assert.Empty(Engine.Errors);
 	}
 }

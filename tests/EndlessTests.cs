@@ -54,6 +54,19 @@ public class EndlessTests : GameTest
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A room icon that failed to load is fetched again when the rooms are shown next.
+	[Fact]
+	public void ARoomIconThatFailedLoadsOnTheNextVisit()
+	{
+		Type("MainMenuUI OnPrizeChallenge", "NewActiveGameUI OnSure");
+		SingleAPI.Offline = true;
+		Type("wait 1", "key Escape");
+		SingleAPI.Offline = false;
+		Type("MainMenuUI OnPrizeChallenge", "NewActiveGameUI OnSure", "wait 1");
+		GameObject room = Scene.UI.ActivityRoomsUI.GetComponent<ActivityRooms>().Rooms[0];
+		Assert.Equal("room1", room.transform.FindChild("Icon").renderer.material.mainTexture.name);
+	}
+
 	[Fact]
 	public void OnlyAScoreAboveTheBestIsANewRecord()
 	{
@@ -103,8 +116,9 @@ public class EndlessTests : GameTest
 
 	// J17 (in the endless level): planes keep coming down the screen, where the player's bullets
 	// shoot one down and he picks up the score that it drops; a boss comes with its blood scaled by
-	// the step, its death brings the next boss and a roll message; the last life lost commits the
-	// score and offers the revive with the server's answer; the menu ends the run.
+	// the step, its death brings back the level's music, the next boss and a roll message; the last
+	// life lost commits the score and offers the revive with the server's answer; the menu ends the
+	// run.
 	[Fact]
 	public void TheEndlessLevelSendsWavesAndBossesAndCommitsTheScoreAtTheEnd()
 	{
@@ -134,6 +148,7 @@ public class EndlessTests : GameTest
 		Hit("CollisionCube5", 200);
 		Type("wait 3");
 		Assert.Equal(1, InfinitLevelNpcCreate.bossDestroy);
+		Assert.NotEqual("bgBoss", Scene.Manager.GetComponent<SoundBackground>().audioSource.clip.name);
 		Assert.NotEqual(string.Empty, GameRunPanel.self.rollmsg.text);
 		Type("wait 10");
 		Assert.Equal(2, InfinitLevelNpcCreate.levelStep);

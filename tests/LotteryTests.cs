@@ -45,4 +45,19 @@ public class LotteryTests : GameTest
 		Assert.Equal(2000, PlaneMaster.Money);
 		Assert.Empty(Engine.Errors);
 	}
+
+	// A draw that the server fails shows the error, and the next shake draws again.
+	[Fact]
+	public void AFailedDrawLetsTheNextShakeDraw()
+	{
+		Type("MainMenuUI ShowLottery", "wait 1");
+		SingleAPI.Offline = true;
+		Type("shake", "wait 2");
+		Assert.Equal("获取信息失败,请检查网络连接后退出重试!", lottery.tips.text);
+
+		SingleAPI.Offline = false;
+		Type("shake", "wait 2");
+		Assert.NotEqual(string.Empty, lottery.awardNum.text);
+		Assert.Empty(Engine.Errors);
+	}
 }
