@@ -63,6 +63,7 @@ public class BulletMove : MonoBehaviour
 
     private int _Demage;
     private float _velocity;
+    private float _startTime;
     private float _skewing;
     private Transform _target;
     private Transform _thisTransform;
@@ -114,6 +115,7 @@ public class BulletMove : MonoBehaviour
             _Demage = bossDemage;
         }
         _thisTransform = transform;
+        _startTime = Time.time;
         switch (moveWay)
         {
             case MoveWay.way1:
@@ -184,9 +186,8 @@ public class BulletMove : MonoBehaviour
     //Guide
     private void Move2()
     {
-        // This uses Time.time, which counts from game start rather than from spawn, so a bullet
-        // spawned late is already at full speed.
-        _velocity = Mathf.Lerp(0, speed, Time.time * acceleration);
+        // Speeds up from the bullet's spawn.
+        _velocity = Mathf.Lerp(0, speed, (Time.time - _startTime) * acceleration);
         if (_target == null)
         {
             _thisTransform.position += _thisTransform.forward * Time.deltaTime * _velocity;

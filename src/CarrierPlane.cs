@@ -281,6 +281,9 @@ StartCoroutine("fire");
 
 				for(int i=0;i<BulletCount;i++)
 				{
+					// The volley ends when the player is gone.
+					if(PlaneMaster.Player == null)
+						yield break;
 					GameObject temp=(GameObject)Instantiate(Bullet, 
 					                                        new Vector3(FirePoint[0].position.x, PlaneMaster.Player.transform.position.y, FirePoint[0].position.z),
 					                                        temp_rotatoin);
@@ -295,6 +298,8 @@ StartCoroutine("fire");
 			{
 				for(int i=0;i<BulletCount;i++)
 				{				
+					if(PlaneMaster.Player == null)
+						yield break;
 					
 					Instantiate(Bullet, 
 					            new Vector3(FirePoint[0].position.x,  PlaneMaster.Player.transform.position.y,  FirePoint[0].position.z),
@@ -311,14 +316,16 @@ StartCoroutine("fire");
 				
 				for(int i=0;i<BulletCount;i++)
 				{
+					if(PlaneMaster.Player == null)
+						yield break;
 					GameObject temp=(GameObject)Instantiate(Bullet, 
-					                                        new Vector3(FirePoint[1].position.x,  PlaneMaster.Player.transform.position.y, FirePoint[0].position.z),
+					                                        new Vector3(FirePoint[1].position.x,  PlaneMaster.Player.transform.position.y, FirePoint[1].position.z),
 					                                        temp_rotatoin);
 					
 					temp.transform.LookAt(PlaneMaster.Player.transform.position);
 					
 					temp=(GameObject)Instantiate(Bullet, 
-					                             new Vector3(FirePoint[2].position.x, PlaneMaster.Player.transform.position.y, FirePoint[0].position.z),
+					                             new Vector3(FirePoint[2].position.x, PlaneMaster.Player.transform.position.y, FirePoint[2].position.z),
 					                             temp_rotatoin);
 					
 					
@@ -332,12 +339,14 @@ StartCoroutine("fire");
 			{
 				for(int i=0;i<BulletCount;i++)
 				{				
+					if(PlaneMaster.Player == null)
+						yield break;
 					
 					Instantiate(Bullet, 
-					            new Vector3(FirePoint[1].position.x,  PlaneMaster.Player.transform.position.y,  FirePoint[0].position.z),
+					            new Vector3(FirePoint[1].position.x,  PlaneMaster.Player.transform.position.y,  FirePoint[1].position.z),
 					            temp_rotatoin);
 					Instantiate(Bullet, 
-					            new Vector3(FirePoint[2].position.x,  PlaneMaster.Player.transform.position.y,  FirePoint[0].position.z),
+					            new Vector3(FirePoint[2].position.x,  PlaneMaster.Player.transform.position.y,  FirePoint[2].position.z),
 					            temp_rotatoin);
 					yield return new WaitForSeconds(BulletTime);
 					

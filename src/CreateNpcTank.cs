@@ -218,12 +218,13 @@ public class CreateNpcTank : MonoBehaviour {
 	
 	public void AddRuins(Transform ruin)
 	{
-		// Writes ruin into every empty slot, not just the first one.
-		for (int i = 0; i < TankNum; i++) 
+		// Writes ruin into the first empty slot.
+		for (int i = 0; i < ruinsArr.Length; i++) 
 		{
 			if(ruinsArr[i] == null)
 			{
 				ruinsArr[i] = ruin;	
+				break;
 			}
 		}
 	}

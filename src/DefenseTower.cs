@@ -252,8 +252,8 @@ public class DefenseTower : MonoBehaviour {
 		// fraction of the screen, e.g. 0.9 excludes the top 10%.
 		if(tempV1.x > 0 && tempV1.x < Screen.width && tempV1.y > 0 && tempV1.y < Screen.height*height){
 			if(isRotate){
-				// The poll keeps running during the 2 second spin, so this can start more than
-				// once before startRotateF cancels it.
+				// The poll stops as the 2 second spin starts, so the spin starts once.
+				CancelInvoke("chickIsScreen");
 				StartCoroutine("startRotateF");
 				startRotate = true;
 			}else{

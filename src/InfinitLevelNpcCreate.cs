@@ -26,7 +26,7 @@ public class InfinitLevelNpcCreate : MonoBehaviour
     {
         self = this;
         PlaneMaster.isInfinity = true;
-        t = Time.time;
+        t = 0;
         control = GameObject.FindGameObjectWithTag("Control");
         interval = 5;
 

@@ -272,8 +272,8 @@ public class MinBoat : MonoBehaviour
         if (PlaneMaster.InspectState())
         {
             // The aim point is refreshed only once shelf 0 has turned to within 10 degrees of the
-            // last target; DeltaAngle is signed, so a negative difference also passes.
-            if (Mathf.DeltaAngle(cannonShelf[0].eulerAngles.y, temp.eulerAngles.y) <= 10)
+            // last target, on either side.
+            if (Mathf.Abs(Mathf.DeltaAngle(cannonShelf[0].eulerAngles.y, temp.eulerAngles.y)) <= 10)
             {
                 temp = Quaternion.LookRotation(CountTarget(cannonShelf[0].position, false) - cannonShelf[0].position);
                 if (startShoot)

@@ -17,13 +17,16 @@ public class NPCManager : MonoBehaviour {
 		float tempD = 0;
 		float tempAll = 0;
 		int i = 0;
-		// Slot 0 is skipped in the search and returned when no other plane is nearer.
+		// Slot 0 is skipped in the search and returned when no other plane is alive.
 		for(int j = 1 ; j < planesNum ; j++){
 			if(planes[j]!= false){
 				tempD = Vector2.Distance(new Vector2(planes[j].transform.position.x,planes[j].transform.position.z),new Vector2(PlaneMaster.Player.transform.position.x,PlaneMaster.Player.transform.position.z));
-				// The first live distance seeds the minimum; a distance of exactly 0 resets the
-				// seed.
-				if(tempAll == 0) tempAll = tempD;
+				// The first live distance seeds the minimum, with its plane; a distance of exactly 0
+				// resets the seed.
+				if(tempAll == 0){
+					tempAll = tempD;
+					i = j;
+				}
 				if(tempD < tempAll){
 					i = j;
 					tempAll = tempD;

@@ -153,10 +153,14 @@ public class NpcShip : MonoBehaviour
                 // Only the last body entry is darkened; award needs at least two entries.
                 body[body.Length - 1].renderer.material.SetColor("_Color",
                 new Color(0.3f, 0.3f, 0.3f, 1));
-                Instantiate(award[1], Attack.CountTarget(_thisTransform.position, true), Quaternion.identity);
-                //加分
-                PlaneMaster.AddScores(scores);
-                UIManager.AddDestroyCount();
+                // A ship without collider cubes was never an enemy: it sinks with no award or score.
+                if (colliderCube.Length > 0)
+                {
+                    Instantiate(award[1], Attack.CountTarget(_thisTransform.position, true), Quaternion.identity);
+                    //加分
+                    PlaneMaster.AddScores(scores);
+                    UIManager.AddDestroyCount();
+                }
                 _shipState = ShipState.Down;
                 break;
             case ShipState.Down:
@@ -206,6 +210,11 @@ public class NpcShip : MonoBehaviour
                         Destroy(gameObject);
                     }
                 }
+            }
+            // A destroyed last section leaves the check to the last live one's position.
+            else if (i == colliderCube.Length - 1 && pos.y <= -Screen.height * 0.5f)
+            {
+                Destroy(gameObject);
             }
         }
     }

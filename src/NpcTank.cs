@@ -84,6 +84,9 @@ public class NpcTank : MonoBehaviour {
 	
 	void ApplyDamage(int damage)
 	{
+		 // A tank that is already dead or falling takes no more hits.
+		 if(_tankState == TankState.Dead || _tankState == TankState.Down)
+		 	return;
 		 // maxBlood is used as current health; once damaged it no longer holds the maximum.
 		 maxBlood -= damage;
 		 flash.Flash();
@@ -184,7 +187,10 @@ public class NpcTank : MonoBehaviour {
 			brokenBody[i].renderer.material.shader = Shader.Find("Transparent/VertexLit");
 			brokenBody[i].renderer.material.SetColor("_Color", new Color(0.3f, 0.3f, 0.3f, _alpha));
 		}
-		smokingParticle.particleEmitter.emit = false;
+		if (smokingParticle != null)
+		{
+			smokingParticle.particleEmitter.emit = false;
+		}
 	}
 	
 	void Move()
@@ -196,7 +202,8 @@ public class NpcTank : MonoBehaviour {
 	
 	void Shoot()
 	{
-		if(enabled == true)
+		// A tank that has started falling or died since the shot was queued holds its fire.
+		if(enabled == true && _tankState == TankState.Shoot)
 		{
 			attackScript.enabled = true;
 		}
@@ -231,9 +238,11 @@ public class NpcTank : MonoBehaviour {
 			{
 				_isMove = false;
 			}
-			// Tanks that don't destroy off screen are removed once their path runs out.
-			if(_index >= _pathLength && destroy == false)
+			// Tanks that don't destroy off screen are removed, with their shadow, once their path
+			// runs out; a tank with no path points follows its target transform.
+			if(_pathLength > 0 && _index >= _pathLength && destroy == false)
 			{
+				shadow.Destroy();
 				Destroy(gameObject);
 			}
 		
@@ -265,6 +274,8 @@ public class NpcTank : MonoBehaviour {
 		else
 		{
 			CancelShoot = false;
+			// A shot queued on screen does not fire off it.
+			CancelInvoke("Shoot");
 			attackScript.enabled = false;
 			moveSpeed = screenOutSpeed;
 		}

@@ -159,11 +159,13 @@ public class PlaneCtrl : MonoBehaviour {
 		
 		
 		// Bank angle grows with horizontal distance: a gap of a quarter screen width gives
-		// 0.25*200 = 50 degrees. Only the positive side is capped at 80.
+		// 0.25*200 = 50 degrees. Both sides are capped at 80.
 		_angle=(temp_touchPoint.x-point.x) / Screen.width * 50f * 4;
 		
 		if (_angle>80) {
 			_angle=80;
+		} else if (_angle<-80) {
+			_angle=-80;
 		}
 		
 	 	

@@ -8,12 +8,17 @@ public class SkidManager : MonoBehaviour {
 	public Transform bossSkidPrefab;
 	private static int _bossSkidLength = 70;
 	/// <summary>
-	/// Static, so the pool holds the last SkidManager's instances; a second one would overwrite it.
+	/// Static, so the pool holds the first SkidManager's instances; a later one removes itself.
 	/// </summary>
 	private static Transform[] _bossSkid = new Transform[_bossSkidLength];
 	private Transform _thisTransform;
 	
 	void Start () {
+		// A manager kept from an earlier load already holds the pool, so this copy goes.
+		if (_bossSkid[0] != null) {
+			Destroy(gameObject);
+			return;
+		}
 		DontDestroyOnLoad(gameObject);
 		_thisTransform = transform;
 		for (int i = 0; i < _bossSkidLength; i++) 

@@ -408,10 +408,13 @@ public class PlaneMaster : MonoBehaviour {
 	
 	/// <summary>
 	/// Temporarily maxes power for fullPowerDuration seconds, then restores the saved level.
-	/// Calling again before the timer fires overwrites realPowerLevel with the boosted level.
+	/// realPowerLevel is 0 while no boost runs, so calling again before the timer fires keeps the
+	/// level saved by the first call, which that timer restores.
 	/// </summary>
 	public void PowerLevelFullPower() {
-		realPowerLevel = PowerLevel;
+		if (realPowerLevel == 0) {
+			realPowerLevel = PowerLevel;
+		}
 		PowerLevel = fullPower;
 		Invoke("FullPowerTimer", fullPowerDuration);
 	}
@@ -419,6 +422,7 @@ public class PlaneMaster : MonoBehaviour {
 	private void FullPowerTimer() {
 		CancelInvoke("FullPowerTimer");
 		PowerLevel = realPowerLevel;
+		realPowerLevel = 0;
 	}
 	
 	//花钱

@@ -16,10 +16,10 @@ public class TextrueMove : MonoBehaviour {
 		case GameState.Running:	
 			
 			t+=Time.deltaTime;
-			// Movement is scaled by deltaTime times 60, so speed is per 60 fps frame; e.g. u
-			// -0.002 gives -0.12 per second.
+			// Movement is scaled by the time since the last step times 60, so speed is per 60 fps
+			// frame; e.g. u -0.002 gives -0.12 per second.
 			if(t>0.01){
-				os = new Vector2(os.x+u * scale*Time.deltaTime*60,os.y+v*scale * Time.deltaTime *60);
+				os = new Vector2(os.x+u * scale*t*60,os.y+v*scale * t *60);
 				renderer.material.SetTextureOffset ("_MainTex", os);
 				t=0;
 			}

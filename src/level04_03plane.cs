@@ -322,7 +322,7 @@ public class level04_03plane : MonoBehaviour
 	/// Waits startBulletTime, then fires BulletCount volleys spaced BulletTime apart, with the
 	/// heading flattened to yaw only. Middle mode uses FirePoint[0]; otherwise FirePoint[1] and [2]
 	/// fire in pairs. IsPlayer aims each bullet at the player. Every branch reads
-	/// PlaneMaster.Player, so a player must exist.
+	/// PlaneMaster.Player, so the volley ends when the player is gone.
 	/// </summary>
 	public IEnumerator fire()
 	{
@@ -336,6 +336,8 @@ public class level04_03plane : MonoBehaviour
 			{
 				for(int i=0; i<BulletCount; i++)
 				{
+					if(PlaneMaster.Player == null)
+						yield break;
 					GameObject temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[0].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
 					temp.transform.LookAt(PlaneMaster.Player.transform.position);
 					yield return new WaitForSeconds(BulletTime);
@@ -346,6 +348,8 @@ public class level04_03plane : MonoBehaviour
 			{
 				for(int i=0; i<BulletCount; i++)
 				{
+					if(PlaneMaster.Player == null)
+						yield break;
 					Instantiate(Bullet,new Vector3(FirePoint[0].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
 					yield return new WaitForSeconds(BulletTime);
 				}
@@ -360,6 +364,8 @@ public class level04_03plane : MonoBehaviour
 			{
 				for(int i=0; i<BulletCount; i++)
 				{
+					if(PlaneMaster.Player == null)
+						yield break;
 					GameObject temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), temp_rotatoin);
 					temp.transform.LookAt(PlaneMaster.Player.transform.position);
 					temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), temp_rotatoin);
@@ -372,6 +378,8 @@ public class level04_03plane : MonoBehaviour
 			{
 				for(int i=0; i<BulletCount; i++)
 				{
+					if(PlaneMaster.Player == null)
+						yield break;
 					Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), temp_rotatoin);
 					Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), temp_rotatoin);
 					yield return new WaitForSeconds(BulletTime);

@@ -26,9 +26,8 @@ public class tex4 : MonoBehaviour
 			t += Time.deltaTime;
 			if (t > 0.1f) {
 				index++;
-				// Index runs 0 to 4; index 4 gives offset (0, -0.5), outside the 2x2 grid, so that
-				// frame wraps the texture.
-				if (index > 4)
+				// Index runs 0 to 3, one for each tile of the 2x2 grid.
+				if (index > 3)
 					index = 0;
 				t = 0;
 			}

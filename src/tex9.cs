@@ -25,9 +25,8 @@ public class tex9 : MonoBehaviour {
 			t += Time.deltaTime;
 			if (t > 0.05f) {
 				index++;
-				// Index runs 0 to 9 at 0.05 s per frame; index 9 gives row offset -0.666, past the
-				// bottom row.
-				if (index > 9)
+				// Index runs 0 to 8 at 0.05 s per frame, one for each tile of the 3x3 grid.
+				if (index > 8)
 					index = 0;
 				t = 0;
 			}

@@ -123,6 +123,27 @@ public class EnemyTests : GameTest
 		Assert.Equal(40, PlaneMaster.TotalScores);
 	}
 
+	// A tank whose bridge is shot down falls with it; hit again as it falls, it takes no hit (no
+	// flash) and falls on.
+	[Fact]
+	public void ATankFallingWithItsBridgeTakesNoMoreHits()
+	{
+		EnterLevel(8);
+		HoldFire();
+		Type("wait 3");
+		GameObject tank = GameObject.Find("Tank(Clone)");
+		Assert.Equal("Enemy", tank.tag);
+		Hit("Bridge", 1000);
+		Assert.Equal("Dead", tank.tag);
+
+		float y = tank.transform.position.y;
+		Hit("Tank(Clone)", 1000);
+		Assert.NotEqual(Color.red, tank.transform.FindChild("Body").renderer.material.color);
+		Type("wait 0.5");
+		Assert.True(tank.transform.position.y < y);
+		Assert.Equal(1, UIManager.destroyEnemyNum);
+	}
+
 	// A planeControl spawner starts when the rig reaches it, not before: three planes from below,
 	// and the spawner is gone.
 	[Fact]

@@ -99,6 +99,7 @@ public class FightTests : GameTest
 	[Fact]
 	public void AmmoOfTheSameTypeRaisesTheBulletLevelToFullPower()
 	{
+		int level = PlaneMaster.PowerLevel;
 		for (int i = 0; i < 4; i++)
 		{
 			BulletMaster.CreateAmmo(PlaneMaster.Player.transform.position);
@@ -111,6 +112,20 @@ public class FightTests : GameTest
 		Type("wait 0.1");
 		Assert.Equal(PowerType.FIRETYPE_W, PlaneMaster.powerType);
 		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
+
+		// A new plane fills its gun again while the full power runs: the power still comes back
+		// when the first full power ends.
+		PlaneMaster.Miss = -1;
+		PlaneMaster.ApplyDamage(500);
+		Type("wait 5");
+		for (int i = 0; i < 5; i++)
+		{
+			BulletMaster.CreateAmmo(PlaneMaster.Player.transform.position);
+			Type("wait 0.1");
+		}
+		Assert.Equal(PlaneMaster.fullBullet, PlaneMaster.BulletLevel);
+		Type("wait 15");
+		Assert.Equal(level, PlaneMaster.PowerLevel);
 	}
 
 	// J8: one shot is one bullet; BulletMaster's texture for the level draws its spread.

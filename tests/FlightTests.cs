@@ -24,6 +24,10 @@ public class FlightTests : GameTest
 		Vector3 screen = Camera.main.WorldToScreenPoint(PlaneMaster.Player.transform.position);
 		Assert.InRange(screen.x, 390, 410);
 		Assert.InRange(screen.y, 370, 390);
+		// Steered far to the left, the plane banks no further than 80 degrees, as to the right.
+		Type("touch 0 380", "wait 0.05");
+		Assert.InRange(Mathf.DeltaAngle(0, PlaneMaster.Player.transform.eulerAngles.z), -80.5f, 80.5f);
+		Type("touch off");
 
 		float low = control.position.y;
 		Type("wait 14");

@@ -47,6 +47,7 @@ public abstract class GameTest : IDisposable
 		PlaneMaster.planeState = PlaneState.PlaneNull;
 		PlaneMaster.Index = 0;
 		PlaneSkill.coolDown = 0;
+		PlaneMaster.realPowerLevel = 0;
 		ChooseLevelPanel.curLevel = 1;
 		TextureManager.textureUrlVector = TextureManager.textureVector = null;
 		ShopUI.curPage = 1;
