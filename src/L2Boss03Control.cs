@@ -218,6 +218,10 @@ public class L2Boss03Control : MonoBehaviour {
 	/// camera; y is always forced to 70.
 	/// </summary>
 	public Vector3 CountTarget(Vector3 who, bool up) {	//返回世界坐标点 who点 向上布尔值
+		// With no player (the last life lost), the point stays where it is.
+		if(PlaneMaster.Player == null) {
+			return who;
+		}
 		Vector3 vector3;
 		Vector3 vector31 = _cameraTransform.position;	//相机位置
 		Vector3 vector32 = PlaneMaster.Player.transform.position;	//玩家位置

@@ -129,7 +129,8 @@ public class L3Boss2 : MonoBehaviour
 					GameObject.FindWithTag ("Manager").GetComponent<SoundBackground>().BossWarEnd();
 					StartCoroutine("explodeParticlesInstan");
 				} 
-				else 
+				// Move2 turns the body's attacks off, so they stay off there.
+				else if (_l3Boss2State != L3Boss2.L3Boss2State.Move2)
 				{
 					attackScript [0].enabled = true;
 				}

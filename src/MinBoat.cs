@@ -221,6 +221,12 @@ public class MinBoat : MonoBehaviour
     private IEnumerator InitBullet(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
+        // With no player to aim at, this volley is skipped and the next one may be scheduled.
+        if (PlaneMaster.Player == null)
+        {
+            startShoot = true;
+            yield break;
+        }
         if (bulletPrefab && !stopShoot)
         {
             // Muzzle flashes are optional, but bulletPos must hold at least two entries.

@@ -416,6 +416,8 @@ public class PlaneMaster : MonoBehaviour {
 			realPowerLevel = PowerLevel;
 		}
 		PowerLevel = fullPower;
+		// Power follows PowerLevel only when the attributes are worked out again.
+		CalculateAttribute();
 		Invoke("FullPowerTimer", fullPowerDuration);
 	}
 	
@@ -423,6 +425,7 @@ public class PlaneMaster : MonoBehaviour {
 		CancelInvoke("FullPowerTimer");
 		PowerLevel = realPowerLevel;
 		realPowerLevel = 0;
+		CalculateAttribute();
 	}
 	
 	//花钱

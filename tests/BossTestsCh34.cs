@@ -78,7 +78,7 @@ public partial class BossTests : GameTest
 
 	// L3Boss2: starts with its terrain, holds still for eight seconds and comes down into view; its
 	// pods fire and take damage, fall and are gone on the ground; only then does the body open, fire
-	// and take damage; its death ends the level.
+	// (not on its sweep back) and take damage; its death ends the level.
 	[Fact]
 	public void L3Boss2LosesItsPodsThenItsBodyAndEndsTheLevel()
 	{
@@ -107,6 +107,10 @@ public partial class BossTests : GameTest
 		Assert.True(left == null && right == null);
 		Assert.Equal("Enemy", boss.tag);
 		Assert.Equal(new[] { true, true }, Enabled(attacks.Take(2).ToArray()));
+		// Its sweep back (Move2) holds its fire: its last shots are gone well before its end.
+		DodgeAll();
+		Type("wait 27");
+		Assert.Null(GameObject.Find("BossBullet(Clone)"));
 
 		Hit("L3Boss2", 1500);
 		AssertLevelOverOnce();
