@@ -639,6 +639,9 @@ public class NGUIManager : MonoBehaviour
         // Uses the immediate hide for the confirm dialog.
         HidePanelNow(ConfirmNewUI);
         UIManager.UIStated = UIState.SelectLevel;
+        // A new game is no endless run, whatever screen the player backed out of.
+        PlaneMaster.isInfinity = false;
+        startInfinity = false;
         PlaneMaster.NewPlayerData();
         // A new game also clears the skill cooldown.
         PlaneSkill.coolDown = 0;

@@ -76,6 +76,12 @@ public class ActivityTests : GameTest
 		Assert.True(Shown(Scene.UI.ChoosePlaneUI));
 		Assert.Equal(50, PlaneMaster.Money);
 		Assert.True(PlaneMaster.isInfinity);
+
+		// Backed out to the menu, a new game plays level 1, not the endless level.
+		Type("ChoosePlaneUI BackButtonClick", "key Escape", "NGUIManager DisplayConfirmNewUI", "NGUIManager SureNewGame",
+			"ChooseLevelUI PlayButtonClick", "ChoosePlaneUI PlayButtonClick", "wait 1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.False(PlaneMaster.isInfinity);
 	}
 
 	// JoinActivity checks coins, then levels, then the team; a closed room only says so.
