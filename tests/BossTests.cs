@@ -70,6 +70,22 @@ public partial class BossTests : GameTest
 		HoldFire();
 	}
 
+	/// <summary>
+	/// Into the boss's level until the boss fights, one hit of that damage on it, and its attacks
+	/// then.
+	/// </summary>
+	bool[] AttacksAfterOneHit(int level, string name, int seconds, int damage)
+	{
+		EnterBossLevel(level);
+		GameObject boss = GameObject.Find(name);
+		Attack[] attacks = boss.transform.GetComponents<Attack>();
+		Type("wait " + seconds);
+		Assert.Equal("Enemy", boss.tag);
+		Hit(name, damage);
+		Type("wait 0.1");
+		return Enabled(attacks);
+	}
+
 	static bool[] Enabled(Attack[] attacks)
 	{
 		return attacks.Select(a => a.enabled).ToArray();

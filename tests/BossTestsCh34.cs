@@ -65,15 +65,7 @@ public partial class BossTests : GameTest
 	[InlineData(2000, false)]
 	public void L3Boss01HitPastPhasesStopsTheirAttacks(int damage, bool lastPhase)
 	{
-		EnterBossLevel(5);
-		GameObject boss = GameObject.Find("L3Boss01");
-		Attack[] attacks = boss.transform.GetComponents<Attack>();
-		Type("wait 13");
-		Assert.Equal("Enemy", boss.tag);
-
-		Hit("L3Boss01", damage);
-		Type("wait 0.1");
-		Assert.Equal(new[] { false, false, false, lastPhase }, Enabled(attacks));
+		Assert.Equal(new[] { false, false, false, lastPhase }, AttacksAfterOneHit(5, "L3Boss01", 13, damage));
 	}
 
 	// L3Boss2: starts with its terrain, holds still for eight seconds and comes down into view; its

@@ -51,14 +51,7 @@ public partial class BossTests : GameTest
 	[InlineData(200, false)]
 	public void L5Boss1HitPastPhasesStopsTheirAttacks(int damage, bool lastPhase)
 	{
-		EnterBossLevel(11);
-		GameObject boss = GameObject.Find("L5Boss1");
-		Attack[] attacks = boss.transform.GetComponents<Attack>();
-		Type("wait 10");
-		Assert.Equal("Enemy", boss.tag);
-
-		Hit("L5Boss1", damage);
-		Assert.Equal(new[] { false, false, false, false, false, false, lastPhase }, Enabled(attacks));
+		Assert.Equal(new[] { false, false, false, false, false, false, lastPhase }, AttacksAfterOneHit(11, "L5Boss1", 10, damage));
 	}
 
 	// Level 12: level05_Boss02 waits for the rig to come down on it; each group of guns opens when
