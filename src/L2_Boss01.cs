@@ -29,12 +29,12 @@ public class L2_Boss01 : MonoBehaviour
     public GameObject guidedPrefab;
     public GameObject guidedPrefab1;
     //摄像机相关
-    private UnityEngine.Camera _mainCamera;
+    private Camera _mainCamera;
 
     private float _fieldOfView;
     private float _aspect;
 
-    private UnityEngine.Transform _cameraTransform;
+    private Transform _cameraTransform;
 
     //自爆后烟的transform
     private GameObject _smoking;
@@ -87,7 +87,7 @@ public class L2_Boss01 : MonoBehaviour
         // Crossing this threshold once switches the boss to the second attack pattern; with
         // maxBlood 200 the switch happens at 100 or below.
         maxBloodHalf = maxBlood * 0.5f;
-        _mainCamera = UnityEngine.Camera.main;
+        _mainCamera = Camera.main;
         _fieldOfView = _mainCamera.fieldOfView;
         _aspect = _mainCamera.aspect;
         _cameraTransform = _mainCamera.transform;
@@ -103,7 +103,7 @@ public class L2_Boss01 : MonoBehaviour
 
         // Damage lowers maxBlood itself, so after Start the field holds remaining health, not the
         // maximum.
-        maxBlood -= (int)damage;
+        maxBlood -= damage;
         flash.Flash();
         if (maxBlood <= maxBloodHalf && _isChange)
         {
@@ -210,7 +210,7 @@ public class L2_Boss01 : MonoBehaviour
             GameObject.FindWithTag("Manager").SendMessage("LevelOver");
             // Disabling the component makes the drop and LevelOver happen only once, on the first
             // Running frame after death.
-            this.enabled = false;
+            enabled = false;
             return;
         }
         if (_l2Boss01State == L2Boss01State.Static)
@@ -376,8 +376,8 @@ public class L2_Boss01 : MonoBehaviour
             if(index2<intervalTime2.Length-1)
             {
                 Vector3 pos = CountTarget(bulletpos[3].position, true);
-                GameObject _obj =(GameObject)Instantiate(guidedPrefab1, pos, rotationpos.rotation);
-                _obj.transform.LookAt(PlaneMaster.Player.transform.position);
+                GameObject guided =(GameObject)Instantiate(guidedPrefab1, pos, rotationpos.rotation);
+                guided.transform.LookAt(PlaneMaster.Player.transform.position);
             }
             else
             {
@@ -445,7 +445,7 @@ public class L2_Boss01 : MonoBehaviour
     {
         if (other.gameObject.tag == "Trigger")
         {
-            this.enabled = true;
+            enabled = true;
         }
 
     }
