@@ -221,8 +221,8 @@ public class Level02_boss : MonoBehaviour
 			float posY_ray=posY_world/Mathf.Cos(angle*Mathf.Deg2Rad);
 		
 			ray.origin=firePoint.position;
-			Vector3 v=ray.GetPoint(-posY_ray);
-			Instantiate(article[i],v + new Vector3(position[i], 0, position[i + 2]),
+			Vector3 spawnPos=ray.GetPoint(-posY_ray);
+			Instantiate(article[i],spawnPos + new Vector3(position[i], 0, position[i + 2]),
 				GameObject.FindWithTag("Control").transform.rotation);
 		}
 		for(int i=0;i<myRenderer.Length;i++)
@@ -242,8 +242,8 @@ public class Level02_boss : MonoBehaviour
 
 		for(int i=0;i<explodePoint.Length;i++)
 		{
-			GameObject temp=(GameObject)Instantiate(explode,explodePoint[i].position,Quaternion.identity);
-			temp.GetComponent<ParticleAnimator>().sizeGrow=100;
+			GameObject burst=(GameObject)Instantiate(explode,explodePoint[i].position,Quaternion.identity);
+			burst.GetComponent<ParticleAnimator>().sizeGrow=100;
 		}
 		for(int i=0;i<smokePoint.Length;i++)
 		{
@@ -289,11 +289,11 @@ public class Level02_boss : MonoBehaviour
 		float posY_ray=posY_world/Mathf.Cos(angle*Mathf.Deg2Rad);
 		
 		ray.origin=firePoint.position;
-		Vector3 v=ray.GetPoint(-posY_ray);
+		Vector3 spawnPos=ray.GetPoint(-posY_ray);
 		for(int i=0;i<10;i++)
 		{
 			// Ten bullets fan out at 36° apart, which covers the full circle.
-			Instantiate(bullet,v,firePoint.rotation*Quaternion.Euler(0, (i*36), 0));
+			Instantiate(bullet,spawnPos,firePoint.rotation*Quaternion.Euler(0, (i*36), 0));
 		}
 	}
 }
