@@ -44,7 +44,7 @@ public class level02BossBullet : MonoBehaviour
 		// Bullets that hit nothing are removed after 5 s.
 		if(_creartTime>5.0f)
 		{
-			Destroy(this.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
@@ -53,7 +53,7 @@ public class level02BossBullet : MonoBehaviour
 		if(other.gameObject.tag=="Player")
 		{
 			PlaneMaster.ApplyDamage(Demage);
-			Destroy(this.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }
