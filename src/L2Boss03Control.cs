@@ -190,11 +190,11 @@ public class L2Boss03Control : MonoBehaviour {
 	}
 	
 	void InsAward() {
-		Vector3 vector3 = CountTarget(_thisTransform.position, true);	//返回boss的世界坐标点
+		Vector3 dropPos = CountTarget(_thisTransform.position, true);	//返回boss的世界坐标点
 		int awardLength = awardPrefab.Length;	//礼品对象数量
 		for(int i=0; i<awardLength; i++) {
 			// Each reward lands 0 to 3 units off in positive x and z from the projected point.
-			Instantiate(awardPrefab[i], vector3+new Vector3(Random.value*3, 0, Random.value*3), _thisTransform.rotation);	//实例化礼品对象 ,随机的值x,0,随机z
+			Instantiate(awardPrefab[i], dropPos+new Vector3(Random.value*3, 0, Random.value*3), _thisTransform.rotation);	//实例化礼品对象 ,随机的值x,0,随机z
 		}
 	}
 	
@@ -209,7 +209,7 @@ public class L2Boss03Control : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other){
 		if(other.gameObject.tag == "Trigger") {
-			this.enabled = true;
+			enabled = true;
 		}
 	}
 	
@@ -222,17 +222,17 @@ public class L2Boss03Control : MonoBehaviour {
 		if(PlaneMaster.Player == null) {
 			return who;
 		}
-		Vector3 vector3;
-		Vector3 vector31 = _cameraTransform.position;	//相机位置
-		Vector3 vector32 = PlaneMaster.Player.transform.position;	//玩家位置
+		Vector3 projected;
+		Vector3 cameraPos = _cameraTransform.position;	//相机位置
+		Vector3 playerPos = PlaneMaster.Player.transform.position;	//玩家位置
 
-		float tagertX = vector31.x;
-		float tagertY = vector31.y;
-		float tagertZ = vector31.z;
+		float tagertX = cameraPos.x;
+		float tagertY = cameraPos.y;
+		float tagertZ = cameraPos.z;
 		
-		float sourceX = vector32.x;
-		float sourceY = vector32.y;
-		float sourceZ = vector32.z;
+		float sourceX = playerPos.x;
+		float sourceY = playerPos.y;
+		float sourceZ = playerPos.z;
 		
 		// The casts to int truncate height gaps before scaling; 0.017 is roughly degrees to
 		// radians.
@@ -244,11 +244,11 @@ public class L2Boss03Control : MonoBehaviour {
 		// up maps who onto the player's depth plane; otherwise the player's position is mapped
 		// onto who's depth plane.
 		if(up) {
-			vector3 = new Vector3((who.x-tagertX)/hWidth*sWidth+tagertX, 70, (who.z-tagertZ)/hHeight*sHeight+tagertZ);
+			projected = new Vector3((who.x-tagertX)/hWidth*sWidth+tagertX, 70, (who.z-tagertZ)/hHeight*sHeight+tagertZ);
 		} else {
-			vector3 = new Vector3((sourceX-tagertX)/sWidth*hWidth+tagertX, 70, (sourceZ-tagertZ)/sHeight*hHeight+tagertZ);
+			projected = new Vector3((sourceX-tagertX)/sWidth*hWidth+tagertX, 70, (sourceZ-tagertZ)/sHeight*hHeight+tagertZ);
 		}
-		return vector3;
+		return projected;
 	}
 
 	public enum L2Boss3State {
