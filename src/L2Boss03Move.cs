@@ -68,15 +68,15 @@ public class L2Boss03Move : MonoBehaviour {
 	void MaxBoatFloater() {
 		// PingPong over 0..height minus height/2 gives a swing of ±height/2; with the defaults
 		// that is ±5 degrees.
-		float vv = Mathf.PingPong(Time.time*vertical, height)-height*0.5f;	//0-10 -5 -5
-		float hh = Mathf.PingPong(Time.time*SwingV, swing)-swing*0.5f;	//控制漂浮的范围
-		boat.rotation = Quaternion.Lerp(boat.rotation, Quaternion.Euler(-vv, 0, hh), Time.deltaTime*0.3f);
+		float pitch = Mathf.PingPong(Time.time*vertical, height)-height*0.5f;	//0-10 -5 -5
+		float roll = Mathf.PingPong(Time.time*SwingV, swing)-swing*0.5f;	//控制漂浮的范围
+		boat.rotation = Quaternion.Lerp(boat.rotation, Quaternion.Euler(-pitch, 0, roll), Time.deltaTime*0.3f);
 	}
 	
 	void Move1() {	//移动点 1
 		if(_pathvec.Length > _pathIndex) {
-			Quaternion temp = Quaternion.LookRotation(_pathvec[_pathIndex]-_thisTransform.position, Vector3.up);
-			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, temp.eulerAngles.y, 0), Time.deltaTime);
+			Quaternion toWaypoint = Quaternion.LookRotation(_pathvec[_pathIndex]-_thisTransform.position, Vector3.up);
+			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, toWaypoint.eulerAngles.y, 0), Time.deltaTime);
 			_thisTransform.Translate(Vector3.forward*Time.deltaTime*_speed);	//移动效果 朝向前方 坐标移动速度乘以游戏滴答
 			// A waypoint counts as reached within a tenth of the speed, e.g. 0.3 units at speed 3.
 			if(Vector3.Distance(_thisTransform.position, _pathvec[_pathIndex]) <= _speed*0.1f) {	//距离小于移动速度的十分之一
