@@ -25,13 +25,13 @@ public class L2Boss3Floater : MonoBehaviour {
 	}
 	
 	void MaxBoatFloater() {
-		float vv = Mathf.PingPong(Time.time*vertical, height)-height*0.5f;
-		float hh = Mathf.PingPong(Time.time*SwingV, swing)-swing*0.5f;
-		Vector3 temp = _thisTransform.eulerAngles;
-		Quaternion _quaternion = Quaternion.Euler(0, 0, 0);
-		_quaternion = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(5, temp.y, 10), Time.deltaTime);
+		float pitch = Mathf.PingPong(Time.time*vertical, height)-height*0.5f;
+		float roll = Mathf.PingPong(Time.time*SwingV, swing)-swing*0.5f;
+		Vector3 angles = _thisTransform.eulerAngles;
+		Quaternion rotation = Quaternion.Euler(0, 0, 0);
+		rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(5, angles.y, 10), Time.deltaTime);
 		// Only this second Lerp is applied; the result from the line before is overwritten.
-		_quaternion = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(-vv, 0, hh), Time.deltaTime);
-		_thisTransform.rotation = _quaternion;
+		rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(-pitch, 0, roll), Time.deltaTime);
+		_thisTransform.rotation = rotation;
 	}
 }
