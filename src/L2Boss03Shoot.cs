@@ -92,10 +92,10 @@ public class L2Boss03Shoot : MonoBehaviour {
 		} else {
 			// DeltaAngle maps yaw to -180..180, so the turret sweeps between about ±60 degrees and
 			// turns back at ±58.
-			float temp = Mathf.DeltaAngle(0, rotateAxis[0].eulerAngles.y); //两个参数之间的差 数学计算
-			if(temp >= 58) {
+			float yaw = Mathf.DeltaAngle(0, rotateAxis[0].eulerAngles.y); //两个参数之间的差 数学计算
+			if(yaw >= 58) {
 				angle = -60;
-			} else if(temp <= -58) {
+			} else if(yaw <= -58) {
 				angle = 60;
 			}
 			rotateAxis[0].rotation = Quaternion.Lerp(rotateAxis[0].rotation, Quaternion.Euler(0, angle, 0), Time.deltaTime);
@@ -122,20 +122,20 @@ public class L2Boss03Shoot : MonoBehaviour {
 	
 	void Rotate2() {
 		if(rotateAxis[1].tag == "Enemy") {
-			float temp = Mathf.DeltaAngle(0, rotateAxis[1].eulerAngles.y);
-			if(temp >= 58) {
+			float yaw = Mathf.DeltaAngle(0, rotateAxis[1].eulerAngles.y);
+			if(yaw >= 58) {
 				angle1 = 0;
-			} else if(temp <= 1) {
+			} else if(yaw <= 1) {
 				angle1 = 60;
 			}
 			rotateAxis[1].rotation = Quaternion.Lerp(rotateAxis[1].rotation, Quaternion.Euler(0, angle1, 0), Time.deltaTime*1.5f);
 		}
 		
 		if(rotateAxis[2].tag == "Enemy") {
-			float temp = Mathf.DeltaAngle(0, rotateAxis[2].eulerAngles.y);
-			if(temp <= -58) {
+			float yaw = Mathf.DeltaAngle(0, rotateAxis[2].eulerAngles.y);
+			if(yaw <= -58) {
 				angle2 = 0;
-			} else if(temp >= -1) {
+			} else if(yaw >= -1) {
 				angle2 = -60;
 			}
 			rotateAxis[2].rotation = Quaternion.Lerp(rotateAxis[2].rotation, Quaternion.Euler(0, angle2, 0), Time.deltaTime*1.5f);
