@@ -37,7 +37,7 @@ public class L3Boss01 : MonoBehaviour {
 		GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarBegin();	//boss战开始
 		cannonAnima = _thisTransform.GetComponentInChildren<Animation>();	//大炮动画
 		attackScript = _thisTransform.GetComponents<Attack>();	//脚本组件attack 获取全部
-		_terrainMoveScript = this.CyclicTerrain.GetComponent<CyclicTerrainMove>();	//组建
+		_terrainMoveScript = CyclicTerrain.GetComponent<CyclicTerrainMove>();	//组建
 	}
 	
 	void ApplyDamage(int damage) {
@@ -108,7 +108,7 @@ public class L3Boss01 : MonoBehaviour {
 				// Lerp toward 3 never quite arrives, so it snaps to 3 below 3.3.
 				if(_currentSpeed <= 3.3f) {
 					_currentSpeed = 3;
-					this.tag = "Enemy";
+					tag = "Enemy";
 					_l3Boss1State = L3Boss1State.Shoot1;
 				}
 			}
@@ -133,11 +133,11 @@ public class L3Boss01 : MonoBehaviour {
 		case L3Boss1State.Dead:
 			// The tag check makes the death sequence run once; the tag becomes "Enemy" only after
 			// the slowdown, so a boss killed before that never reaches it.
-			if(this.tag == "Enemy") {
+			if(tag == "Enemy") {
 				for(int i=0; i<SmokingParticles.Length; i++) {
 					SmokingParticles[i].particleEmitter.emit = false;	//粒子发射状态为关闭
 				}
-				this.tag = "Dead";
+				tag = "Dead";
 				GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarEnd();	//boss战结束
 				Instantiate(explodeSoundEffect, _thisTransform.position, Quaternion.identity);	//爆炸声效
 				Instantiate(explodeParticles, _thisTransform.position+new Vector3(0, 5, -15), _thisTransform.rotation);
@@ -153,15 +153,15 @@ public class L3Boss01 : MonoBehaviour {
 	}
 	
 	void InsAward() {
-		Vector3 vector3 = Attack.CountTarget(_thisTransform.position, true);
+		Vector3 dropPos = Attack.CountTarget(_thisTransform.position, true);
 		for(int i=0; i<awardPrefab.Length; i++) {
-			Instantiate(awardPrefab[i], vector3+new Vector3(Random.Range(-4f, 4f), 0, Random.Range(-4f, 4f)), awardPrefab[i].rotation);
+			Instantiate(awardPrefab[i], dropPos+new Vector3(Random.Range(-4f, 4f), 0, Random.Range(-4f, 4f)), awardPrefab[i].rotation);
 		}
 	}
 	
 	void OnTriggerEnter(Collider other){
 		if(other.gameObject.tag == "Trigger") {
-			this.enabled = true;
+			enabled = true;
 		}
 	}
 	
