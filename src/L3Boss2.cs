@@ -19,7 +19,7 @@ public class L3Boss2 : MonoBehaviour
 	public Transform[] helicopter;
 	
 	
-	private L3Boss2.L3Boss2State _l3Boss2State;
+	private L3Boss2State _l3Boss2State;
 	// 攻击技能
 	private Attack[] attackScript;
 	// 地表移动脚本
@@ -34,7 +34,7 @@ public class L3Boss2 : MonoBehaviour
 	// 时间
 	private float _time;
 	// 开始时间
-	private float t = 8;
+	private float _startDelay = 8;
 	
 	private float[] DropTime = new float[3];
 	// 自身变换
@@ -64,18 +64,17 @@ public class L3Boss2 : MonoBehaviour
 	private void Update()
 	{
 		
-		GameState gameState = Master.gameState;
-		if (gameState != GameState.Running)
+		if (Master.gameState != GameState.Running)
 		{
 			return;
 		}
-		if (_l3Boss2State != L3Boss2.L3Boss2State.Dead && _l3Boss2State != L3Boss2.L3Boss2State.Static)
+		if (_l3Boss2State != L3Boss2State.Dead && _l3Boss2State != L3Boss2State.Static)
 		{
 			// For the first 8 seconds of Running time this returns early and skips the state
 			// switch below. The boss neither moves nor attacks until the countdown ends.
-			if (t > 0)
+			if (_startDelay > 0)
 			{
-				t -= Time.deltaTime;
+				_startDelay -= Time.deltaTime;
 				return;
 			}
 			else
@@ -92,7 +91,7 @@ public class L3Boss2 : MonoBehaviour
 					else if (cubeCollision [0].tag == "Dead") 
 					{
 						attackScript [2].enabled = false;
-						brokenBody [1].renderer.material = this.brokenMaterial;
+						brokenBody [1].renderer.material = brokenMaterial;
 						Drop (cubeCollision [0], 0);
 					}
 				}
@@ -105,7 +104,7 @@ public class L3Boss2 : MonoBehaviour
 					else if (cubeCollision [1].tag == "Dead") 
 					{
 						attackScript [3].enabled = false;
-						brokenBody [2].renderer.material = this.brokenMaterial;
+						brokenBody [2].renderer.material = brokenMaterial;
 						Drop (cubeCollision [1], 1);
 					}
 				}
@@ -117,10 +116,10 @@ public class L3Boss2 : MonoBehaviour
 					// 关闭攻击脚本
 					attackScript [0].enabled = false;
 					attackScript [1].enabled = false;
-					brokenBody [0].renderer.material = this.brokenMaterial;
+					brokenBody [0].renderer.material = brokenMaterial;
 					InsAward ();
 					// 修改BOSS状态，为死亡状态
-					_l3Boss2State = L3Boss2.L3Boss2State.Dead;
+					_l3Boss2State = L3Boss2State.Dead;
 					if(!PlaneMaster.isInfinity)
 						GameObject.FindWithTag ("Manager").SendMessage ("LevelOver");
 					else
@@ -130,13 +129,13 @@ public class L3Boss2 : MonoBehaviour
 					StartCoroutine("explodeParticlesInstan");
 				} 
 				// Move2 turns the body's attacks off, so they stay off there.
-				else if (_l3Boss2State != L3Boss2.L3Boss2State.Move2)
+				else if (_l3Boss2State != L3Boss2State.Move2)
 				{
 					attackScript [0].enabled = true;
 				}
 				// The main body is only made "Enemy", and so open to attack, after both side parts
 				// are gone.
-				if (cubeCollision [0] == null && cubeCollision [1] == null && _l3Boss2State != L3Boss2.L3Boss2State.Dead) 
+				if (cubeCollision [0] == null && cubeCollision [1] == null && _l3Boss2State != L3Boss2State.Dead) 
 				{
 					_thisTransform.tag = "Enemy";
 				}
@@ -148,18 +147,18 @@ public class L3Boss2 : MonoBehaviour
 		// 根据boss状态，飞机脚本做出不同处理
 		switch (_l3Boss2State)
 		{
-		case L3Boss2.L3Boss2State.Static:
+		case L3Boss2State.Static:
 			{
 				// 如果地形移动脚本启动移动 
 				if (_terrainMoveScript.startMove)
 				{
 					// 修改攻击 
 					InfinitLevelNpcCreate.bossStartAttack = true;
-					_l3Boss2State = L3Boss2.L3Boss2State.Move1;
+					_l3Boss2State = L3Boss2State.Move1;
 				}
 				break;
 			}
-		case L3Boss2.L3Boss2State.Move1:
+		case L3Boss2State.Move1:
 			// 向右运动
 			Move1();
 
@@ -177,11 +176,11 @@ public class L3Boss2 : MonoBehaviour
 			// reaches 2π after about 12.6 seconds, and _time is reset on each switch.
 			if (_angleTemp >= 4 * Mathf.PI)
 			{
-				_l3Boss2State = L3Boss2.L3Boss2State.Move2;
+				_l3Boss2State = L3Boss2State.Move2;
 				_time = 0;
 			}
 			break;
-		case L3Boss2.L3Boss2State.Move2:
+		case L3Boss2State.Move2:
 			// 向左运动 
 			Move2();
 			// 螺旋桨渐现
@@ -192,11 +191,11 @@ public class L3Boss2 : MonoBehaviour
 			attackScript[0].enabled = false;
 			if (_angleTemp >= 2 * Mathf.PI)
 			{
-				_l3Boss2State = L3Boss2.L3Boss2State.Move1;
+				_l3Boss2State = L3Boss2State.Move1;
 				_time = 0;
 			}
 			break;
-		case L3Boss2.L3Boss2State.Dead:
+		case L3Boss2State.Dead:
 			// 死亡后自由下落
 			DropTime[2] += Time.deltaTime ;
 			_thisTransform.Rotate(Vector3.up*50*Time.deltaTime);
@@ -246,10 +245,10 @@ public class L3Boss2 : MonoBehaviour
 		_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation,Quaternion.Euler(0,180,_distanceTemp*-15),Time.deltaTime);
 		
 		_target = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width/2,Screen.height/2,34.64102f));
-		Vector3 tempVector = _thisTransform.rotation*Vector3.forward*30;
+		Vector3 ahead = _thisTransform.rotation*Vector3.forward*30;
 		// Sideways x eases toward -10*sin(angle), between -10 and 10. z eases toward 30 units
 		// behind the screen-centre point along the facing.
-		_thisTransform.position = new Vector3(Mathf.Lerp(_thisTransform.position.x,_distanceTemp*-10,Time.deltaTime),_thisTransform.position.y,Mathf.Lerp(_thisTransform.position.z,_target.z - tempVector.z,Time.deltaTime));
+		_thisTransform.position = new Vector3(Mathf.Lerp(_thisTransform.position.x,_distanceTemp*-10,Time.deltaTime),_thisTransform.position.y,Mathf.Lerp(_thisTransform.position.z,_target.z - ahead.z,Time.deltaTime));
 
 		// 前进
 		_thisTransform.Translate(Vector3.forward*3*Time.deltaTime,Space.World);
@@ -266,10 +265,10 @@ public class L3Boss2 : MonoBehaviour
 		_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation,Quaternion.Euler(0,_distanceTemp*180,_distanceTemp*20),Time.deltaTime*2);
 		
 		_target = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width/2,Screen.height/2,34.64102f));
-		Vector3 tempVector = _thisTransform.rotation*Vector3.forward*30;
+		Vector3 ahead = _thisTransform.rotation*Vector3.forward*30;
 
 		// 向左移动并且出屏幕 
-		_thisTransform.position = new Vector3(Mathf.Lerp(_thisTransform.position.x,_target.x - tempVector.x,Time.deltaTime*1.5f),_thisTransform.position.y,Mathf.Lerp(_thisTransform.position.z,_target.z - tempVector.z,Time.deltaTime*1.5f));
+		_thisTransform.position = new Vector3(Mathf.Lerp(_thisTransform.position.x,_target.x - ahead.x,Time.deltaTime*1.5f),_thisTransform.position.y,Mathf.Lerp(_thisTransform.position.z,_target.z - ahead.z,Time.deltaTime*1.5f));
 	}
 
 	
