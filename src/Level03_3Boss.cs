@@ -36,7 +36,7 @@ public class Level03_3Boss : MonoBehaviour
 	private float rotate3;
 	
 	// 是否已经出现动画
-	private int isFly;
+	private int flyStage;
 
 	// 是否进入屏幕
 	private bool isScreen;
@@ -61,10 +61,10 @@ public class Level03_3Boss : MonoBehaviour
 	// 攻击脚本
 	private Attack[] _attackScript;
 	// 导弹的发射状态
-	private Level03_3Boss.ShootState _shootState;
+	private ShootState _shootState;
 	private void Start()
 	{
-		thisTransform = this.transform;
+		thisTransform = transform;
 		maxBlood = blood;
 		// 获得飞行速度
 		forwordSpeed = GameObject.FindWithTag ("Control").GetComponent<Control> ().ForwardSpeed;
@@ -81,8 +81,7 @@ public class Level03_3Boss : MonoBehaviour
 	
 	private void Update()
 	{
-		GameState gameState = Master.gameState;
-		if (gameState != GameState.Running)
+		if (Master.gameState != GameState.Running)
 		{
 			return;
 		}
@@ -113,7 +112,7 @@ public class Level03_3Boss : MonoBehaviour
 			return;
 		}
 		
-		if (isFly == 2)
+		if (flyStage == 2)
 		{
 			//不同状态的 导弹攻击
 			switch (_shootState)
@@ -122,13 +121,13 @@ public class Level03_3Boss : MonoBehaviour
 				_attackScript[0].enabled = true;
 				_attackScript[1].enabled = true;
 				// In phase one, both attacks are switched on once, then Shoot2 idles.
-				_shootState = Level03_3Boss.ShootState.Shoot2;
+				_shootState = ShootState.Shoot2;
 				break;
 			case ShootState.Shoot2:
 				break;
 			}
 		}
-		else if (isFly == 3)
+		else if (flyStage == 3)
 		{
 			
 			//不同状态的 蓄力光波激光和导弹攻击，激光朝前
@@ -148,7 +147,7 @@ public class Level03_3Boss : MonoBehaviour
 					{
 						ParticleBullet[i].particleEmitter.emit = false;
 					}
-					_shootState = Level03_3Boss.ShootState.Shoot2;
+					_shootState = ShootState.Shoot2;
 				}
 				break;
 			case ShootState.Shoot2:
@@ -160,7 +159,7 @@ public class Level03_3Boss : MonoBehaviour
 				{
 					_time = 0;
 					_attackScript[1].enabled = false;
-						_shootState = Level03_3Boss.ShootState.Shoot1;
+						_shootState = ShootState.Shoot1;
 				}
 				break;
 			}
@@ -170,7 +169,7 @@ public class Level03_3Boss : MonoBehaviour
 		stateTime += Time.deltaTime;
 			
 			//出现状态
-		if (isFly == 0)
+		if (flyStage == 0)
 		{
 			//减速飞行
 			speed = Mathf.Lerp(speed, 50, Time.deltaTime * 5);
@@ -180,28 +179,28 @@ public class Level03_3Boss : MonoBehaviour
 			// 判断是否完全进入屏幕
 			if (Camera.main.WorldToScreenPoint(thisTransform.position).y >= Screen.height + 20)
 			{
-				isFly = 1;
+				flyStage = 1;
 				speed = 0;
 				thisTransform.localScale = new Vector3(thisTransform.localScale.x * 0.5f, thisTransform.localScale.y * 0.5f, thisTransform.localScale.z * 0.5f);
 				thisTransform.position = new Vector3(0,65,920);
 			}
 		}
 		//悬停状态
-		if (isFly == 1 && _terrainMoveScript.startMove)
+		if (flyStage == 1 && _terrainMoveScript.startMove)
 			{
 				// 判断是否已经到达指定地点
 				if (Camera.main.WorldToScreenPoint(thisTransform.position).y <= Screen.height * 0.8f - 75f)
 				{
 					// 到达后进入运动状态
-					isFly = 2;
+					flyStage = 2;
 					stateTime = 0;
 					// 设置元素为敌人
-					this.tag = "Enemy";
+					tag = "Enemy";
 				}
 				
 			}
 		//运动状态
-		if (isFly == 2)
+		if (flyStage == 2)
 		{
 			//加速飞行
 			if (speed < forwordSpeed)
@@ -219,22 +218,22 @@ public class Level03_3Boss : MonoBehaviour
 		}
 			
 			//第二种状态 
-		if (isFly == 3)
+		if (flyStage == 3)
 		{	thisTransform.Translate(thisTransform.forward*speed *Time.deltaTime,Space.World);
 			// The period is 3π, about 9.4 s, and the sideways drift is up to ±6 units/s.
-			float tempCos  = Mathf.Cos(stateTime/1.5f);
-			thisTransform.Translate(new Vector3(-6*tempCos,0,0) * Time.deltaTime,Space.World);
-			thisTransform.rotation = Quaternion.Lerp(thisTransform.rotation,Quaternion.identity*Quaternion.Euler(0,0,20*tempCos),Time.deltaTime);
+			float sway  = Mathf.Cos(stateTime/1.5f);
+			thisTransform.Translate(new Vector3(-6*sway,0,0) * Time.deltaTime,Space.World);
+			thisTransform.rotation = Quaternion.Lerp(thisTransform.rotation,Quaternion.identity*Quaternion.Euler(0,0,20*sway),Time.deltaTime);
 		}
 		// 当boss血量小于 最大值一半的时候，进入第二状态
-		if (blood < (int)(maxBlood * 0.5f) && isFly == 2)
+		if (blood < (int)(maxBlood * 0.5f) && flyStage == 2)
 		{
-			isFly = 3;
+			flyStage = 3;
 			stateTime = 0;
 			// 关闭攻击脚本
 			_attackScript[0].enabled = false;
 			_attackScript[1].enabled = false;
-			_shootState = Level03_3Boss.ShootState.Shoot1;
+			_shootState = ShootState.Shoot1;
 		}
 
 	}
@@ -267,7 +266,7 @@ public class Level03_3Boss : MonoBehaviour
 		if (blood < 0)
 		{
 			dead = true;
-			this.tag = "Dead";
+			tag = "Dead";
 			if (exploed)
 			{
 				Instantiate(exploed, thisTransform.position, Quaternion.identity);
@@ -321,7 +320,7 @@ public class Level03_3Boss : MonoBehaviour
 		if (other.gameObject.tag == "Trigger")
 		{
 			// Re-enables this behaviour when it touches a "Trigger" object.
-			this.enabled = true;
+			enabled = true;
 		}
 
 	}
