@@ -57,9 +57,9 @@ public class Boss3Bullet : MonoBehaviour
                 notReducing = false;
                 InvokeRepeating("reduceturnSpeed", 0, 0.5f);
             }
-            Quaternion _rotation = Quaternion.LookRotation(target.position - _thisTransform.position);
+            Quaternion lookRotation = Quaternion.LookRotation(target.position - _thisTransform.position);
             _thisTransform.rotation = Quaternion.Slerp(_thisTransform.rotation,
-             _rotation, Time.deltaTime * turnSpeed);
+             lookRotation, Time.deltaTime * turnSpeed);
             _thisTransform.position += _thisTransform.forward * Time.deltaTime * velocity;
         }
 
