@@ -34,7 +34,7 @@ public class L4Boss1 : MonoBehaviour
 
 	private MaterialFlash flash;
 
-	private L4Boss1.L4Boss1State _l4Boss1State;
+	private L4Boss1State _l4Boss1State;
 
 	private float _currentSpeed = 100f;
 
@@ -62,54 +62,54 @@ public class L4Boss1 : MonoBehaviour
 
 	private void Start()
 	{
-		this._thisTransform = base.transform;
-		this.flash = this._thisTransform.GetComponent<MaterialFlash>();
-		this._attackScript = this._thisTransform.GetComponents<Attack>();
+		_thisTransform = transform;
+		flash = _thisTransform.GetComponent<MaterialFlash>();
+		_attackScript = _thisTransform.GetComponents<Attack>();
 		// Stays disabled and polls every half second until the boss has crossed the bottom of the
 		// screen.
-		base.InvokeRepeating("CheckPos", 0f, 0.5f);
-		base.enabled = false;
+		InvokeRepeating("CheckPos", 0f, 0.5f);
+		enabled = false;
 		// Health scales once at start by the endless-mode factor, rounded up, so 2000 at a scale
 		// of 1.25 becomes 2500.
-		this.maxBlood = Mathf.CeilToInt((float)this.maxBlood * InfinitLevelNpcCreate.GetBloodScale());
+		maxBlood = Mathf.CeilToInt((float)maxBlood * InfinitLevelNpcCreate.GetBloodScale());
 	}
 
 	private void CheckPos()
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(this._thisTransform.position);
+		Vector3 vector = Camera.main.WorldToScreenPoint(_thisTransform.position);
 		// Screen y at or below zero means the boss is at or under the bottom edge; polling stops
 		// here, so the music cue and enabling happen only once.
 		if (vector.y <= 0f)
 		{
-			base.CancelInvoke("CheckPos");
+			CancelInvoke("CheckPos");
 			GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarBegin();
-			base.enabled = true;
+			enabled = true;
 		}
 	}
 
 	private void ApplyDamage(int damage)
 	{
-		this.maxBlood -= damage;
-		this.flash.Flash();
-		if (this.maxBlood <= 0)
+		maxBlood -= damage;
+		flash.Flash();
+		if (maxBlood <= 0)
 		{
 			// The "Dead" tag is the signal that Update checks for when moving from Shoot5 to Dead.
-			this._thisTransform.tag = "Dead";
-			base.StartCoroutine("explodeParticlesInstan");
+			_thisTransform.tag = "Dead";
+			StartCoroutine("explodeParticlesInstan");
 		}
 	}
 
 	private IEnumerator explodeParticlesInstan()
 	{
-		base.InvokeRepeating("explodeParticlesInstan1", 0.1f, 0.05f);
+		InvokeRepeating("explodeParticlesInstan1", 0.1f, 0.05f);
 		yield return new WaitForSeconds(2.5f);
-		base.CancelInvoke("explodeParticlesInstan1");
+		CancelInvoke("explodeParticlesInstan1");
 		yield break;
 	}
 
 	private void explodeParticlesInstan1()
 	{
-		UnityEngine.Object.Instantiate(Master.exploed, this._thisTransform.position + new Vector3(UnityEngine.Random.Range(-10f, 10f), UnityEngine.Random.Range(-10f, 10f), UnityEngine.Random.Range(0f, 15f)), this._thisTransform.rotation);
+		UnityEngine.Object.Instantiate(Master.exploed, _thisTransform.position + new Vector3(UnityEngine.Random.Range(-10f, 10f), UnityEngine.Random.Range(-10f, 10f), UnityEngine.Random.Range(0f, 15f)), _thisTransform.rotation);
 	}
 
 	private void Update()
@@ -121,158 +121,158 @@ public class L4Boss1 : MonoBehaviour
 		}
 		// Parts 7, 8 and 9 keep falling with smoke every frame once dead, whatever the phase, and
 		// set _execute[5], [3] and [4], which Shoot4 and Shoot3 wait on.
-		if (this.cubeCollision[7] && this.cubeCollision[7].tag == "Dead")
+		if (cubeCollision[7] && cubeCollision[7].tag == "Dead")
 		{
-			this.SmokingParticles[2].particleEmitter.emit = true;
-			this.Drop(this.cubeCollision[7], 2);
-			this._execute[5] = true;
+			SmokingParticles[2].particleEmitter.emit = true;
+			Drop(cubeCollision[7], 2);
+			_execute[5] = true;
 		}
-		if (this.cubeCollision[8] && this.cubeCollision[8].tag == "Dead")
+		if (cubeCollision[8] && cubeCollision[8].tag == "Dead")
 		{
-			this.SmokingParticles[0].particleEmitter.emit = true;
-			this.Drop(this.cubeCollision[8], 0);
-			this._execute[3] = true;
+			SmokingParticles[0].particleEmitter.emit = true;
+			Drop(cubeCollision[8], 0);
+			_execute[3] = true;
 		}
-		if (this.cubeCollision[9] && this.cubeCollision[9].tag == "Dead")
+		if (cubeCollision[9] && cubeCollision[9].tag == "Dead")
 		{
-			this.SmokingParticles[1].particleEmitter.emit = true;
-			this.Drop(this.cubeCollision[9], 1);
-			this._execute[4] = true;
+			SmokingParticles[1].particleEmitter.emit = true;
+			Drop(cubeCollision[9], 1);
+			_execute[4] = true;
 		}
-		if (this._l4Boss1State != L4Boss1.L4Boss1State.Dead && this._l4Boss1State != L4Boss1.L4Boss1State.Static)
+		if (_l4Boss1State != L4Boss1State.Dead && _l4Boss1State != L4Boss1State.Static)
 		{
-			this.Move();
+			Move();
 			// Only parts 0 to 6 are matched to the attack script of the same index; parts 7 to 9
 			// have their own handling above.
 			for (int i = 0; i < 7; i++)
 			{
-				if (this.cubeCollision[i] && this.cubeCollision[i].tag == "Dead")
+				if (cubeCollision[i] && cubeCollision[i].tag == "Dead")
 				{
-					this._attackScript[i].enabled = false;
+					_attackScript[i].enabled = false;
 				}
 			}
 		}
-		switch (this._l4Boss1State)
+		switch (_l4Boss1State)
 		{
-		case L4Boss1.L4Boss1State.Static:
+		case L4Boss1State.Static:
 			InfinitLevelNpcCreate.bossStartAttack = true;
-			this.Move1();
+			Move1();
 			break;
-		case L4Boss1.L4Boss1State.Shoot1:
-			this._time1 += Time.deltaTime;
+		case L4Boss1State.Shoot1:
+			_time1 += Time.deltaTime;
 			// Each phase uses _execute[0] and [1] as run-once guards and clears them before
 			// leaving, because the next phase reuses the same flags.
-			if (!this._execute[1])
+			if (!_execute[1])
 			{
-				this._execute[1] = true;
-				this._attackScript[1].enabled = true;
-				this._attackScript[6].enabled = true;
-				this.cubeCollision[1].tag = "Enemy";
-				this.cubeCollision[6].tag = "Enemy";
+				_execute[1] = true;
+				_attackScript[1].enabled = true;
+				_attackScript[6].enabled = true;
+				cubeCollision[1].tag = "Enemy";
+				cubeCollision[6].tag = "Enemy";
 			}
 			// The attack on part 0 joins five seconds into Shoot1 and is not switched off when
 			// Shoot1 ends.
-			if (this._time1 >= 5f && !this._execute[0])
+			if (_time1 >= 5f && !_execute[0])
 			{
-				this._execute[0] = true;
-				this._attackScript[0].enabled = true;
+				_execute[0] = true;
+				_attackScript[0].enabled = true;
 			}
-			if (this.cubeCollision[1].tag == "Dead" && this.cubeCollision[6].tag == "Dead")
+			if (cubeCollision[1].tag == "Dead" && cubeCollision[6].tag == "Dead")
 			{
-				this._execute[0] = false;
-				this._execute[1] = false;
-				this._time1 = 0f;
-				this._l4Boss1State = L4Boss1.L4Boss1State.Shoot2;
-			}
-			break;
-		case L4Boss1.L4Boss1State.Shoot2:
-			if (!this._execute[0])
-			{
-				this._execute[0] = true;
-				this._attackScript[2].enabled = true;
-				this.cubeCollision[2].tag = "Enemy";
-				this._attackScript[5].enabled = true;
-				this.cubeCollision[5].tag = "Enemy";
-			}
-			if (this.cubeCollision[2].tag == "Dead" && this.cubeCollision[5].tag == "Dead")
-			{
-				this._execute[0] = false;
-				this._l4Boss1State = L4Boss1.L4Boss1State.Shoot3;
+				_execute[0] = false;
+				_execute[1] = false;
+				_time1 = 0f;
+				_l4Boss1State = L4Boss1State.Shoot2;
 			}
 			break;
-		case L4Boss1.L4Boss1State.Shoot3:
-			if (!this._execute[0])
+		case L4Boss1State.Shoot2:
+			if (!_execute[0])
 			{
-				this._execute[0] = true;
-				this.cubeCollision[8].tag = "Enemy";
-				this.cubeCollision[9].tag = "Enemy";
-				this._attackScript[3].enabled = true;
-				this._attackScript[4].enabled = true;
+				_execute[0] = true;
+				_attackScript[2].enabled = true;
+				cubeCollision[2].tag = "Enemy";
+				_attackScript[5].enabled = true;
+				cubeCollision[5].tag = "Enemy";
+			}
+			if (cubeCollision[2].tag == "Dead" && cubeCollision[5].tag == "Dead")
+			{
+				_execute[0] = false;
+				_l4Boss1State = L4Boss1State.Shoot3;
+			}
+			break;
+		case L4Boss1State.Shoot3:
+			if (!_execute[0])
+			{
+				_execute[0] = true;
+				cubeCollision[8].tag = "Enemy";
+				cubeCollision[9].tag = "Enemy";
+				_attackScript[3].enabled = true;
+				_attackScript[4].enabled = true;
 			}
 			// These flags come from the falling-part checks at the top of Update, not from this
 			// phase.
-			if (this._execute[3] && this._execute[4])
+			if (_execute[3] && _execute[4])
 			{
-				this._execute[0] = false;
-				this._execute[3] = false;
-				this._execute[4] = false;
-				this._l4Boss1State = L4Boss1.L4Boss1State.Shoot4;
+				_execute[0] = false;
+				_execute[3] = false;
+				_execute[4] = false;
+				_l4Boss1State = L4Boss1State.Shoot4;
 			}
 			break;
-		case L4Boss1.L4Boss1State.Shoot4:
-			if (!this._execute[0])
+		case L4Boss1State.Shoot4:
+			if (!_execute[0])
 			{
-				this._execute[0] = true;
+				_execute[0] = true;
 				// Resets the sway clock and widens the sway range from 15 to 30 and the tilt from
 				// 10 to 50 degrees for the final phases.
-				this._time = 0f;
-				this._distance = 30;
-				this._angle = 50;
-				this.cubeCollision[0].tag = "Enemy";
+				_time = 0f;
+				_distance = 30;
+				_angle = 50;
+				cubeCollision[0].tag = "Enemy";
 			}
 			// Part 7 becomes damageable only after part 0 is destroyed.
-			if (!this._execute[1] && this.cubeCollision[0].tag == "Dead")
+			if (!_execute[1] && cubeCollision[0].tag == "Dead")
 			{
-				this._execute[1] = true;
-				this.cubeCollision[7].tag = "Enemy";
+				_execute[1] = true;
+				cubeCollision[7].tag = "Enemy";
 			}
-			if (this._execute[5])
+			if (_execute[5])
 			{
-				this._execute[0] = false;
-				this._execute[1] = false;
-				this._l4Boss1State = L4Boss1.L4Boss1State.Shoot5;
-			}
-			break;
-		case L4Boss1.L4Boss1State.Shoot5:
-			if (!this._execute[0])
-			{
-				this._execute[0] = true;
-				this.cubeCollision[3].tag = "Enemy";
-				this.cubeCollision[4].tag = "Enemy";
-				this._attackScript[7].enabled = true;
-			}
-			if (!this._execute[1] && this.cubeCollision[3].tag == "Dead" && this.cubeCollision[4].tag == "Dead")
-			{
-				this._execute[1] = true;
-				this._thisTransform.tag = "Enemy";
-			}
-			if (this._thisTransform.tag == "Dead")
-			{
-				this._execute[0] = false;
-				this._execute[1] = false;
-				this._attackScript[7].enabled = false;
-				this._l4Boss1State = L4Boss1.L4Boss1State.Dead;
+				_execute[0] = false;
+				_execute[1] = false;
+				_l4Boss1State = L4Boss1State.Shoot5;
 			}
 			break;
-		case L4Boss1.L4Boss1State.Dead:
-			if (!this._execute[0])
+		case L4Boss1State.Shoot5:
+			if (!_execute[0])
 			{
-				this._execute[0] = true;
-				this.Dead();
+				_execute[0] = true;
+				cubeCollision[3].tag = "Enemy";
+				cubeCollision[4].tag = "Enemy";
+				_attackScript[7].enabled = true;
+			}
+			if (!_execute[1] && cubeCollision[3].tag == "Dead" && cubeCollision[4].tag == "Dead")
+			{
+				_execute[1] = true;
+				_thisTransform.tag = "Enemy";
+			}
+			if (_thisTransform.tag == "Dead")
+			{
+				_execute[0] = false;
+				_execute[1] = false;
+				_attackScript[7].enabled = false;
+				_l4Boss1State = L4Boss1State.Dead;
+			}
+			break;
+		case L4Boss1State.Dead:
+			if (!_execute[0])
+			{
+				_execute[0] = true;
+				Dead();
 			}
 			// Drop runs every frame after death, so the hull keeps falling, and it speeds up as
 			// DropTime[3] grows.
-			this.Drop(this._thisTransform, 3);
+			Drop(_thisTransform, 3);
 			break;
 		}
 	}
@@ -280,13 +280,13 @@ public class L4Boss1 : MonoBehaviour
 	private void Dead()
 	{
 		GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarEnd();
-		UnityEngine.Object.Instantiate(this.explodeSoundEffect, this._thisTransform.position, Quaternion.identity);
-		UnityEngine.Object.Instantiate(this.explodeParticles, this._thisTransform.position, this._thisTransform.rotation);
-		this.brokenBody[0].renderer.material.mainTexture = this.brokenTex;
-		Vector3 pt = Attack.CountTarget(this._thisTransform.position, true);
-		for (int i = 0; i < this.awardPrefab.Length; i++)
+		UnityEngine.Object.Instantiate(explodeSoundEffect, _thisTransform.position, Quaternion.identity);
+		UnityEngine.Object.Instantiate(explodeParticles, _thisTransform.position, _thisTransform.rotation);
+		brokenBody[0].renderer.material.mainTexture = brokenTex;
+		Vector3 pt = Attack.CountTarget(_thisTransform.position, true);
+		for (int i = 0; i < awardPrefab.Length; i++)
 		{
-			UnityEngine.Object.Instantiate(this.awardPrefab[i], pt + new Vector3(UnityEngine.Random.Range(-4f, 4f), 0f, UnityEngine.Random.Range(-4f, 4f)), this.awardPrefab[i].rotation);
+			UnityEngine.Object.Instantiate(awardPrefab[i], pt + new Vector3(UnityEngine.Random.Range(-4f, 4f), 0f, UnityEngine.Random.Range(-4f, 4f)), awardPrefab[i].rotation);
 		}
 		if (!PlaneMaster.isInfinity)
 		{
@@ -304,39 +304,39 @@ public class L4Boss1 : MonoBehaviour
 	/// </summary>
 	private void Drop(Transform body, int index)
 	{
-		this.DropTime[index] += Time.deltaTime;
+		DropTime[index] += Time.deltaTime;
 		body.Rotate(Vector3.forward * 50f * Time.deltaTime);
 		body.Rotate(Vector3.right * 30f * Time.deltaTime);
-		body.Translate(Vector3.down * Time.deltaTime * (10f * this.DropTime[index] + 3f));
+		body.Translate(Vector3.down * Time.deltaTime * (10f * DropTime[index] + 3f));
 	}
 
 	private void Move()
 	{
-		this._time += Time.deltaTime;
+		_time += Time.deltaTime;
 		// Sine of half the time repeats about every 12.6 seconds and stays between -1 and 1. It
 		// scales both the tilt and the x target, and x moves opposite to the tilt.
-		this._distanceTemp = Mathf.Sin(this._time * 0.5f);
-		this._thisTransform.rotation = Quaternion.Lerp(this._thisTransform.rotation, Quaternion.Euler(0f, 0f, this._distanceTemp * (float)this._angle), Time.deltaTime * 1.5f);
-		this._thisTransform.position = new Vector3(Mathf.Lerp(this._thisTransform.position.x, this._distanceTemp * (float)(-(float)this._distance), Time.deltaTime), this._thisTransform.position.y, this._thisTransform.position.z);
-		this._thisTransform.Translate(Vector3.forward * 3f * Time.deltaTime);
+		_distanceTemp = Mathf.Sin(_time * 0.5f);
+		_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0f, 0f, _distanceTemp * (float)_angle), Time.deltaTime * 1.5f);
+		_thisTransform.position = new Vector3(Mathf.Lerp(_thisTransform.position.x, _distanceTemp * (float)(-(float)_distance), Time.deltaTime), _thisTransform.position.y, _thisTransform.position.z);
+		_thisTransform.Translate(Vector3.forward * 3f * Time.deltaTime);
 	}
 
 	private void Move1()
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(this._thisTransform.position);
+		Vector3 vector = Camera.main.WorldToScreenPoint(_thisTransform.position);
 		// Moves in while the boss is at or below 80% of screen height minus 75 px, then levels out
 		// and starts Shoot1.
 		if ((float)Screen.height * 0.8f - 75f >= vector.y)
 		{
 			// Eases speed from 100 down toward 3 as the boss gets close.
-			this._currentSpeed = Mathf.Lerp(this._currentSpeed, 3f, Time.deltaTime * 0.5f);
-			this._thisTransform.rotation = Quaternion.Lerp(this._thisTransform.rotation, Quaternion.Euler(0f, 0f, 30f), Time.deltaTime * 0.5f);
-			this._thisTransform.Translate(Vector3.forward * this._currentSpeed * Time.deltaTime);
+			_currentSpeed = Mathf.Lerp(_currentSpeed, 3f, Time.deltaTime * 0.5f);
+			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0f, 0f, 30f), Time.deltaTime * 0.5f);
+			_thisTransform.Translate(Vector3.forward * _currentSpeed * Time.deltaTime);
 		}
 		else
 		{
-			this._thisTransform.rotation = Quaternion.Lerp(this._thisTransform.rotation, Quaternion.Euler(0f, 0f, 0f), Time.deltaTime);
-			this._l4Boss1State = L4Boss1.L4Boss1State.Shoot1;
+			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0f, 0f, 0f), Time.deltaTime);
+			_l4Boss1State = L4Boss1State.Shoot1;
 		}
 	}
 }
