@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -109,7 +108,7 @@ public class L4Boss1 : MonoBehaviour
 
 	private void explodeParticlesInstan1()
 	{
-		UnityEngine.Object.Instantiate(Master.exploed, _thisTransform.position + new Vector3(UnityEngine.Random.Range(-10f, 10f), UnityEngine.Random.Range(-10f, 10f), UnityEngine.Random.Range(0f, 15f)), _thisTransform.rotation);
+		Instantiate(Master.exploed, _thisTransform.position + new Vector3(Random.Range(-10f, 10f), Random.Range(-10f, 10f), Random.Range(0f, 15f)), _thisTransform.rotation);
 	}
 
 	private void Update()
@@ -280,13 +279,13 @@ public class L4Boss1 : MonoBehaviour
 	private void Dead()
 	{
 		GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarEnd();
-		UnityEngine.Object.Instantiate(explodeSoundEffect, _thisTransform.position, Quaternion.identity);
-		UnityEngine.Object.Instantiate(explodeParticles, _thisTransform.position, _thisTransform.rotation);
+		Instantiate(explodeSoundEffect, _thisTransform.position, Quaternion.identity);
+		Instantiate(explodeParticles, _thisTransform.position, _thisTransform.rotation);
 		brokenBody[0].renderer.material.mainTexture = brokenTex;
 		Vector3 pt = Attack.CountTarget(_thisTransform.position, true);
 		for (int i = 0; i < awardPrefab.Length; i++)
 		{
-			UnityEngine.Object.Instantiate(awardPrefab[i], pt + new Vector3(UnityEngine.Random.Range(-4f, 4f), 0f, UnityEngine.Random.Range(-4f, 4f)), awardPrefab[i].rotation);
+			Instantiate(awardPrefab[i], pt + new Vector3(Random.Range(-4f, 4f), 0f, Random.Range(-4f, 4f)), awardPrefab[i].rotation);
 		}
 		if (!PlaneMaster.isInfinity)
 		{
