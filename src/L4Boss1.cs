@@ -70,7 +70,7 @@ public class L4Boss1 : MonoBehaviour
 		enabled = false;
 		// Health scales once at start by the endless-mode factor, rounded up, so 2000 at a scale
 		// of 1.25 becomes 2500.
-		maxBlood = Mathf.CeilToInt((float)maxBlood * InfinitLevelNpcCreate.GetBloodScale());
+		maxBlood = Mathf.CeilToInt(maxBlood * InfinitLevelNpcCreate.GetBloodScale());
 	}
 
 	private void CheckPos()
@@ -315,8 +315,8 @@ public class L4Boss1 : MonoBehaviour
 		// Sine of half the time repeats about every 12.6 seconds and stays between -1 and 1. It
 		// scales both the tilt and the x target, and x moves opposite to the tilt.
 		_distanceTemp = Mathf.Sin(_time * 0.5f);
-		_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0f, 0f, _distanceTemp * (float)_angle), Time.deltaTime * 1.5f);
-		_thisTransform.position = new Vector3(Mathf.Lerp(_thisTransform.position.x, _distanceTemp * (float)(-(float)_distance), Time.deltaTime), _thisTransform.position.y, _thisTransform.position.z);
+		_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0f, 0f, _distanceTemp * _angle), Time.deltaTime * 1.5f);
+		_thisTransform.position = new Vector3(Mathf.Lerp(_thisTransform.position.x, _distanceTemp * -_distance, Time.deltaTime), _thisTransform.position.y, _thisTransform.position.z);
 		_thisTransform.Translate(Vector3.forward * 3f * Time.deltaTime);
 	}
 
@@ -325,7 +325,7 @@ public class L4Boss1 : MonoBehaviour
 		Vector3 vector = Camera.main.WorldToScreenPoint(_thisTransform.position);
 		// Moves in while the boss is at or below 80% of screen height minus 75 px, then levels out
 		// and starts Shoot1.
-		if ((float)Screen.height * 0.8f - 75f >= vector.y)
+		if (Screen.height * 0.8f - 75f >= vector.y)
 		{
 			// Eases speed from 100 down toward 3 as the boss gets close.
 			_currentSpeed = Mathf.Lerp(_currentSpeed, 3f, Time.deltaTime * 0.5f);
