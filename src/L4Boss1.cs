@@ -75,10 +75,10 @@ public class L4Boss1 : MonoBehaviour
 
 	private void CheckPos()
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(_thisTransform.position);
+		Vector3 screenPos = Camera.main.WorldToScreenPoint(_thisTransform.position);
 		// Screen y at or below zero means the boss is at or under the bottom edge; polling stops
 		// here, so the music cue and enabling happen only once.
-		if (vector.y <= 0f)
+		if (screenPos.y <= 0f)
 		{
 			CancelInvoke("CheckPos");
 			GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarBegin();
@@ -282,10 +282,10 @@ public class L4Boss1 : MonoBehaviour
 		Instantiate(explodeSoundEffect, _thisTransform.position, Quaternion.identity);
 		Instantiate(explodeParticles, _thisTransform.position, _thisTransform.rotation);
 		brokenBody[0].renderer.material.mainTexture = brokenTex;
-		Vector3 pt = Attack.CountTarget(_thisTransform.position, true);
+		Vector3 awardPos = Attack.CountTarget(_thisTransform.position, true);
 		for (int i = 0; i < awardPrefab.Length; i++)
 		{
-			Instantiate(awardPrefab[i], pt + new Vector3(Random.Range(-4f, 4f), 0f, Random.Range(-4f, 4f)), awardPrefab[i].rotation);
+			Instantiate(awardPrefab[i], awardPos + new Vector3(Random.Range(-4f, 4f), 0f, Random.Range(-4f, 4f)), awardPrefab[i].rotation);
 		}
 		if (!PlaneMaster.isInfinity)
 		{
@@ -322,10 +322,10 @@ public class L4Boss1 : MonoBehaviour
 
 	private void Move1()
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(_thisTransform.position);
+		Vector3 screenPos = Camera.main.WorldToScreenPoint(_thisTransform.position);
 		// Moves in while the boss is at or below 80% of screen height minus 75 px, then levels out
 		// and starts Shoot1.
-		if (Screen.height * 0.8f - 75f >= vector.y)
+		if (Screen.height * 0.8f - 75f >= screenPos.y)
 		{
 			// Eases speed from 100 down toward 3 as the boss gets close.
 			_currentSpeed = Mathf.Lerp(_currentSpeed, 3f, Time.deltaTime * 0.5f);
