@@ -103,7 +103,6 @@ public class L4Boss1 : MonoBehaviour
 		InvokeRepeating("explodeParticlesInstan1", 0.1f, 0.05f);
 		yield return new WaitForSeconds(2.5f);
 		CancelInvoke("explodeParticlesInstan1");
-		yield break;
 	}
 
 	private void explodeParticlesInstan1()
