@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -277,7 +276,7 @@ public class level04_boss_02 : MonoBehaviour
 
 	private void explodeParticlesInstan1()
 	{
-		UnityEngine.Object.Instantiate(Master.exploed, thisTransform.position + new Vector3(UnityEngine.Random.Range(-10f, 10f), UnityEngine.Random.Range(-10f, 10f), UnityEngine.Random.Range(0f, 55f)), thisTransform.rotation);
+		Instantiate(Master.exploed, thisTransform.position + new Vector3(Random.Range(-10f, 10f), Random.Range(-10f, 10f), Random.Range(0f, 55f)), thisTransform.rotation);
 	}
 
 	private void Dead()
@@ -287,7 +286,7 @@ public class level04_boss_02 : MonoBehaviour
 		Vector3 pt = Attack.CountTarget(point.position, true);
 		for (int i = 0; i < awardPrefab.Length; i++)
 		{
-			UnityEngine.Object.Instantiate(awardPrefab[i], pt + new Vector3(UnityEngine.Random.Range(-4f, 4f), 0f, UnityEngine.Random.Range(-4f, 4f)), awardPrefab[i].rotation);
+			Instantiate(awardPrefab[i], pt + new Vector3(Random.Range(-4f, 4f), 0f, Random.Range(-4f, 4f)), awardPrefab[i].rotation);
 		}
 		if (!PlaneMaster.isInfinity)
 		{
