@@ -372,7 +372,7 @@ public class level04_boss_02 : MonoBehaviour
 	private void isScreen()
 	{
 		Vector3 vector = Camera.mainCamera.WorldToScreenPoint(thisTransform.position);
-		if (vector.y > 0f && (float)Screen.height * 0.8f - 75f > vector.y)
+		if (vector.y > 0f && Screen.height * 0.8f - 75f > vector.y)
 		{
 			enabled = true;
 			GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarBegin();
