@@ -283,10 +283,10 @@ public class level04_boss_02 : MonoBehaviour
 	{
 		GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarEnd();
 		StartCoroutine("explodeParticlesInstan");
-		Vector3 pt = Attack.CountTarget(point.position, true);
+		Vector3 awardPos = Attack.CountTarget(point.position, true);
 		for (int i = 0; i < awardPrefab.Length; i++)
 		{
-			Instantiate(awardPrefab[i], pt + new Vector3(Random.Range(-4f, 4f), 0f, Random.Range(-4f, 4f)), awardPrefab[i].rotation);
+			Instantiate(awardPrefab[i], awardPos + new Vector3(Random.Range(-4f, 4f), 0f, Random.Range(-4f, 4f)), awardPrefab[i].rotation);
 		}
 		if (!PlaneMaster.isInfinity)
 		{
@@ -371,8 +371,8 @@ public class level04_boss_02 : MonoBehaviour
 
 	private void isScreen()
 	{
-		Vector3 vector = Camera.mainCamera.WorldToScreenPoint(thisTransform.position);
-		if (vector.y > 0f && Screen.height * 0.8f - 75f > vector.y)
+		Vector3 screenPos = Camera.mainCamera.WorldToScreenPoint(thisTransform.position);
+		if (screenPos.y > 0f && Screen.height * 0.8f - 75f > screenPos.y)
 		{
 			enabled = true;
 			GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarBegin();
