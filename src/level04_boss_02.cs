@@ -271,7 +271,6 @@ public class level04_boss_02 : MonoBehaviour
 		InvokeRepeating("explodeParticlesInstan1", 0.1f, 0.05f);
 		yield return new WaitForSeconds(2.5f);
 		CancelInvoke("explodeParticlesInstan1");
-		yield break;
 	}
 
 	private void explodeParticlesInstan1()
