@@ -327,10 +327,10 @@ public class L4Boss3 : MonoBehaviour
 	{
 		GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarEnd();
 		// Rewards drop at the ground point found from a spot 100 units behind the boss along z.
-		Vector3 firePoint = Attack.CountTarget(_thisTransform.position-new Vector3(0,0,100),true);
+		Vector3 awardPos = Attack.CountTarget(_thisTransform.position-new Vector3(0,0,100),true);
 		for (int i = 0; i < awardPrefab.Length; i ++)
 		{	
-			Instantiate(awardPrefab[i],firePoint + new Vector3(Random.Range(-4f,4f),0,Random.Range(-4f,4f)),awardPrefab[i].rotation);
+			Instantiate(awardPrefab[i],awardPos + new Vector3(Random.Range(-4f,4f),0,Random.Range(-4f,4f)),awardPrefab[i].rotation);
 		}
 	}
 	

@@ -214,10 +214,10 @@ public class L5Boss1 : MonoBehaviour
 		{
 			brokenBody [i].renderer.material.mainTexture = brokenTex;
 		}
-		Vector3 firePoint = Attack.CountTarget(_thisTransform.position,true);
+		Vector3 awardPos = Attack.CountTarget(_thisTransform.position,true);
 		for (int i = 0; i < awardPrefab.Length; i ++)
 		{	
-			Instantiate(awardPrefab[i],firePoint + new Vector3(Random.Range(-4f,4f),0,Random.Range(-4f,4f)),awardPrefab[i].rotation);
+			Instantiate(awardPrefab[i],awardPos + new Vector3(Random.Range(-4f,4f),0,Random.Range(-4f,4f)),awardPrefab[i].rotation);
 		}
 		if(!PlaneMaster.isInfinity)
 		{
