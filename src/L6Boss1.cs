@@ -175,10 +175,10 @@ public class L6Boss1 : MonoBehaviour {
 		StartCoroutine("explodeParticlesInstan");
 		brokenBody[0].renderer.material.mainTexture = brokenTex;
 		brokenBody[1].renderer.material.mainTexture = brokenTex;
-		Vector3 v3 = Attack.CountTarget(_thisTransform.position,true);
+		Vector3 awardPos = Attack.CountTarget(_thisTransform.position,true);
 		for(var i=0;i<awardPrefab.Length;i++)
 		{
-			Instantiate(awardPrefab[i],v3+new Vector3(Random.Range(-4f,4f),0,Random.Range(-4f,4f)),awardPrefab[i].rotation);
+			Instantiate(awardPrefab[i],awardPos+new Vector3(Random.Range(-4f,4f),0,Random.Range(-4f,4f)),awardPrefab[i].rotation);
 		}
 		GameObject.FindWithTag("Manager").SendMessage("LevelOver");
 	}

@@ -93,10 +93,10 @@ public class level06_02Boss : MonoBehaviour {
 					isAtt = false;
 
 					StartCoroutine("explodeParticlesInstan");
-					Vector3 v3 = Attack.CountTarget(thisTransform.position,true);
+					Vector3 awardPos = Attack.CountTarget(thisTransform.position,true);
 					for(var j=0;j<awardPrefab.Length;j++)
 					{
-						Instantiate(awardPrefab[j],v3+new Vector3(Random.Range(-4f,4f),0,Random.Range(-4f,4f)),Quaternion.identity);
+						Instantiate(awardPrefab[j],awardPos+new Vector3(Random.Range(-4f,4f),0,Random.Range(-4f,4f)),Quaternion.identity);
 					}
 					GameObject.FindWithTag("Manager").GetComponent<SoundBackground>().BossWarEnd();
 					GameObject.FindWithTag("Manager").SendMessage("LevelOver");
