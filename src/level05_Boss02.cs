@@ -19,7 +19,7 @@ public class level05_Boss02 : MonoBehaviour {
 	public GameObject[] awardPrefab ;
 	public GameObject levelT ;
 	
-	private CyclicTerrainMove tempCyclic;
+	private CyclicTerrainMove terrainMove;
 	private enum BossState
 	{
 		thisDown,
@@ -45,7 +45,7 @@ public class level05_Boss02 : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		tempCyclic = levelT.GetComponent<CyclicTerrainMove>();
+		terrainMove = levelT.GetComponent<CyclicTerrainMove>();
 		thisTransform = transform;
 		InvokeRepeating("isScreen",0.5f,0.1f);
 		control = GameObject.FindWithTag("Control").transform;
@@ -74,7 +74,7 @@ public class level05_Boss02 : MonoBehaviour {
 		switch(state)
 		{
 		case BossState.thisDown:
-			if(tempCyclic.startMove)
+			if(terrainMove.startMove)
 			{
 				// Matches the terrain scroll speed so the boss stays fixed relative to the ground
 				// until spotted.
