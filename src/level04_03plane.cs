@@ -338,8 +338,8 @@ public class level04_03plane : MonoBehaviour
 				{
 					if(PlaneMaster.Player == null)
 						yield break;
-					GameObject temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[0].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
-					temp.transform.LookAt(PlaneMaster.Player.transform.position);
+					GameObject bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[0].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
+					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 					yield return new WaitForSeconds(BulletTime);
 				}
 			}
@@ -366,10 +366,10 @@ public class level04_03plane : MonoBehaviour
 				{
 					if(PlaneMaster.Player == null)
 						yield break;
-					GameObject temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), temp_rotatoin);
-					temp.transform.LookAt(PlaneMaster.Player.transform.position);
-					temp = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), temp_rotatoin);
-					temp.transform.LookAt(PlaneMaster.Player.transform.position);
+					GameObject bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), temp_rotatoin);
+					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
+					bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), temp_rotatoin);
+					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 					yield return new WaitForSeconds(BulletTime);
 				}
 			}
