@@ -42,7 +42,7 @@ public class L6Boss3 : MonoBehaviour {
 	/// <summary>
 	/// Alternates between 1 and 2 in Shoot5 so weak points 10 and 11 take turns attacking.
 	/// </summary>
-	int m=1;
+	int turn=1;
 
 	L6Boss3State _l6Boss3State;
 
@@ -356,7 +356,7 @@ var temp = (cube[i]).GetComponent<lineLinghting>();
 				}
 				else
 				{
-					switch(m)
+					switch(turn)
 					{
 					case 1:
 						_attackScript[10].enabled=true;
@@ -367,7 +367,7 @@ var temp = (cube[i]).GetComponent<lineLinghting>();
 						{
 							_time = 0;
 							_attackScript[10].enabled=false;
-							m=2;
+							turn=2;
 						}
 						break;
 
@@ -378,7 +378,7 @@ var temp = (cube[i]).GetComponent<lineLinghting>();
 						{
 							_attackScript[11].enabled=false;
 							_time=0;
-							m=1;
+							turn=1;
 
 
 						}
