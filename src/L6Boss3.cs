@@ -281,8 +281,7 @@ public class L6Boss3 : MonoBehaviour {
 				{
 				for( int i=0;i<cube.Length;i++)
 						{
-var temp = (cube[i]).GetComponent<lineLinghting>(); 
-						temp.enabled = true; 
+						cube[i].GetComponent<lineLinghting>().enabled = true;
 						}
 					
 					_execute[0]=true;
@@ -397,8 +396,7 @@ var temp = (cube[i]).GetComponent<lineLinghting>();
 
 			for( int i=0;i<cube.Length;i++)
 							{
-var temp = (cube[i]).GetComponent<lineLinghting>(); 
-							temp.enabled = false; 
+							cube[i].GetComponent<lineLinghting>().enabled = false;
 
   						// This assumes the number of Linghting objects matches cube.Length, with
   						// tagged objects found in the same order.
@@ -424,9 +422,7 @@ var temp = (cube[i]).GetComponent<lineLinghting>();
 			}
 			else
 			{
-				Vector3 posP=bossPos.position;
-				
-				Instantiate(explodeParticles, posP+new Vector3(Random.Range(-200f, 200f), Random.Range(-100f, 100f), 0), Quaternion.identity);
+				Instantiate(explodeParticles, bossPos.position+new Vector3(Random.Range(-200f, 200f), Random.Range(-100f, 100f), 0), Quaternion.identity);
 
 			}
 			break;
