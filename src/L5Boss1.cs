@@ -88,8 +88,8 @@ public class L5Boss1 : MonoBehaviour
 
 	private void explodeParticlesInstan1()
 	{
-		Instantiate(Master.exploed,_thisTransform.position+new Vector3(UnityEngine.Random.Range(-10f,10f)
-			,UnityEngine.Random.Range(0f,30f),UnityEngine.Random.Range(0f,15f)),_thisTransform.rotation);
+		Instantiate(Master.exploed,_thisTransform.position+new Vector3(Random.Range(-10f,10f)
+			,Random.Range(0f,30f),Random.Range(0f,15f)),_thisTransform.rotation);
 	}
 	
 	void CheckPos ()

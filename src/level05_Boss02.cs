@@ -242,7 +242,7 @@ public class level05_Boss02 : MonoBehaviour {
 	
 	private void explodeParticlesInstan1()
 	{
-		Instantiate(Master.exploed,war4Body.position+new Vector3(UnityEngine.Random.Range(-10f,10f)
-			,UnityEngine.Random.Range(0f,30f),UnityEngine.Random.Range(0f,15f)),thisTransform.rotation);
+		Instantiate(Master.exploed,war4Body.position+new Vector3(Random.Range(-10f,10f)
+			,Random.Range(0f,30f),Random.Range(0f,15f)),thisTransform.rotation);
 	}
 }
