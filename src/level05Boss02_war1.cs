@@ -89,7 +89,6 @@ public class level05Boss02_war1 : MonoBehaviour {
 		
 		ray.origin = firePoint;
 		// Negative distance steps back toward the camera, since the ray points away from it.
-		Vector3 touchPoint = ray.GetPoint(-distance);
-		return touchPoint;
+		return ray.GetPoint(-distance);
 	}
 }
