@@ -14,14 +14,14 @@ public class Control : MonoBehaviour {
 	
 	bool isRotate;
 	Vector3 RotatePoint;
-	float countTime;
+	float rotateStartTime;
 	
 	bool down;
 	float downTime;
-	float downTemp;
+	float downSpeed;
 	bool up;
 	float upTime;
-	float upTemp;
+	float upSpeed;
 	
 	void Start () {
 		thisTransform = transform;
@@ -44,14 +44,14 @@ public class Control : MonoBehaviour {
 				return;
 			}
 			if(_player){
-				Vector3 temp = Camera.mainCamera.WorldToScreenPoint(_player.transform.position);
+				Vector3 playerScreenPoint = Camera.mainCamera.WorldToScreenPoint(_player.transform.position);
 				// _translate grows by the same 15 units per second the rig moves, so panning stops
 				// about 5 units either side of where it started.
-				if(temp.x < Screen.width*0.15f && _translate > -5){
+				if(playerScreenPoint.x < Screen.width*0.15f && _translate > -5){
 					_translate -= Time.deltaTime*15;
 					_camera.Translate(-thisTransform.right.normalized * 15 * Time.deltaTime, Space.World);	
 				}
-				if(temp.x > Screen.width*0.85f && _translate < 5){
+				if(playerScreenPoint.x > Screen.width*0.85f && _translate < 5){
 					_translate += Time.deltaTime*15;
 					_camera.Translate(thisTransform.right.normalized * 15 * Time.deltaTime, Space.World);	
 				}
@@ -63,7 +63,7 @@ public class Control : MonoBehaviour {
 				thisTransform.RotateAround(RotatePoint, Vector3.up, Time.deltaTime*10);
 				// The rig is drawn toward the pivot only during the first 4 seconds after
 				// ControlRotate.
-				if(Time.time-countTime < 4){
+				if(Time.time-rotateStartTime < 4){
 					thisTransform.Translate((-thisTransform.position+RotatePoint) * Time.deltaTime * 0.1f, Space.World);	
 				}
 			}
@@ -73,29 +73,29 @@ public class Control : MonoBehaviour {
 				// Dive speed ramps up 20 per second for 1 s to about 20, holds until 3 s, then
 				// ramps back down. After 4 s everything resets. At peak the rig moves about 20
 				// units per second down and 20 forward.
-				if(downTime < 1)downTemp += Time.deltaTime * 20;
-				if(downTime >= 3 && downTime < 4)downTemp -= Time.deltaTime * 20;
+				if(downTime < 1)downSpeed += Time.deltaTime * 20;
+				if(downTime >= 3 && downTime < 4)downSpeed -= Time.deltaTime * 20;
 				if(downTime > 4){
 					down = false;
-					downTemp = 0;
+					downSpeed = 0;
 					downTime = 0;
 				}
 				
-				thisTransform.Translate(Vector3.up * -downTemp * Time.deltaTime, Space.World);
-				thisTransform.Translate(thisTransform.forward * downTemp * Time.deltaTime, Space.World);	
+				thisTransform.Translate(Vector3.up * -downSpeed * Time.deltaTime, Space.World);
+				thisTransform.Translate(thisTransform.forward * downSpeed * Time.deltaTime, Space.World);	
 			}
 			if(up){
 				upTime += Time.deltaTime;
-				if(upTime < 1)upTemp += Time.deltaTime * 20;
-				if(upTime >= 3 && upTime < 4)upTemp -= Time.deltaTime * 20;
+				if(upTime < 1)upSpeed += Time.deltaTime * 20;
+				if(upTime >= 3 && upTime < 4)upSpeed -= Time.deltaTime * 20;
 				if(upTime > 4){
 					up = false;
-					upTemp = 0;
+					upSpeed = 0;
 					upTime = 0;
 				}
 				
-				thisTransform.Translate(Vector3.up * upTemp * Time.deltaTime, Space.World);
-				thisTransform.Translate(thisTransform.forward * upTemp * Time.deltaTime, Space.World);	
+				thisTransform.Translate(Vector3.up * upSpeed * Time.deltaTime, Space.World);
+				thisTransform.Translate(thisTransform.forward * upSpeed * Time.deltaTime, Space.World);	
 			}
 			
 			break;
@@ -120,7 +120,7 @@ public class Control : MonoBehaviour {
 		ForwardSpeed = 0;
 		isRotate = true;
 		RotatePoint = point;
-		countTime = Time.time;
+		rotateStartTime = Time.time;
 	}
 	
 	public void ControlDown(){
