@@ -8,7 +8,7 @@ using System.Collections;
 public class ControlUp : MonoBehaviour {
 	Transform thisTransform;
 	
-	PowerType temp;
+	PowerType savedPowerType;
 	
 	void Start () {
 		thisTransform = transform;
@@ -16,8 +16,8 @@ public class ControlUp : MonoBehaviour {
 	}
 	
 	void isScreen(){
-		Vector3 ToPos = Camera.mainCamera.WorldToScreenPoint(thisTransform.position);
-		if(ToPos.y > 0 && ToPos.y < Screen.height){
+		Vector3 screenPoint = Camera.mainCamera.WorldToScreenPoint(thisTransform.position);
+		if(screenPoint.y > 0 && screenPoint.y < Screen.height){
 			GameObject.FindWithTag("Control").SendMessage("ControlUp");
 			CancelInvoke("isScreen");
 			StartCoroutine("powerChange");
@@ -29,10 +29,10 @@ public class ControlUp : MonoBehaviour {
 	/// trigger.
 	/// </summary>
 	IEnumerator powerChange(){
-		temp = PlaneMaster.powerType;
+		savedPowerType = PlaneMaster.powerType;
 		PlaneMaster.powerType = PowerType.NULL;
 		yield return new WaitForSeconds(4);
-		PlaneMaster.powerType = temp;
+		PlaneMaster.powerType = savedPowerType;
 		
 		Destroy(gameObject);
 	}

@@ -27,10 +27,10 @@ public class startCarrierPlane : MonoBehaviour
 	
 	void isScreen()
 	{
-		Vector3 temp = Camera.mainCamera.WorldToScreenPoint(thisTransform.position);
+		Vector3 screenPoint = Camera.mainCamera.WorldToScreenPoint(thisTransform.position);
 		// Only the vertical screen position is tested, because planes scroll into view from the
 		// top or bottom.
-		if(temp.y > 0 && temp.y < Screen.height)
+		if(screenPoint.y > 0 && screenPoint.y < Screen.height)
 		{
 			
 			// planes and carrierPlane are the same length and in the same order, so index i refers
