@@ -20,9 +20,9 @@ public class planeControl : MonoBehaviour
     private float controlSpeed;
     private float createTime;
     private MaterialFlash _matFlash;
-    private float temp;
+    private float lastSpeed;
     private float G = 0.0f;
-    private float _tempCos;
+    private float _weaveCos;
 
     private bool isStart = false;
 
@@ -98,20 +98,20 @@ public class planeControl : MonoBehaviour
                     if (time > 0 && time < leaveTime)
                     {
                         // Sideways weave with a period of 3π ≈ 9.4 s; the same cosine drives both
-                        // the bank angle and the exit speed saved in temp.
-                        _tempCos = Mathf.Cos(time / 1.5f);
-                        _thisTransform.Translate(new Vector3(-6 * _tempCos, 0.0f, 0.0f) * Time.deltaTime, Space.World);
-                        _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.identity * Quaternion.Euler(0, 180.0f, 0.0f) * Quaternion.Euler(0.0f, 0.0f, -25.0f * _tempCos), Time.deltaTime);
-                        // temp is the last weave speed, reused as the sideways exit velocity after
-                        // leaveTime and as the drift while falling after death.
-                        temp = -10.0f * _tempCos;
+                        // the bank angle and the exit speed saved in lastSpeed.
+                        _weaveCos = Mathf.Cos(time / 1.5f);
+                        _thisTransform.Translate(new Vector3(-6 * _weaveCos, 0.0f, 0.0f) * Time.deltaTime, Space.World);
+                        _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.identity * Quaternion.Euler(0, 180.0f, 0.0f) * Quaternion.Euler(0.0f, 0.0f, -25.0f * _weaveCos), Time.deltaTime);
+                        // lastSpeed is the last weave speed, reused as the sideways exit velocity
+                        // after leaveTime and as the drift while falling after death.
+                        lastSpeed = -10.0f * _weaveCos;
                         fire();
                     }
                     else
                     {
                         // After leaveTime the plane slides off sideways at its final weave speed
                         // and is destroyed 10 s later.
-                        _thisTransform.Translate(new Vector3(temp, 0.0f, 0.0f) * Time.deltaTime, Space.World);
+                        _thisTransform.Translate(new Vector3(lastSpeed, 0.0f, 0.0f) * Time.deltaTime, Space.World);
                         // destroy
                         if (time > leaveTime+ 10.0f)
                         {
@@ -131,7 +131,7 @@ public class planeControl : MonoBehaviour
                     _thisTransform.position += Vector3.forward * controlSpeed * Time.deltaTime;
                     // G grows by 0.2 every frame, not per second, so on this path the fall speeds
                     // up faster at higher frame rates.
-                    _thisTransform.Translate(new Vector3(temp, -(G += 0.2f), 0.0f) * Time.deltaTime, Space.World);
+                    _thisTransform.Translate(new Vector3(lastSpeed, -(G += 0.2f), 0.0f) * Time.deltaTime, Space.World);
                     _thisTransform.Rotate(new Vector3(0, Time.deltaTime * 45, 0), Space.World);
                 }
                 break;
@@ -194,7 +194,7 @@ public class planeControl : MonoBehaviour
                     // After death G adds to the forward speed and grows by 2.2 per second, so the
                     // wreck speeds up as it drops.
                     _thisTransform.position += _thisTransform.forward * (controlSpeed + G) * Time.deltaTime;
-                    _thisTransform.Translate(new Vector3(temp, -(G += 2.2f * Time.deltaTime), 0.0f) * Time.deltaTime, Space.World);
+                    _thisTransform.Translate(new Vector3(lastSpeed, -(G += 2.2f * Time.deltaTime), 0.0f) * Time.deltaTime, Space.World);
                     _thisTransform.Rotate(new Vector3(0, Time.deltaTime * 15, 0), Space.World);
                 }
                 break;
@@ -216,9 +216,9 @@ public class planeControl : MonoBehaviour
                     {
                         // LEfT1 also weaves sideways (±4 units/s) during the firing window, unlike
                         // LEfT, which only banks.
-                        _tempCos = Mathf.Cos((createTime - 5) / 1.5f);
-                        _thisTransform.Translate(new Vector3(4 * _tempCos, 0.0f, 0.0f) * Time.deltaTime, Space.World);
-                        _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.identity * Quaternion.Euler(0.0f, 0.0f, -25.0f * _tempCos), Time.deltaTime);
+                        _weaveCos = Mathf.Cos((createTime - 5) / 1.5f);
+                        _thisTransform.Translate(new Vector3(4 * _weaveCos, 0.0f, 0.0f) * Time.deltaTime, Space.World);
+                        _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.identity * Quaternion.Euler(0.0f, 0.0f, -25.0f * _weaveCos), Time.deltaTime);
                         fire();
                     }
                     if (createTime >= leaveTime)
@@ -248,7 +248,7 @@ public class planeControl : MonoBehaviour
                     }
                     _thisTransform.position += _thisTransform.forward * (controlSpeed + G) * Time.deltaTime;
                     // LEfT1 falls faster after death than LEfT, with G growing by 5.2 per second.
-                    _thisTransform.Translate(new Vector3(temp, -(G += 5.2f * Time.deltaTime), 0.0f) * Time.deltaTime, Space.World);
+                    _thisTransform.Translate(new Vector3(lastSpeed, -(G += 5.2f * Time.deltaTime), 0.0f) * Time.deltaTime, Space.World);
                     _thisTransform.Rotate(new Vector3(0, Time.deltaTime * 15, 0), Space.World);
                 }
                 break;
@@ -299,7 +299,7 @@ public class planeControl : MonoBehaviour
                         isStart = false;
                     }
                     _thisTransform.position += Vector3.forward * controlSpeed * Time.deltaTime;
-                    _thisTransform.Translate(new Vector3(temp, -(G += 0.2f), 0.0f) * Time.deltaTime, Space.World);
+                    _thisTransform.Translate(new Vector3(lastSpeed, -(G += 0.2f), 0.0f) * Time.deltaTime, Space.World);
                     _thisTransform.Rotate(new Vector3(0, -Time.deltaTime * 45, 0), Space.World);
                 }
                 break;
@@ -320,9 +320,9 @@ public class planeControl : MonoBehaviour
                     }
                     if (createTime >= 5 && createTime < leaveTime)
                     {
-                        _tempCos = Mathf.Cos((createTime - 5) / 1.5f);
-                        _thisTransform.Translate(new Vector3(-4 * _tempCos, 0.0f, 0.0f) * Time.deltaTime, Space.World);
-                        _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.identity * Quaternion.Euler(0.0f, 0.0f, 25.0f * _tempCos), Time.deltaTime);
+                        _weaveCos = Mathf.Cos((createTime - 5) / 1.5f);
+                        _thisTransform.Translate(new Vector3(-4 * _weaveCos, 0.0f, 0.0f) * Time.deltaTime, Space.World);
+                        _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.identity * Quaternion.Euler(0.0f, 0.0f, 25.0f * _weaveCos), Time.deltaTime);
                         fire();
                     }
                     if (createTime >= leaveTime)
@@ -351,7 +351,7 @@ public class planeControl : MonoBehaviour
                         isStart = false;
                     }
                     _thisTransform.position += Vector3.forward * controlSpeed * Time.deltaTime;
-                    _thisTransform.Translate(new Vector3(temp, -(G += 0.2f), 0.0f) * Time.deltaTime, Space.World);
+                    _thisTransform.Translate(new Vector3(lastSpeed, -(G += 0.2f), 0.0f) * Time.deltaTime, Space.World);
                     _thisTransform.Rotate(new Vector3(0, -Time.deltaTime * 45, 0), Space.World);
                 }
                 break;
@@ -375,14 +375,14 @@ public class planeControl : MonoBehaviour
                         _thisTransform.Rotate(_thisTransform.forward, 90 * Time.deltaTime, Space.World);
                         _thisTransform.Rotate(Vector3.right, -105 * Time.deltaTime, Space.World);
                         _thisTransform.Translate(_thisTransform.forward.normalized * Time.deltaTime * 10, Space.World);
-                        temp = 10;
+                        lastSpeed = 10;
                     }
                     if (createTime >= 5 && createTime < 7)
                     {
                         // Speed factor (7.4 - createTime) / 2 falls from 1.2 at 5 s to 0.2 at 7 s;
-                        // temp keeps it for the death tumble.
+                        // lastSpeed keeps it for the death tumble.
                         _thisTransform.Translate(_thisTransform.forward.normalized * Time.deltaTime * 10 * ((2 - createTime + 5 + 0.4f) / 2), Space.World);
-                        temp = 10 * ((2 - createTime + 5 + 0.4f) / 2);
+                        lastSpeed = 10 * ((2 - createTime + 5 + 0.4f) / 2);
                         fire();
                     }
                     if (createTime >= 7 && createTime < 8)
@@ -390,12 +390,12 @@ public class planeControl : MonoBehaviour
                         // Speed ramps from 5 to 55 units/s across the 7–8 s window, then holds at
                         // 50.
                         _thisTransform.Translate(_thisTransform.forward.normalized * Time.deltaTime * 50 * (createTime - 7 + 0.1f), Space.World);
-                        temp = 50 * (createTime - 7 + 0.1f);
+                        lastSpeed = 50 * (createTime - 7 + 0.1f);
                     }
                     if (createTime >= 8 && createTime < 13)
                     {
                         _thisTransform.Translate(_thisTransform.forward.normalized * Time.deltaTime * 50, Space.World);
-                        temp = 50;
+                        lastSpeed = 50;
                     }
                     // Uses > 13, so the plane is destroyed only on the first frame after 13 s.
                     if (createTime > 13)
@@ -414,9 +414,9 @@ public class planeControl : MonoBehaviour
                     }
                     _thisTransform.position += Vector3.forward * controlSpeed * Time.deltaTime;
                     _thisTransform.Rotate(new Vector3(0, 0, -Time.deltaTime * 90), Space.Self);
-                    // temp here is the speed at death; it grows by 0.2 every frame as the wreck
+                    // lastSpeed here is the speed at death; it grows by 0.2 every frame as the wreck
                     // spins and drops.
-                    _thisTransform.Translate(_thisTransform.forward.normalized * Time.deltaTime * (temp += 0.2f), Space.World);
+                    _thisTransform.Translate(_thisTransform.forward.normalized * Time.deltaTime * (lastSpeed += 0.2f), Space.World);
                     _thisTransform.Translate(new Vector3(0.0f, -(G += 0.2f), 0.0f) * Time.deltaTime, Space.World);
                 }
                 break;
@@ -427,12 +427,12 @@ public class planeControl : MonoBehaviour
     {
         // The top 75 pixels of the screen do not count as visible, so the plane must be clearly on
         // screen.
-        Vector3 temp = Camera.mainCamera.WorldToScreenPoint(_thisTransform.position);
-        if (temp.x > 0 && temp.x < Screen.width && temp.y > 0 && temp.y < Screen.height - 75)
+        Vector3 screenPoint = Camera.mainCamera.WorldToScreenPoint(_thisTransform.position);
+        if (screenPoint.x > 0 && screenPoint.x < Screen.width && screenPoint.y > 0 && screenPoint.y < Screen.height - 75)
         {
             // After the first visible check, polling stops and ABOVE movement is released.
             CancelInvoke("countTime");
-            this.time = 0.01f;
+            time = 0.01f;
         }
     }
 
