@@ -10,7 +10,7 @@ public class PlaneCtrl : MonoBehaviour {
 	private float _rotateSpeed;
 	public  float moveSpeed = 30;
 	private float _angle;
-	private float _angle1;
+	private float _lastAngle;
 	public GameObject body;
 	
 	// Use this for initialization
@@ -23,8 +23,8 @@ public class PlaneCtrl : MonoBehaviour {
 		
 		// Initial steering target sits at horizontal centre, 20% up the screen, so the plane
 		// drifts there until the first touch moves it.
-		temp_touchPoint.x =  Screen.width * 0.5f;
-		temp_touchPoint.y =  Screen.height * 0.2f;
+		touchTarget.x =  Screen.width * 0.5f;
+		touchTarget.y =  Screen.height * 0.2f;
 	}
 	
 	// Update is called once per frame
@@ -75,7 +75,7 @@ public class PlaneCtrl : MonoBehaviour {
 	
 	public GameObject   explodeParticle;
 	
-	Vector2  temp_touchPoint;
+	Vector2  touchTarget;
 	
 	bool firstPress    = false;
 	bool stopTouch     = false;
@@ -119,20 +119,20 @@ public class PlaneCtrl : MonoBehaviour {
 					if (!stopTouch) {
 						
 						
-						temp_touchPoint.x = touch.position.x;
+						touchTarget.x = touch.position.x;
 						if(Input.mousePosition.y<Screen.height * 0.88f){
 						   // Target is pushed 10% of screen height above the finger so the plane
 						   // is not hidden under it; e.g. on a 1000 px tall screen a touch at
 						   // y=500 aims at y=600.
-						   temp_touchPoint.y = touch.position.y + Screen.height *0.1f;
+						   touchTarget.y = touch.position.y + Screen.height *0.1f;
 						}else{
-							temp_touchPoint.y = touch.position.y;
+							touchTarget.y = touch.position.y;
 						}
 						
 						// The offset can push the target past the top edge, so it is clamped to
 						// Screen.height.
-						if (temp_touchPoint.y > Screen.height) {
-							 temp_touchPoint.y = Screen.height;
+						if (touchTarget.y > Screen.height) {
+							 touchTarget.y = Screen.height;
 						}
 					}					
 				}
@@ -148,19 +148,19 @@ public class PlaneCtrl : MonoBehaviour {
 		
 	 	Vector3 point = Camera.mainCamera.WorldToScreenPoint(transform.position);
 		
-		Vector3 newRot=new Vector3();
+		Vector3 velocity=new Vector3();
 		
 		// Velocity is proportional to the normalized screen distance to the target, so the plane
 		// slows as it closes in; the plane's own screen position is clamped so an off-screen plane
 		// does not overshoot the ratio.
-		newRot.x=_rotateSpeed*((temp_touchPoint.y-Mathf.Clamp(point.y	,0,Screen.height))/Screen.height);
-		newRot.z=-_rotateSpeed*((temp_touchPoint.x-Mathf.Clamp(point.x,0,Screen.width))/Screen.width);
-		newRot.y=0;
+		velocity.x=_rotateSpeed*((touchTarget.y-Mathf.Clamp(point.y	,0,Screen.height))/Screen.height);
+		velocity.z=-_rotateSpeed*((touchTarget.x-Mathf.Clamp(point.x,0,Screen.width))/Screen.width);
+		velocity.y=0;
 		
 		
 		// Bank angle grows with horizontal distance: a gap of a quarter screen width gives
 		// 0.25*200 = 50 degrees. Both sides are capped at 80.
-		_angle=(temp_touchPoint.x-point.x) / Screen.width * 50f * 4;
+		_angle=(touchTarget.x-point.x) / Screen.width * 50f * 4;
 		
 		if (_angle>80) {
 			_angle=80;
@@ -174,8 +174,8 @@ public class PlaneCtrl : MonoBehaviour {
 		// happens.
 		if(QualitySetting.GameQuality>1){
 			// Rolls toward a larger bank twice as fast as it rolls back, using the previous
-			// frame's angle stored in _angle1.
-			if (Mathf.Abs(_angle)>Mathf.Abs(_angle1)) {
+			// frame's angle stored in _lastAngle.
+			if (Mathf.Abs(_angle)>Mathf.Abs(_lastAngle)) {
 					thisTransform.rotation=Quaternion.Slerp(
 					thisTransform.rotation,
 					Quaternion.Euler(
@@ -198,11 +198,11 @@ public class PlaneCtrl : MonoBehaviour {
 		
 		// Multiplying by 60 keeps speed equal to the per-frame tuning at 60 fps while staying
 		// frame-rate independent.
-		thisTransform.position+=-thisTransform.parent.right*newRot.z*moveSpeed*Time.deltaTime*60;
-		thisTransform.position+=thisTransform.forward*newRot.x*moveSpeed*Time.deltaTime*60;
+		thisTransform.position+=-thisTransform.parent.right*velocity.z*moveSpeed*Time.deltaTime*60;
+		thisTransform.position+=thisTransform.forward*velocity.x*moveSpeed*Time.deltaTime*60;
 		
 	
-	_angle1=_angle;
+	_lastAngle=_angle;
 	}
 	
 	/// <summary>
@@ -212,21 +212,21 @@ public class PlaneCtrl : MonoBehaviour {
 		_countTime+=Time.deltaTime;
 		// Frame counter, not time: the body is hidden on frames 6 and 7 of every 8-frame cycle, so
 		// flicker speed depends on frame rate.
-		_enabledTime++;
+		_flickerFrame++;
 		thisTransform.Translate (thisTransform.forward*Time.deltaTime*15,Space.World);
-		if (_enabledTime > 5) {
+		if (_flickerFrame > 5) {
 			body.renderer.enabled=false;
 		}
-		if (_enabledTime > 7) {
+		if (_flickerFrame > 7) {
 			body.renderer.enabled=true;
-			_enabledTime = 0;
+			_flickerFrame = 0;
 		}
 		if (_countTime > 1.5f) {
 			PlaneMaster.planeState = PlaneState.PlaneInvincible;
 			// Forces the body visible in case the timeout lands in the hidden part of the cycle.
 			body.renderer.enabled=true;
 			_countTime = 0;
-			_enabledTime = 0;
+			_flickerFrame = 0;
 		}
 	}
 	
@@ -240,28 +240,28 @@ public class PlaneCtrl : MonoBehaviour {
 	
 	
 	private float _countTime;
-	private int _enabledTime;
+	private int _flickerFrame;
 	private float _planeAngle;
 	
 	/// <summary>
-	/// Shares _countTime and _enabledTime with IntoScreen; both reset them on exit so the 7 s
+	/// Shares _countTime and _flickerFrame with IntoScreen; both reset them on exit so the 7 s
 	/// invincibility starts from zero.
 	/// </summary>
 	public void Invincible(){
 		_countTime+=Time.deltaTime;
-		_enabledTime++;
-		if (_enabledTime > 5) {
+		_flickerFrame++;
+		if (_flickerFrame > 5) {
 			body.renderer.enabled=false;
 		}
-		if (_enabledTime > 7) {
+		if (_flickerFrame > 7) {
 			body.renderer.enabled=true;
-			_enabledTime = 0;
+			_flickerFrame = 0;
 		}
 		if (_countTime > 7) {
 			PlaneMaster.planeState = PlaneState.PlaneWar;
 			body.renderer.enabled=true;
 			_countTime = 0;
-			_enabledTime = 0;
+			_flickerFrame = 0;
 		}
 	}
 	
