@@ -73,17 +73,17 @@ public class BulletMaster : MonoBehaviour {
 			LightBullets[i].transform.position = new Vector3(0,0,-1000);
 		}
 	}
-	public static void CreateAmmo(Vector3 v3)
+	public static void CreateAmmo(Vector3 position)
 	{
-		Instantiate(Ammo, v3, Quaternion.Euler(60,0 ,0));
+		Instantiate(Ammo, position, Quaternion.Euler(60,0 ,0));
 	}
 	
-	public static void Instantiate1(Vector3 v3, Quaternion q, int texType = 0)
+	public static void FireBullet(Vector3 position, Quaternion rotation, int texType = 0)
 	{
 		// Bullet level 1 always fires the last line texture, whatever the power type.
 		if(PlaneMaster.BulletLevel == 1)
 		{
-			UpdateBulletTexture(v3, q, _lineTex[5]);
+			UpdateBulletTexture(position, rotation, _lineTex[5]);
 			return;
 		}
 		
@@ -93,11 +93,11 @@ public class BulletMaster : MonoBehaviour {
 		}
 		if(PlaneMaster.powerType == PowerType.FIRETYPE_W)
 		{
-			UpdateBulletTexture(v3, q, _sectorTex[texType]);
+			UpdateBulletTexture(position, rotation, _sectorTex[texType]);
 		}
 		else if(PlaneMaster.powerType == PowerType.FIRETYPE_M)
 		{
-			UpdateBulletTexture(v3, q, _lineTex[texType]);
+			UpdateBulletTexture(position, rotation, _lineTex[texType]);
 		}
 		else if( PlaneMaster.powerType == PowerType.FIRETYPE_IFULL || PlaneMaster.powerType == PowerType.FIRETYPE_I)
 		{
@@ -107,8 +107,8 @@ public class BulletMaster : MonoBehaviour {
 			{
 				if(!LightBullets[_lightBulletIndex].active)
 				{
-					LightBullets[_lightBulletIndex].transform.position = v3;
-					LightBullets[_lightBulletIndex].transform.rotation = q;
+					LightBullets[_lightBulletIndex].transform.position = position;
+					LightBullets[_lightBulletIndex].transform.rotation = rotation;
 					LightBullets[_lightBulletIndex].SetActiveRecursively(true);
 					_lightBulletIndex++;
 					break;
@@ -120,9 +120,9 @@ public class BulletMaster : MonoBehaviour {
 		}
 	}
 	
-	public static void Instantiate2(Vector3 v3, Quaternion q)
+	public static void CreateGuideBullet(Vector3 position, Quaternion rotation)
 	{
-		Instantiate(guideBullet, v3, q);			
+		Instantiate(guideBullet, position, rotation);			
 	}
 	
 	public static void ShowLaser()
@@ -141,20 +141,20 @@ public class BulletMaster : MonoBehaviour {
 		}
 	}
 	
-	public static void CreateLaser1(Transform trans, Vector3 v3, Quaternion q, int type, bool isFission = false)
+	public static void CreateLaser(Transform parent, Vector3 position, Quaternion rotation, int type, bool isFission = false)
 	{
 		// Fission lasers are new instances each time; otherwise a single shared laser is created
 		// once and reused.
 		if (isFission)
 		{
-			GameObject _Laser = (GameObject)Instantiate(Laser1, v3, q);
-			_Laser.transform.parent = trans;
-			_Laser.transform.localScale = new Vector3(1, 1, 1);
+			GameObject fissionLaser = (GameObject)Instantiate(Laser1, position, rotation);
+			fissionLaser.transform.parent = parent;
+			fissionLaser.transform.localScale = new Vector3(1, 1, 1);
 		}
 		else if(!laser)
 		{
-			laser = (GameObject)Instantiate(Laser1, v3, q);
-			laser.transform.parent = trans;
+			laser = (GameObject)Instantiate(Laser1, position, rotation);
+			laser.transform.parent = parent;
 			laser.transform.localScale = new Vector3(1, 1, 1);
 		}
 		
@@ -166,13 +166,13 @@ public class BulletMaster : MonoBehaviour {
 	/// <summary>
 	/// Bullets go back to their pool this way instead of being destroyed.
 	/// </summary>
-	public static void Destroy1(GameObject gameobject)
+	public static void ReturnToPool(GameObject bullet)
 	{
-		gameobject.transform.position = new Vector3(0,0,-100);
-		gameobject.SetActiveRecursively(false);
+		bullet.transform.position = new Vector3(0,0,-100);
+		bullet.SetActiveRecursively(false);
 	}
 	
-	public static void UpdateBulletTexture(Vector3 v3, Quaternion q, Texture txt)
+	public static void UpdateBulletTexture(Vector3 position, Quaternion rotation, Texture texture)
 	{
 		// Same round-robin search as the light bullets: a shot is lost when no slot after the
 		// index is free.
@@ -180,10 +180,10 @@ public class BulletMaster : MonoBehaviour {
 		{
 			if(!_lineBullets[_lineBulletIndex].active)
 			{
-				_lineBullets[_lineBulletIndex].transform.position = v3;
-				_lineBullets[_lineBulletIndex].transform.rotation = q;
+				_lineBullets[_lineBulletIndex].transform.position = position;
+				_lineBullets[_lineBulletIndex].transform.rotation = rotation;
 				_lineBullets[_lineBulletIndex].SetActiveRecursively(true);
-				_lineBullets[_lineBulletIndex].transform.FindChild("bullet").renderer.material.mainTexture = txt;
+				_lineBullets[_lineBulletIndex].transform.FindChild("bullet").renderer.material.mainTexture = texture;
 				_lineBulletIndex++;
 				break;
 			}

@@ -44,7 +44,7 @@ public class LineBullet : MonoBehaviour
 		viewportPoint = Camera.mainCamera.WorldToViewportPoint(thisTransform.position);
 		if (viewportPoint.y > 1.1f || viewportPoint.y < 0 || viewportPoint.x < -0.1f || viewportPoint.x >1.1f)
 		{
-			BulletMaster.Destroy1(gameObject);
+			BulletMaster.ReturnToPool(gameObject);
 		}
 			
 		
@@ -72,7 +72,7 @@ public class LineBullet : MonoBehaviour
 					Instantiate(ParticleFlash, hit.point, Quaternion.identity);
 				}
 				// The bullet is removed on its first enemy hit.
-				BulletMaster.Destroy1(gameObject);
+				BulletMaster.ReturnToPool(gameObject);
 			}}
 
 	}

@@ -31,9 +31,9 @@ public class PlaneShoot : MonoBehaviour {
 		Transform control = transform.parent;
 		int level = PlaneMaster.BulletLevel;
 		if (PlaneMaster.powerType == PowerType.FIRETYPE_I || PlaneMaster.powerType == PowerType.FIRETYPE_IFULL) {
-			BulletMaster.CreateLaser1(transform, transform.position, control.rotation, level);
+			BulletMaster.CreateLaser(transform, transform.position, control.rotation, level);
 		}
-		BulletMaster.Instantiate1(transform.position, control.rotation, level - 1);
+		BulletMaster.FireBullet(transform.position, control.rotation, level - 1);
 		if (muzzle) {
 			muzzle.active = true;
 		}

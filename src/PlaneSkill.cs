@@ -64,8 +64,8 @@ public class PlaneSkill : MonoBehaviour {
 	public void SkillFission() {
 		if (StartCoolDown(PlaneMaster.getSkillFissionCD())) {
 			_fissionChild = transform.childCount;
-			BulletMaster.CreateLaser1(transform, transform.position - transform.right * 5, transform.rotation, LaserContral.LaserType, true);
-			BulletMaster.CreateLaser1(transform, transform.position + transform.right * 5, transform.rotation, LaserContral.LaserType, true);
+			BulletMaster.CreateLaser(transform, transform.position - transform.right * 5, transform.rotation, LaserContral.LaserType, true);
+			BulletMaster.CreateLaser(transform, transform.position + transform.right * 5, transform.rotation, LaserContral.LaserType, true);
 			Invoke("EndFission", fissionTime);
 		} else {
 			PlaneMaster.SkillFissionNum++;
