@@ -137,8 +137,7 @@ public class BulletMove : MonoBehaviour
     }
     private void Update()
     {
-        GameState gameState = Master.gameState;
-        if (gameState != GameState.Running)
+        if (Master.gameState != GameState.Running)
             return;
 
         if (isLookAtCamera)

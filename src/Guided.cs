@@ -21,8 +21,7 @@ public class Guided : MonoBehaviour {
 	}
 
 	void Update () {
-		GameState gameState = Master.gameState;
-		if (gameState != GameState.Running)
+		if (Master.gameState != GameState.Running)
 			return;
 			time+=Time.deltaTime;
 			//停止追踪角色

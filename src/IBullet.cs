@@ -41,8 +41,7 @@ public class IBullet : MonoBehaviour
 	// Update is called once per frame
 	void FixedUpdate () 
 	{
-		GameState state = Master.gameState;
-		if(state != GameState.Running)
+		if(Master.gameState != GameState.Running)
 			return;
 		
 		// The enemy hit branch in rayTest is empty, so this beam applies no damage itself.
@@ -75,8 +74,7 @@ public class IBullet : MonoBehaviour
 	void Update()
 	{
 		
-		GameState state = Master.gameState;
-		if(state != GameState.Running)
+		if(Master.gameState != GameState.Running)
 			return;
 
 		t += Time.deltaTime;

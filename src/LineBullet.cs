@@ -24,8 +24,7 @@ public class LineBullet : MonoBehaviour
 	// Update is called once per frame
 	void FixedUpdate () 
 	{
-		GameState state = Master.gameState;
-		if(state != GameState.Running)
+		if(Master.gameState != GameState.Running)
 			return;
 
 		rayTest ();
