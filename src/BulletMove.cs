@@ -193,10 +193,10 @@ public class BulletMove : MonoBehaviour
         }
         else
         {
-            Quaternion _lookRotation = Quaternion.LookRotation(new Vector3(_target.position.x + _skewing, _target.position.y,
+            Quaternion lookRotation = Quaternion.LookRotation(new Vector3(_target.position.x + _skewing, _target.position.y,
             _target.position.z) - _thisTransform.position);
 
-            _thisTransform.rotation = Quaternion.Slerp(_thisTransform.rotation, Quaternion.Euler(0, _lookRotation.eulerAngles.y, 0),
+            _thisTransform.rotation = Quaternion.Slerp(_thisTransform.rotation, Quaternion.Euler(0, lookRotation.eulerAngles.y, 0),
             Time.deltaTime * turnSpeed);
             _thisTransform.position += _thisTransform.forward * Time.deltaTime * _velocity;
         }

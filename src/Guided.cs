@@ -31,9 +31,9 @@ public class Guided : MonoBehaviour {
 			} 
 			_thisTransform.Translate(Vector3.forward*Time.deltaTime*bulletSpeed);
 			//摧毁子弹
-		Vector3 _worldToScreenPoint = Camera.mainCamera.WorldToScreenPoint(_thisTransform.position);
-		if(_worldToScreenPoint.x<0 ||_worldToScreenPoint.y<0||
-		_worldToScreenPoint.x>Screen.width||_worldToScreenPoint.y>Screen.height)
+		Vector3 screenPoint = Camera.mainCamera.WorldToScreenPoint(_thisTransform.position);
+		if(screenPoint.x<0 ||screenPoint.y<0||
+		screenPoint.x>Screen.width||screenPoint.y>Screen.height)
 		{
 			Destroy(gameObject);
 		}
