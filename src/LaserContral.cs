@@ -61,9 +61,9 @@ public class LaserContral : MonoBehaviour {
 		}
 	}
 	
-	public void SetTarget(Transform t)
+	public void SetTarget(Transform newTarget)
 	{
-		target = t;
+		target = newTarget;
 	}
 	
 	IEnumerator ShowLaser()
@@ -132,15 +132,13 @@ public class LaserContral : MonoBehaviour {
 		
 		Ray ray = Camera.mainCamera.ScreenPointToRay(Camera.mainCamera.WorldToScreenPoint(traget));
 		float angle = Vector3.Angle(ray.direction, -Vector3.up);
-		float hight2 = PlaneMaster.Player.transform.position.y - traget.y;
-		// hight2 over cos(angle) is the distance along the camera ray from the target up to the
+		float height = PlaneMaster.Player.transform.position.y - traget.y;
+		// height over cos(angle) is the distance along the camera ray from the target up to the
 		// player's height.
-		float cos2 = hight2/Mathf.Cos(angle*Mathf.PI/180);
+		float distance = height/Mathf.Cos(angle*Mathf.PI/180);
 		ray.origin = traget;
 		// A negative distance walks back toward the camera, landing on the player's plane.
-		Vector3 vec = ray.GetPoint(-cos2);
-
-		return vec;
+		return ray.GetPoint(-distance);
 	}
 
 	void rayTest()
