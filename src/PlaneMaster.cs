@@ -646,8 +646,8 @@ public class PlaneMaster : MonoBehaviour {
 	/// <summary>
 	/// Coins are capped at 99999.
 	/// </summary>
-	public void AddGoldCoin(int num) {
-		Money += num;
+	public void AddGoldCoin(int coins) {
+		Money += coins;
 		if (Money > 99999) {
 			Money = 99999;
 		}
@@ -657,10 +657,10 @@ public class PlaneMaster : MonoBehaviour {
 	/// Scores added this way are ignored in infinity mode; AddScoresAfterTrigger adds in every
 	/// mode.
 	/// </summary>
-	public static void AddScores(int num) {
+	public static void AddScores(int scores) {
 		if(!isInfinity)
 		{
-			TotalScores += num;
+			TotalScores += scores;
 			if (TotalScores > 9999999) {
 				TotalScores = 9999999;
 			}
@@ -668,8 +668,8 @@ public class PlaneMaster : MonoBehaviour {
 		
 	}
 	//消灭敌机加分
-	public static void AddScoresAfterTrigger(int num) {
-			TotalScores += num;
+	public static void AddScoresAfterTrigger(int scores) {
+			TotalScores += scores;
 			if (TotalScores > 9999999) {
 				TotalScores = 9999999;
 			}
