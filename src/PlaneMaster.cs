@@ -600,7 +600,7 @@ public class PlaneMaster : MonoBehaviour {
 	//生命百分比
 	public static float HealthRatio() {
 		// Fraction of full health in 0..1.
-		return (float)Health / (float)MAXHEALTH;
+		return (float)Health / MAXHEALTH;
 	}
 	
 	public static void HealthMax() {
