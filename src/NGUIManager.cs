@@ -120,7 +120,7 @@ public class NGUIManager : MonoBehaviour
         // Remembers the current state so HideQualitySetting can restore it.
         UIManager.PreUIStated = UIManager.UIStated;
         UIManager.UIStated = UIState.QualitySetting;
-        ShowPanel(this.QualitySettingUI);
+        ShowPanel(QualitySettingUI);
     }
     public void DisplayGotoLevelModeUI(string msg)
     {
@@ -134,7 +134,7 @@ public class NGUIManager : MonoBehaviour
         UIManager.UIStated = UIManager.PreUIStated;
         // Always resumes as Running, whatever the game state was before the dialog opened.
         Master.gameState = GameState.Running;
-        HidePanel(this.QualitySettingUI);
+        HidePanel(QualitySettingUI);
     }
 	public void DisplayMainMenuUI ()   
 	{   
