@@ -4,7 +4,7 @@ public class NewActiveGameUI : MonoBehaviour
 { 
     private void OnCancel()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
     }
     private void OnSure()
     {
@@ -13,7 +13,7 @@ public class NewActiveGameUI : MonoBehaviour
         // activity rooms.
         NGUIManager.self.HidePanel(NGUIManager.self.ChooseLevelUI);
         NGUIManager.self.HidePanel(NGUIManager.self.MainMenuUI);
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         PlaneMaster.isInfinity = true;
         NGUIManager.self.DisplayActivityRoomsUI();
         // Records player action 106 when the player agrees.
