@@ -232,17 +232,17 @@ public class ShopUI : MonoBehaviour {
     void BackButtonClick() {
        
             if (NGUIManager.PreUIState == UIState.Null) {
-                NGUIManager.self.HidePanel(this.gameObject);
+                NGUIManager.self.HidePanel(gameObject);
                 NGUIManager.self.DisplayMainMenuUI();
             }
             else if (NGUIManager.PreUIState == UIState.SelectPlane)
             {
-				NGUIManager.self.HidePanel(this.gameObject);
+				NGUIManager.self.HidePanel(gameObject);
                 NGUIManager.self.DisplayChoosePlane();
 				
 			}
             else{
-                NGUIManager.self.HidePanel(this.gameObject);
+                NGUIManager.self.HidePanel(gameObject);
                 NGUIManager.self.DisplayGameRunUI();
                 UIManager.UIStated = UIState.GameRun;
                 Master.gameState = GameState.Running;
