@@ -211,7 +211,7 @@ public class ShopUI : MonoBehaviour {
         tp1.method = UITweener.Method.EaseInOut;
 
         // Parks the hidden grid two screen widths away; both tweens take 0.5s.
-        TweenPosition tp2 = TweenPosition.Begin(attributeGrid, 0.5f, new Vector3((int)(Screen.width*2),0,0));
+        TweenPosition tp2 = TweenPosition.Begin(attributeGrid, 0.5f, new Vector3(Screen.width*2,0,0));
         tp2.method = UITweener.Method.EaseInOut;
         curPage = 1;
     }
@@ -221,7 +221,7 @@ public class ShopUI : MonoBehaviour {
         TweenPosition tp1 = TweenPosition.Begin(attributeGrid, 0.5f, new Vector3(0,0,0));
         tp1.method = UITweener.Method.EaseInOut;
 
-        TweenPosition tp2 = TweenPosition.Begin(skillGrid, 0.5f, new Vector3(-(int)(Screen.width * 2), 0, 0));
+        TweenPosition tp2 = TweenPosition.Begin(skillGrid, 0.5f, new Vector3(-Screen.width * 2, 0, 0));
         tp2.method = UITweener.Method.EaseInOut;
         curPage = 2;
     }
