@@ -18,8 +18,8 @@ public class MD5Code {
 		byte[] singleByte = new byte[1];
 		
 		BitArray sourceBits = new BitArray(sourceBytes);
-		BitArray temp = new BitArray(6);
-		BitArray sourceBits1 = new BitArray(sourceBits.Length);
+		BitArray sixBits = new BitArray(6);
+		BitArray msbFirstBits = new BitArray(sourceBits.Length);
 		
 		for(int i = 0, n = sourceBits.Length / 8; i < n; i ++)
 		{
@@ -27,7 +27,7 @@ public class MD5Code {
 			// most significant first.
 			for(int j = 7; j >= 0; j--)
 			{
-				sourceBits1[i*8 + j] = sourceBits[i * 8 + 7 - j];
+				msbFirstBits[i*8 + j] = sourceBits[i * 8 + 7 - j];
 			}
 		}
 		
@@ -36,10 +36,10 @@ public class MD5Code {
 		{
 			for(int j = 0; j < 6; j ++)
 			{
-				temp[5 - j] = sourceBits1[i * 6 + j];
+				sixBits[5 - j] = msbFirstBits[i * 6 + j];
 			}
 			
-			temp.CopyTo(singleByte, 0);
+			sixBits.CopyTo(singleByte, 0);
 			destinationBytes[i] = singleByte[0];
 		}
 		
