@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PropGUIGoldNum : MonoBehaviour {
 	public float DestroyTimes=1;
-	private float delta=0;
+	private float elapsed=0;
 	private Vector3 point;
 	public int	Num;
 	private Transform player;
@@ -20,8 +20,7 @@ public class PropGUIGoldNum : MonoBehaviour {
 	}
 	
 	void OnGUI(){
-		UIState state = UIManager.UIStated;
-		if(state!=UIState.GameRun)
+		if(UIManager.UIStated!=UIState.GameRun)
 			return;
 		if(player!=null){
 			if(point.y<0 ){
@@ -43,14 +42,13 @@ public class PropGUIGoldNum : MonoBehaviour {
 		
 		// Both the lifetime timer and the drift pause outside GameRun, so the label outlives
 		// DestroyTimes while paused.
-		UIState state = UIManager.UIStated;
-		if(state!=UIState.GameRun)
+		if(UIManager.UIStated!=UIState.GameRun)
 			return;
-		delta+=Time.deltaTime;
+		elapsed+=Time.deltaTime;
 		
 		// The label drifts 10 pixels per second up and to the right.
 		point=new Vector3(point.x+Time.deltaTime*10,point.y+Time.deltaTime*10,0);
-		if(delta>DestroyTimes)
+		if(elapsed>DestroyTimes)
 			DestroyObject(gameObject);
 	}
 }
