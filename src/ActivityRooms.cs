@@ -61,10 +61,10 @@ public class ActivityRooms : MonoBehaviour
 	public void SetActivityRooms(string info)
 	{
 		print ("activityInfo:"+info);
-		JsonData furniture = JsonMapper.ToObject(info);
-		if(int.Parse(furniture["status"].ToString()) == 1)
+		JsonData json = JsonMapper.ToObject(info);
+		if(int.Parse(json["status"].ToString()) == 1)
 		{
-			JsonData rooms = furniture["data"];
+			JsonData rooms = json["data"];
 			print ("rooms.Count:"+rooms.Count);
 			if(rooms.Count > 0)
 			{
@@ -150,11 +150,11 @@ public class ActivityRooms : MonoBehaviour
 			room.transform.FindChild("Icon").gameObject.renderer.material.mainTexture = defaultTexs[index];
 		}
 		
-		TextureManager curTex = room.GetComponent<TextureManager>();
-		if(curTex == null){
-			curTex = room.AddComponent<TextureManager>();
+		TextureManager textureManager = room.GetComponent<TextureManager>();
+		if(textureManager == null){
+			textureManager = room.AddComponent<TextureManager>();
 		}		
-		curTex.setTexture(room.transform.FindChild("Icon").gameObject,curInfo.image);
+		textureManager.setTexture(room.transform.FindChild("Icon").gameObject,curInfo.image);
 		room.transform.parent = roomsParent;
 		room.transform.localScale = Vector3.one;
 		// Rows are spaced 130 units apart starting at y=80, so index 0 sits at 80 and index 2 at
