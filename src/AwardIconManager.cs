@@ -8,14 +8,14 @@ public class AwardIconManager : MonoBehaviour
 	{
 	}
 	
-	IEnumerator _LoadTexture(string url,GameObject obj)
+	IEnumerator _LoadTexture(string url,GameObject target)
 	{
 		WWW rerquest = new WWW(url);
 		yield return rerquest;
 		// The texture is applied only on success, so a failed load leaves the material unchanged.
 		if(rerquest.isDone && string.IsNullOrEmpty(rerquest.error))
 		{
-			obj.renderer.material.mainTexture = rerquest.texture;
+			target.renderer.material.mainTexture = rerquest.texture;
 		}
 	}
 

@@ -26,11 +26,11 @@ public class TextureManager : MonoBehaviour
 		textureUrlVector = new Hashtable ();
 	}
 
-	public void setTexture (GameObject obj, string textureUrl)
+	public void setTexture (GameObject target, string textureUrl)
 	{
 		// Only one target object and URL are remembered, so a newer call replaces the object an
 		// earlier download or poll would set.
-		curObj = obj;
+		curObj = target;
 		
 		if (textureVector == null || textureUrlVector == null) {
 			setUp ();
@@ -44,7 +44,7 @@ public class TextureManager : MonoBehaviour
 			curTextureUrl = textureUrl;
 		} else {
 			textureUrlVector.Add (textureUrl, "texture");
-			curObj = obj;
+			curObj = target;
 			StartCoroutine ("DowloadTexture", textureUrl);
 			curTextureUrl = textureUrl;
 		}

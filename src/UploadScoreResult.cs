@@ -132,7 +132,7 @@ public class UploadScoreResult : MonoBehaviour {
     /// <summary>
     /// A failed download hides the slot's renderer rather than showing an empty or stale texture.
     /// </summary>
-    IEnumerator setAwardTexture(GameObject obj, string url)
+    IEnumerator setAwardTexture(GameObject target, string url)
     {
         WWW rerquest = new WWW(url);
 
@@ -140,13 +140,13 @@ public class UploadScoreResult : MonoBehaviour {
 
         if (rerquest.error == null)
         {
-            obj.renderer.enabled = true;
-            obj.renderer.material.mainTexture = rerquest.texture;
+            target.renderer.enabled = true;
+            target.renderer.material.mainTexture = rerquest.texture;
         }
         else
         {
             print(rerquest.error);
-            obj.renderer.enabled = false;
+            target.renderer.enabled = false;
         }
 
     }
