@@ -76,11 +76,11 @@ public class InfinityLevel : MonoBehaviour {
                 }
             }
             // Each row gets its own name TextMesh, found later by the child name "name".
-            TextMesh temp = (TextMesh)Instantiate(TDName);
-            temp.transform.parent = t;
-            temp.transform.localPosition = new Vector3(118, 0, -20);
-            temp.transform.localScale = new Vector3(10, 10, 1);
-            temp.name = "name";
+            TextMesh rowName = (TextMesh)Instantiate(TDName);
+            rowName.transform.parent = t;
+            rowName.transform.localPosition = new Vector3(118, 0, -20);
+            rowName.transform.localScale = new Vector3(10, 10, 1);
+            rowName.name = "name";
 
         }
 
@@ -123,11 +123,11 @@ public class InfinityLevel : MonoBehaviour {
             HideInfinityLevelUI();
         }
     }
-    IEnumerator setAwardTexture(GameObject obj, string url)
+    IEnumerator setAwardTexture(GameObject target, string url)
     {
         if (awardTexture.ContainsKey(url))
         {
-            obj.renderer.material.mainTexture = (Texture2D)awardTexture[url];
+            target.renderer.material.mainTexture = (Texture2D)awardTexture[url];
             MonoBehaviour.print("containskey :" + url);
         }
         else
@@ -136,8 +136,8 @@ public class InfinityLevel : MonoBehaviour {
             yield return rerquest;
             if (rerquest.error == null)
             {
-                obj.renderer.enabled = true;
-                obj.renderer.material.mainTexture = rerquest.texture;
+                target.renderer.enabled = true;
+                target.renderer.material.mainTexture = rerquest.texture;
                 // Checked again because another coroutine may have cached the same URL while this
                 // request was pending.
                 if (!awardTexture.ContainsKey(url))
@@ -149,16 +149,16 @@ public class InfinityLevel : MonoBehaviour {
             }
             else
             {
-                obj.renderer.enabled = false;
+                target.renderer.enabled = false;
             }
         }
 
     }
-    IEnumerator setNameTexture(GameObject obj, string url)
+    IEnumerator setNameTexture(GameObject target, string url)
     {
         if (nameTexture.ContainsKey(url))
         {
-            obj.renderer.material.mainTexture = (Texture2D)nameTexture[url];
+            target.renderer.material.mainTexture = (Texture2D)nameTexture[url];
         }
         else
         {
@@ -166,8 +166,8 @@ public class InfinityLevel : MonoBehaviour {
             yield return rerquest;
             if (rerquest.error == null)
             {
-                obj.renderer.enabled = true;
-                obj.renderer.material.mainTexture = rerquest.texture;
+                target.renderer.enabled = true;
+                target.renderer.material.mainTexture = rerquest.texture;
                 if (!nameTexture.ContainsKey(url))
                 {
                     nameTexture.Add(url, rerquest.texture);
@@ -181,7 +181,7 @@ public class InfinityLevel : MonoBehaviour {
             }
             else
             {
-                obj.renderer.enabled = false;
+                target.renderer.enabled = false;
             }
         }
 
@@ -195,36 +195,36 @@ public class InfinityLevel : MonoBehaviour {
         viewUICamera.transform.localPosition = new Vector3(0, 0, 0);
         MonoBehaviour.print("getRankData:" + data);
         JsonData jd = JsonMapper.ToObject(data);
-        JsonData jdd = jd["data"];
-        JsonData jdRank = jdd["rank"];
-        Transform tt;
+        JsonData jdData = jd["data"];
+        JsonData jdRank = jdData["rank"];
+        Transform t;
         int i = 1;
         // Fills only as many rows as both the data and the grid allow.
         for (i = 1; i <= Mathf.Min(jdRank.Count, itemGrid.childCount); i++)
         {
             MonoBehaviour.print(jdRank.Count);
 
-            tt = itemGrid.FindChild("Item" + i).transform;
+            t = itemGrid.FindChild("Item" + i).transform;
             if (jdRank[i - 1]["pigUrl"] != null)
             {
-                StartCoroutine(setAwardTexture(tt.FindChild("Award").gameObject, (string)jdRank[i - 1]["pigUrl"]));
+                StartCoroutine(setAwardTexture(t.FindChild("Award").gameObject, (string)jdRank[i - 1]["pigUrl"]));
             }
-            tt.FindChild("name").GetComponent<TextMesh>().text = jdRank[i - 1]["nickname"].ToString();
+            t.FindChild("name").GetComponent<TextMesh>().text = jdRank[i - 1]["nickname"].ToString();
             MonoBehaviour.print("nickname:" + jdRank[i - 1]["nickname"].ToString());
             if (jdRank[i - 1]["score"] != null)
             {
 
-                tt.FindChild("Score").GetComponent<UILabel>().text = jdRank[i - 1]["score"].ToString();
+                t.FindChild("Score").GetComponent<UILabel>().text = jdRank[i - 1]["score"].ToString();
 
             }
-            tt.FindChild("Rank").GetComponent<UILabel>().text = jdRank[i - 1]["ranking"].ToString();
+            t.FindChild("Rank").GetComponent<UILabel>().text = jdRank[i - 1]["ranking"].ToString();
         }
         // Assumes exactly 30 rows, matching the limit of 30 requested in OnEnable.
         for (i = jdRank.Count + 1; i <= 30; i++)
         {
             itemGrid.FindChild("Item" + i).gameObject.SetActiveRecursively(false);
         }
-        JsonData jdMyRank = jdd["myrank"];
+        JsonData jdMyRank = jdData["myrank"];
         if (jdMyRank != null && jdMyRank.Count > 0)
         {
             MonoBehaviour.print("myRankJason:" + jdMyRank);
@@ -236,16 +236,16 @@ public class InfinityLevel : MonoBehaviour {
             myScore = int.Parse(jdMyRank["score"].ToString());
             AccountManager.myNameStr = jdMyRank["name"].ToString();
         }
-        if (jdd["starttime"] != null)
+        if (jdData["starttime"] != null)
         {
-            startTime = (int)jdd["starttime"];
+            startTime = (int)jdData["starttime"];
         }
-        if (jdd["endtime"] != null)
+        if (jdData["endtime"] != null)
         {
-            endTime = (int)jdd["endtime"];
+            endTime = (int)jdData["endtime"];
         }
-        MonoBehaviour.print("startTime:" + jdd["starttime"]);
-        MonoBehaviour.print("endtime:" + jdd["endtime"]);
+        MonoBehaviour.print("startTime:" + jdData["starttime"]);
+        MonoBehaviour.print("endtime:" + jdData["endtime"]);
     }
 
     public Texture2D GetMyNameTexture()
