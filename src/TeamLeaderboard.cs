@@ -84,10 +84,10 @@ public class TeamLeaderboard : MonoBehaviour
 		
 		print ("JsonData:" + jsondata ["data"].ToString ());
 		
-		JsonData JsonDataRank = jsondata ["data"];
+		JsonData replyData = jsondata ["data"];
 		
-		print ("JsonDataRank:" + JsonDataRank ["rank"].ToString ());
-		JsonData rank = JsonDataRank ["rank"];
+		print ("JsonDataRank:" + replyData ["rank"].ToString ());
+		JsonData rank = replyData ["rank"];
 		
 		print (rank.ToString ());
 		
@@ -129,7 +129,7 @@ public class TeamLeaderboard : MonoBehaviour
 			((itemGrid.FindChild ("Item" + i)).gameObject).SetActiveRecursively (false);
 			
 		}
-		JsonData myrank = JsonDataRank ["myrank"];
+		JsonData myrank = replyData ["myrank"];
 		
 		print (myrank == null ? "null" : myrank.ToJson ());
 		
@@ -165,17 +165,17 @@ public class TeamLeaderboard : MonoBehaviour
 	/// Downloads a badge once per URL and reuses it from awardTexture; on a failed download the
 	/// badge renderer is hidden.
 	/// </summary>
-	IEnumerator setAwardTexture (GameObject obj, string url)
+	IEnumerator setAwardTexture (GameObject target, string url)
 	{
 		if (awardTexture.ContainsKey (url)) {
-			obj.renderer.material.mainTexture = (Texture2D)awardTexture [url];
+			target.renderer.material.mainTexture = (Texture2D)awardTexture [url];
 			print ("containskey :" + url);
 		} else {
 			WWW rerquest = new WWW (url);
 			yield return rerquest;
 			if (rerquest.error == null) {
-				obj.renderer.enabled = true;
-				obj.renderer.material.mainTexture = rerquest.texture;
+				target.renderer.enabled = true;
+				target.renderer.material.mainTexture = rerquest.texture;
 				
 				// Checked again after the yield because another coroutine for the same URL may
 				// have stored it while this one waited.
@@ -185,7 +185,7 @@ public class TeamLeaderboard : MonoBehaviour
 				print ("Add :" + url);
 			} else {
 				//设置无图片
-				obj.renderer.enabled = false;
+				target.renderer.enabled = false;
 			}
 		}
 	}
