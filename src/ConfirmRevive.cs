@@ -108,14 +108,14 @@ public class ConfirmRevive : MonoBehaviour {
 		int status = int.Parse(jsonData["status"].ToString());
 		if(status == 1) {
             showUpload = false;
-			JsonData data1 = jsonData["data"];
-			JsonData msg = data1["msg"];
+			JsonData replyData = jsonData["data"];
+			JsonData msg = replyData["msg"];
 			if(msg != null && msg.Count > 0) {
 				print(msg.ToString());
 				info.text = msg[0].ToString();
 				print(msg[0].ToString());
 			}
-			JsonData url = data1["url"];
+			JsonData url = replyData["url"];
 			if(url != null) {
 				awardBoard.GetComponent<TextureManager>().setTexture(awardBoard, url.ToString());
 			}

@@ -145,26 +145,26 @@ public class UploadScoreUI : MonoBehaviour {
         //上传成功
         if (status == 1)
         {
-            JsonData sd = jd["data"];
+            JsonData jdData = jd["data"];
 
             // Activity rounds skip rank parsing and go straight to the activity result screen.
             if (PlaneMaster.isInActivity)
             {
-                ShowUploadActivityResult(sd.ToJson());
+                ShowUploadActivityResult(jdData.ToJson());
             }
             else
             {
-                JsonData MyRank = sd["myrank"];
+                JsonData jdMyRank = jdData["myrank"];
 
                 // Rank fields are only overwritten when myrank is present and non-empty; otherwise
                 // the previous values stay shown.
-                if ((object)MyRank != null && MyRank.Count > 0)
+                if ((object)jdMyRank != null && jdMyRank.Count > 0)
                 {
-                    InfinityLevel.myRank = int.Parse(MyRank["rank"].ToString());
-                    InfinityLevel.myScore = int.Parse(MyRank["score"].ToString());
-                    InfinityLevel.myNameUrl = NetworkManager.NameUrl + MyRank["uid"].ToString();
+                    InfinityLevel.myRank = int.Parse(jdMyRank["rank"].ToString());
+                    InfinityLevel.myScore = int.Parse(jdMyRank["score"].ToString());
+                    InfinityLevel.myNameUrl = NetworkManager.NameUrl + jdMyRank["uid"].ToString();
                 }
-                ShowUploadResult(sd.ToJson());
+                ShowUploadResult(jdData.ToJson());
             }
         }        
         else//上传失败
