@@ -9,7 +9,7 @@ using LitJson;
 public class Shakeshake : MonoBehaviour
 {
     Vector3 new_acc;
-    Vector3 d_y;
+    Vector3 d_acc;
     Vector3 old_acc;//加速度相关
 	
 	int shakeTime=3;
@@ -124,7 +124,7 @@ public class Shakeshake : MonoBehaviour
             //记录这次的加速度;
             new_acc = Input.acceleration;
             //获得差(摇晃时更明显的差)
-            d_y = new_acc - old_acc;
+            d_acc = new_acc - old_acc;
             //把这次的加速度记录下来
             old_acc = new_acc;
             if (Input.GetKey(KeyCode.Escape))
@@ -132,7 +132,7 @@ public class Shakeshake : MonoBehaviour
                 Application.Quit();
             }
             if(!shaking){
-                if (Mathf.Abs(d_y.x) > 2 || Mathf.Abs(d_y.y) > 2 || Mathf.Abs(d_y.z) > 2)
+                if (Mathf.Abs(d_acc.x) > 2 || Mathf.Abs(d_acc.y) > 2 || Mathf.Abs(d_acc.z) > 2)
                 {
 					startShake();
                 }
