@@ -81,8 +81,8 @@ public class SoundBackground : MonoBehaviour {
 				
 				if(!_bgPlay){
 					
-					int q = Random.Range (0, bgLevel.Length);
-	     	        audioSource.clip = bgLevel[q];
+					int clipIndex = Random.Range (0, bgLevel.Length);
+	     	        audioSource.clip = bgLevel[clipIndex];
 					audioSource.Play ();
 				
 				}
@@ -90,8 +90,8 @@ public class SoundBackground : MonoBehaviour {
 				
 				// When a level clip ends, the next one is picked at random and may repeat.
 				if (!audioSource.isPlaying && !AudioListener.pause) {
-					int w = Random.Range (0, bgLevel.Length);
-	     	        audioSource.clip = bgLevel[w];
+					int clipIndex = Random.Range (0, bgLevel.Length);
+	     	        audioSource.clip = bgLevel[clipIndex];
 					audioSource.Play ();               
 				}
 			}else{
