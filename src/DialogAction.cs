@@ -17,10 +17,10 @@ public class DialogAction : MonoBehaviour {
     /// </summary>
     void OnCancel()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
     }
 
 	void OnSure() {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
 	}
 }

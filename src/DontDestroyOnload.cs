@@ -5,7 +5,7 @@ public class DontDestroyOnload : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		 // Applied in Start, so this object survives every scene load after its first frame.
-		 DontDestroyOnLoad(this.gameObject);
+		 DontDestroyOnLoad(gameObject);
 	}
 	
 	// Update is called once per frame

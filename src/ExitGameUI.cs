@@ -31,6 +31,6 @@ public class ExitGameUI : MonoBehaviour {
 
     public void OnCancel()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
     }
 }

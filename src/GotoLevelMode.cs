@@ -10,7 +10,7 @@ public class GotoLevelMode : MonoBehaviour {
 
     void OnCancel()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
     }
 
     /// <summary>
@@ -20,7 +20,7 @@ public class GotoLevelMode : MonoBehaviour {
     /// </summary>
     void OnSure()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         NGUIManager.self.HidePanel(NGUIManager.self.ActivityRoomsUI);
        
         PlaneMaster.isInfinity = false;

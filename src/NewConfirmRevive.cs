@@ -5,7 +5,7 @@ public class NewConfirmRevive : MonoBehaviour
     private void OnCancel()
     {
         // Declining revive ends the run and reloads the empty LevelNull scene.
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         UIManager.UIStated = UIState.GameOver;
         NGUIManager.self.DisplayMissionFailed();
         Master.gameState = GameState.GameOver;

@@ -20,6 +20,6 @@ public class SingleDialog : MonoBehaviour {
     }
 
     void OnClose() {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
     }
 }

@@ -35,7 +35,7 @@ public class SoundEffect : MonoBehaviour {
         if (!audioSource.isPlaying)
         {              //音效播放完毕
             CancelInvoke("DestroySelf");
-            DestroyObject(this.gameObject);        //摧毁这个游戏物体
+            DestroyObject(gameObject);        //摧毁这个游戏物体
         }
     }       
 }

@@ -27,7 +27,7 @@ public class UploadActivityScoreResult : MonoBehaviour {
     //重玩一次
     void Replay()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         NGUIManager.self.HidePanel(NGUIManager.self.GameRunUI);
 
         Application.LoadLevel("LevelNull");
@@ -38,7 +38,7 @@ public class UploadActivityScoreResult : MonoBehaviour {
     //回到主界面
     void Cancel()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         NGUIManager.self.HidePanel(NGUIManager.self.GameRunUI);
 
         // Scores are saved before the level reload so the session total persists, then the per-run

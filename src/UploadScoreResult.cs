@@ -75,7 +75,7 @@ public class UploadScoreResult : MonoBehaviour {
     //重玩一次
     void Replay()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         NGUIManager.self.HidePanel(NGUIManager.self.GameRunUI);
 
         Application.LoadLevel("LevelNull");
@@ -87,7 +87,7 @@ public class UploadScoreResult : MonoBehaviour {
     //回到主界面
     void Cancel()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         NGUIManager.self.HidePanel(NGUIManager.self.GameRunUI);
 
         // Order matters: save the restored totals before loading the empty level, then clear

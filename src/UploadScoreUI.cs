@@ -95,7 +95,7 @@ public class UploadScoreUI : MonoBehaviour {
     void Replay()
     {
         CancelInvoke("GetCommitScoreResult");
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         NGUIManager.self.HidePanel(NGUIManager.self.GameRunUI);
 
         // Replay starts a fresh endless run through the loading screen with new player data.
@@ -110,7 +110,7 @@ public class UploadScoreUI : MonoBehaviour {
     //回到主界面
     void Cancel()
     {
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
         NGUIManager.self.HidePanel(NGUIManager.self.GameRunUI);
 
         // Returns to the main menu and restores the saved session total before reloading the empty
