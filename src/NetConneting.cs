@@ -26,7 +26,7 @@ public class NetConneting : MonoBehaviour
             if(connetTime > connetMaxTime)
             {                                             
                 // Cleared first so the timeout fires only once per StartConnet.
-                this.isConneting = false;
+                isConneting = false;
                 tips.text = "网络连接失败!";
                 conneting.enabled = false;
                 
@@ -42,22 +42,22 @@ public class NetConneting : MonoBehaviour
     public void StartConnet(string msg = "正在连接...")
     {
         // Restarts the timer, so calling again while it is showing extends the wait.
-        this.connetTime = 0.0f;
-        this.isConneting = true;       
-        this.conneting.enabled = true;
-        this.tips.text = msg;
+        connetTime = 0.0f;
+        isConneting = true;       
+        conneting.enabled = true;
+        tips.text = msg;
     }
     public void HideDelay(string msg)
     {
         // Stops the timeout so it cannot start a second Close.
-        this.isConneting = false;
-        this.tips.text = msg;
-        this.conneting.enabled = false;        
+        isConneting = false;
+        tips.text = msg;
+        conneting.enabled = false;        
         StartCoroutine("Close");
     }
     IEnumerator Close()
     {
         yield return new WaitForSeconds(1.5f);
-        NGUIManager.self.HidePanel(this.gameObject);
+        NGUIManager.self.HidePanel(gameObject);
     }
 }
