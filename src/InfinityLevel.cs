@@ -128,7 +128,7 @@ public class InfinityLevel : MonoBehaviour {
         if (awardTexture.ContainsKey(url))
         {
             target.renderer.material.mainTexture = (Texture2D)awardTexture[url];
-            MonoBehaviour.print("containskey :" + url);
+            print("containskey :" + url);
         }
         else
         {
@@ -144,7 +144,7 @@ public class InfinityLevel : MonoBehaviour {
                 {
                     awardTexture.Add(url, rerquest.texture);
                 }
-                MonoBehaviour.print("Add :" + url);
+                print("Add :" + url);
 
             }
             else
@@ -193,7 +193,7 @@ public class InfinityLevel : MonoBehaviour {
     public void SetLeaderboardData(string data)
     {
         viewUICamera.transform.localPosition = new Vector3(0, 0, 0);
-        MonoBehaviour.print("getRankData:" + data);
+        print("getRankData:" + data);
         JsonData jd = JsonMapper.ToObject(data);
         JsonData jdData = jd["data"];
         JsonData jdRank = jdData["rank"];
@@ -202,7 +202,7 @@ public class InfinityLevel : MonoBehaviour {
         // Fills only as many rows as both the data and the grid allow.
         for (i = 1; i <= Mathf.Min(jdRank.Count, itemGrid.childCount); i++)
         {
-            MonoBehaviour.print(jdRank.Count);
+            print(jdRank.Count);
 
             t = itemGrid.FindChild("Item" + i).transform;
             if (jdRank[i - 1]["pigUrl"] != null)
@@ -210,7 +210,7 @@ public class InfinityLevel : MonoBehaviour {
                 StartCoroutine(setAwardTexture(t.FindChild("Award").gameObject, (string)jdRank[i - 1]["pigUrl"]));
             }
             t.FindChild("name").GetComponent<TextMesh>().text = jdRank[i - 1]["nickname"].ToString();
-            MonoBehaviour.print("nickname:" + jdRank[i - 1]["nickname"].ToString());
+            print("nickname:" + jdRank[i - 1]["nickname"].ToString());
             if (jdRank[i - 1]["score"] != null)
             {
 
@@ -227,7 +227,7 @@ public class InfinityLevel : MonoBehaviour {
         JsonData jdMyRank = jdData["myrank"];
         if (jdMyRank != null && jdMyRank.Count > 0)
         {
-            MonoBehaviour.print("myRankJason:" + jdMyRank);
+            print("myRankJason:" + jdMyRank);
             rank.text = jdMyRank["rank"].ToString();
             score.text = jdMyRank["score"].ToString();
             MyNameUrl = NetworkManager.NameUrl + jdMyRank["uid"].ToString();
@@ -244,8 +244,8 @@ public class InfinityLevel : MonoBehaviour {
         {
             endTime = (int)jdData["endtime"];
         }
-        MonoBehaviour.print("startTime:" + jdData["starttime"]);
-        MonoBehaviour.print("endtime:" + jdData["endtime"]);
+        print("startTime:" + jdData["starttime"]);
+        print("endtime:" + jdData["endtime"]);
     }
 
     public Texture2D GetMyNameTexture()
@@ -276,7 +276,7 @@ public class InfinityLevel : MonoBehaviour {
         NGUIManager.PreUIState = UIState.InfinityInfo;
         CancelInvoke("GetContryRankResult");
         //判断是否需要进入关卡模式
-        MonoBehaviour.print("UIManager._levelIndex" + UIManager._levelIndex);
+        print("UIManager._levelIndex" + UIManager._levelIndex);
         if (UIManager._levelIndex > 0)
         {
             NGUIManager.self.HidePanel(gameObject);

@@ -26,7 +26,7 @@ public class JoinActivity : MonoBehaviour
     /// </summary>
     public void SetUp(ActivityRoomInfo roomInfo)
     {
-        MonoBehaviour.print("JOINACTIVITY SETUP:" + roomInfo);
+        print("JOINACTIVITY SETUP:" + roomInfo);
         this.roomInfo = roomInfo;
         OnSure();
     }
@@ -80,7 +80,7 @@ public class JoinActivity : MonoBehaviour
         NGUIManager.self.HidePanel(NGUIManager.self.ActivityRoomsUI);
         //进入选飞机界面
         NGUIManager.PreUIState = UIState.ActivityRooms;
-        MonoBehaviour.print("UIManager._levelIndex" + UIManager._levelIndex);
+        print("UIManager._levelIndex" + UIManager._levelIndex);
         NGUIManager.self.HidePanel(gameObject);
         NGUIManager.startInfinity = true;
         PlaneMaster.isInActivity = true;
