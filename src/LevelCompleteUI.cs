@@ -168,7 +168,7 @@ public class LevelCompleteUI : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);
 		if(UIManager.levelEnemyNum >0)
 		{
-			int completeness= (int)((float)UIManager.destroyEnemyNum/(float)UIManager.levelEnemyNum*100);
+			int completeness= (int)((float)UIManager.destroyEnemyNum/UIManager.levelEnemyNum*100);
 			if(completeness >= (curStar+1)*17)
 			{
 				starts[curStar].color = new Color(1f,1f,1f,1);
@@ -291,7 +291,7 @@ public class LevelCompleteUI : MonoBehaviour {
 		
 	}
 	private int getStarNum(){
-		int completeness= (int)((float)UIManager.destroyEnemyNum/(float)UIManager.levelEnemyNum*100);
+		int completeness= (int)((float)UIManager.destroyEnemyNum/UIManager.levelEnemyNum*100);
 		for(int i=5;i>=0;i--)
 		{
 			if(completeness >= i*17)
