@@ -50,7 +50,7 @@ public class LoadinglevelUI : MonoBehaviour {
 	{
 		loadingBar.sliderValue = 0f;
 		okBtn.gameObject.SetActiveRecursively(false);
-		loadingTips.text = tips[UnityEngine.Random.Range(0,tips.Length)];
+		loadingTips.text = tips[Random.Range(0,tips.Length)];
  		loadingTip.text = "游戏加载中...";
 		loadingAnim.gameObject.active = true;
 		
