@@ -126,7 +126,7 @@ public class TeamLeaderboard : MonoBehaviour
 		// rows.
 		for (int i = rank.Count + 1; i <= 10; i++) {
 			
-			((itemGrid.FindChild ("Item" + i)).gameObject).SetActiveRecursively (false);
+			itemGrid.FindChild ("Item" + i).gameObject.SetActiveRecursively (false);
 			
 		}
 		JsonData myrank = replyData ["myrank"];
