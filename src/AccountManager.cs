@@ -46,7 +46,7 @@ public class AccountManager : MonoBehaviour
         else
         {
             print("accountInfo is null");
-            AccountManager.myNameStr = "******";
+            myNameStr = "******";
         }
     }         
 }
