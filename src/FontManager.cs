@@ -69,7 +69,6 @@ public class FontManager : MonoBehaviour
     TextMesh CreateATextMesh()
     {
         GameObject textObject = Instantiate(prefabTextMesh) as GameObject;
-        TextMesh font = textObject.GetComponent<TextMesh>();
-        return font;
+        return textObject.GetComponent<TextMesh>();
     }
 }
