@@ -27,7 +27,7 @@ public class NpcTank : MonoBehaviour {
    private int _index;
    private int _pathLength;
    private float _destroyWaitTime = 1;
-   private Quaternion _temp;
+   private Quaternion _targetRotation;
    private Transform _pathPos;
    public Transform ruinsPrefab;
    public GameObject explodePrefab;
@@ -215,7 +215,7 @@ public class NpcTank : MonoBehaviour {
 			if(_pathLength > _index)
 			{
 				// Reaching a point means being within moveSpeed units of it, not exactly on it.
-				_temp = Quaternion.LookRotation(_tankPath[_index] - _thisTransform.position);
+				_targetRotation = Quaternion.LookRotation(_tankPath[_index] - _thisTransform.position);
 				if(Vector3.Distance(_thisTransform.position, _tankPath[_index]) <= moveSpeed)
 				{
 					_index++;
@@ -226,14 +226,14 @@ public class NpcTank : MonoBehaviour {
 				}
 				_thisTransform.Translate(Vector3.forward * moveSpeed * Time.deltaTime );
 				// Only yaw follows the target; pitch and roll are dropped so the tank stays level.
-				_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation,Quaternion.Euler(0, _temp.eulerAngles.y, 0), Time.deltaTime*1.5f);
+				_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation,Quaternion.Euler(0, _targetRotation.eulerAngles.y, 0), Time.deltaTime*1.5f);
 				
 			}
 			else if(_pathPos != null)
 			{
-				_temp = Quaternion.LookRotation(_pathPos.position - _thisTransform.position);
+				_targetRotation = Quaternion.LookRotation(_pathPos.position - _thisTransform.position);
 				_thisTransform.Translate(Vector3.forward * moveSpeed * Time.deltaTime );
-				_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation,Quaternion.Euler(0, _temp.eulerAngles.y, 0), Time.deltaTime*5);
+				_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation,Quaternion.Euler(0, _targetRotation.eulerAngles.y, 0), Time.deltaTime*5);
 			}else
 			{
 				_isMove = false;
@@ -250,11 +250,11 @@ public class NpcTank : MonoBehaviour {
 	
 	void CheckOnePos()
 	{
-		Vector3 temp = Camera.main.WorldToScreenPoint(_thisTransform.position);
+		Vector3 screenPos = Camera.main.WorldToScreenPoint(_thisTransform.position);
 		
 		// Inside the screen the tank eases toward screenInSpeed; outside it snaps to
 		// screenOutSpeed.
-		if(temp.x > 0 && temp.x < Screen.width && temp.y > 0 && temp.y < Screen.height)
+		if(screenPos.x > 0 && screenPos.x < Screen.width && screenPos.y > 0 && screenPos.y < Screen.height)
 		{
 			moveSpeed = Mathf.Lerp(moveSpeed, screenInSpeed, Time.deltaTime);
 			// _execute keeps the enemy count and tag to a single time per tank.
@@ -281,7 +281,7 @@ public class NpcTank : MonoBehaviour {
 		}
 		
 		// Removal happens once it is a full screen height below the bottom.
-		if(temp.y <= -Screen.height && destroy)
+		if(screenPos.y <= -Screen.height && destroy)
 		{
 			CancelInvoke("CheckOnePos");
 			shadow.Destroy();
