@@ -27,9 +27,9 @@ public class MinBoat : MonoBehaviour
     private int _index;
 
     //失去目标的角度
-    private Quaternion temp = Quaternion.Euler(0, 0, 0);
+    private Quaternion cannonRotation = Quaternion.Euler(0, 0, 0);
 
-    private Quaternion _temp;
+    private Quaternion _pathRotation;
     private int _pathLength;
     private BoatState _boatState;
     private float _startActivity;
@@ -204,9 +204,9 @@ public class MinBoat : MonoBehaviour
         // Once the last waypoint is passed, the boat stops moving.
         if (_pathLength > _index)
         {
-            _temp = Quaternion.LookRotation(_pathArr[_index] - _thisTransform.position);
+            _pathRotation = Quaternion.LookRotation(_pathArr[_index] - _thisTransform.position);
             _thisTransform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
-            _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, _temp.eulerAngles.y, 0), Time.deltaTime);
+            _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, _pathRotation.eulerAngles.y, 0), Time.deltaTime);
 
             // The arrival radius equals moveSpeed, so a faster boat switches waypoint from further
             // away.
@@ -279,9 +279,9 @@ public class MinBoat : MonoBehaviour
         {
             // The aim point is refreshed only once shelf 0 has turned to within 10 degrees of the
             // last target, on either side.
-            if (Mathf.Abs(Mathf.DeltaAngle(cannonShelf[0].eulerAngles.y, temp.eulerAngles.y)) <= 10)
+            if (Mathf.Abs(Mathf.DeltaAngle(cannonShelf[0].eulerAngles.y, cannonRotation.eulerAngles.y)) <= 10)
             {
-                temp = Quaternion.LookRotation(CountTarget(cannonShelf[0].position, false) - cannonShelf[0].position);
+                cannonRotation = Quaternion.LookRotation(CountTarget(cannonShelf[0].position, false) - cannonShelf[0].position);
                 if (startShoot)
                 {
                     // startShoot is cleared at once, so only one delayed volley is pending at a
@@ -294,7 +294,7 @@ public class MinBoat : MonoBehaviour
             {
                 // Every shelf follows the angle aimed from shelf 0.
                 cannonShelf[i].rotation = Quaternion.Lerp(cannonShelf[i].rotation,
-                Quaternion.Euler(0, temp.eulerAngles.y, 0), Time.deltaTime * 3);
+                Quaternion.Euler(0, cannonRotation.eulerAngles.y, 0), Time.deltaTime * 3);
             }
         }
     }
@@ -306,7 +306,7 @@ public class MinBoat : MonoBehaviour
     float CameraAndWhoY = 0;
     Vector3 camreaPos;
     Vector3 playerPos;
-    float z, z1, x, x1;
+    float playerDepth, whoDepth, playerWidth, whoWidth;
     /// <summary>
     /// Maps a point between the height of who and the player's height along lines from the camera,
     /// using constant slopes (1.63 for z, 0.6672 for x per unit of height). With up = true, who's
@@ -324,20 +324,20 @@ public class MinBoat : MonoBehaviour
         CameraAndPlayerY = camreaPos.y - playerPos.y;
         CameraAndWhoY = camreaPos.y - who.y;
 
-        // Example: with the camera 20 above the player, z = 32.6 and x = 13.344.
-        z = CameraAndPlayerY * 1.63f;
-        z1 = CameraAndWhoY * 1.63f;
-        x = CameraAndPlayerY * 0.6672f;
-        x1 = CameraAndWhoY * 0.6672f;
+        // Example: with the camera 20 above the player, playerDepth = 32.6 and playerWidth = 13.344.
+        playerDepth = CameraAndPlayerY * 1.63f;
+        whoDepth = CameraAndWhoY * 1.63f;
+        playerWidth = CameraAndPlayerY * 0.6672f;
+        whoWidth = CameraAndWhoY * 0.6672f;
         if (up)
         {
-            pos = new Vector3((who.x - camreaPos.x) / x1 * x + camreaPos.x, playerPos.y,
-            (who.z - camreaPos.z) / z1 * z + camreaPos.z);
+            pos = new Vector3((who.x - camreaPos.x) / whoWidth * playerWidth + camreaPos.x, playerPos.y,
+            (who.z - camreaPos.z) / whoDepth * playerDepth + camreaPos.z);
         }
         else
         {
-            pos = new Vector3((playerPos.x - camreaPos.x) / x * x1 + camreaPos.x, playerPos.y,
-            (playerPos.z - camreaPos.z) / z * z1 + camreaPos.z);
+            pos = new Vector3((playerPos.x - camreaPos.x) / playerWidth * whoWidth + camreaPos.x, playerPos.y,
+            (playerPos.z - camreaPos.z) / playerDepth * whoDepth + camreaPos.z);
         }
 
         return pos;
