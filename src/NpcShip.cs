@@ -33,7 +33,7 @@ public class NpcShip : MonoBehaviour
     private Vector3[] _pathVec3;
     private int _index;
     private int _pathLength;
-    private Quaternion _pathTemp;
+    private Quaternion _pathRotation;
 
 
     #region 状态机
@@ -71,8 +71,8 @@ public class NpcShip : MonoBehaviour
                 _pathVec3[i] = path[i].position;
             }
             // Faces the first waypoint at spawn, keeping the x and z tilt.
-            _pathTemp = Quaternion.LookRotation(_pathVec3[0] - _thisTransform.position);
-            _thisTransform.rotation = Quaternion.Euler(_thisTransform.eulerAngles.x, _pathTemp.eulerAngles.y, _thisTransform.eulerAngles.z);
+            _pathRotation = Quaternion.LookRotation(_pathVec3[0] - _thisTransform.position);
+            _thisTransform.rotation = Quaternion.Euler(_thisTransform.eulerAngles.x, _pathRotation.eulerAngles.y, _thisTransform.eulerAngles.z);
         }
 
         for (int i = 0; i < body.Length; i++)
@@ -223,9 +223,9 @@ public class NpcShip : MonoBehaviour
     {
         if (_pathLength > _index)
         {
-            _pathTemp = Quaternion.LookRotation(_pathVec3[_index] - _thisTransform.position);
+            _pathRotation = Quaternion.LookRotation(_pathVec3[_index] - _thisTransform.position);
             _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(_thisTransform.eulerAngles.x,
-            _pathTemp.eulerAngles.y, _thisTransform.eulerAngles.z), Time.deltaTime);
+            _pathRotation.eulerAngles.y, _thisTransform.eulerAngles.z), Time.deltaTime);
             _thisTransform.Translate(Vector3.forward * Time.deltaTime * screenInSpeed);
             // The arrival radius equals screenInSpeed.
             if (Vector3.Distance(_thisTransform.position, _pathVec3[_index]) <= screenInSpeed)
