@@ -13,14 +13,14 @@ public class TankSkid : MonoBehaviour {
 		InvokeRepeating("DestroySkid", 0, 1);
 		// Start runs only once, so OnEnable restarts the fade each time the mark is reused from
 		// the pool.
-		_onEnable = true;
+		_started = true;
 	}
 	
-	private bool _onEnable;
+	private bool _started;
 	
 	void OnEnable()
 	{
-		if(_onEnable)
+		if(_started)
 		{
 			InvokeRepeating("DestroySkid", 0, 1);
 		}
