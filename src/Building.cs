@@ -44,10 +44,10 @@ public class Building :MonoBehaviour {
 		}
 	}
 	void Destroy () {
-		float screenHeight =  Camera.main.WorldToScreenPoint(_thisTransform.position).y;
+		float screenY =  Camera.main.WorldToScreenPoint(_thisTransform.position).y;
 		// At or below -5 pixels, off the bottom edge, nothing changes.
-		if(screenHeight <= -5){
-		}else if(screenHeight < Screen.height*0.5f){
+		if(screenY <= -5){
+		}else if(screenY < Screen.height*0.5f){
 			if(!_animaStop){
 				_animaStop = true;
 				_Anima.Play("close");
