@@ -106,9 +106,9 @@ public class Tower : MonoBehaviour
 		float posY_ray=Y_world/Mathf.Cos(angle*Mathf.Deg2Rad);
 
 		ray.origin=firePoint.position;
-		Vector3 v=ray.GetPoint(-posY_ray);
+		Vector3 spawnPos=ray.GetPoint(-posY_ray);
 
-		Instantiate(bullet,v,firePoint.rotation*Quaternion.Euler(0, euler, 0));
+		Instantiate(bullet,spawnPos,firePoint.rotation*Quaternion.Euler(0, euler, 0));
 	}
 
 	//扣血
