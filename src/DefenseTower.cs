@@ -24,7 +24,7 @@ public class DefenseTower : MonoBehaviour {
 	public float height = 0.9f;	//屏幕上的高度（屏幕高度百分比）
 	public bool isRotate;
 	public Transform rotateBody;
-	private float rotateTemp;
+	private float rotateTime;
 	private bool startRotate;
 	
 	private Transform myTransform;
@@ -60,9 +60,9 @@ public class DefenseTower : MonoBehaviour {
 			// The rotating wake-up spins rotateBody at 90 degrees a second for about 2 seconds,
 			// roughly 180 degrees, matching the 2 second wait in startRotateF.
 			if(startRotate){
-				rotateTemp += Time.deltaTime;
+				rotateTime += Time.deltaTime;
 				rotateBody.Rotate(rotateBody.up*Time.deltaTime*90f,Space.World);
-				if(rotateTemp > 2f){
+				if(rotateTime > 2f){
 					startRotate = false;
 				}
 			}
@@ -70,9 +70,9 @@ public class DefenseTower : MonoBehaviour {
 			// never aims or fires again.
 			if(tag == "Enemy" && !dead){
 				if(player == false){
-					GameObject temp = GameObject.FindWithTag("Player");
-					if(temp == false) return;
-					player = temp.transform;
+					GameObject playerObj = GameObject.FindWithTag("Player");
+					if(playerObj == false) return;
+					player = playerObj.transform;
 					// Height gap between player and muzzle, used by every ray projection; the
 					// first frame only stores it and returns.
 					Y_world = player.position.y - firePoint[0].position.y;
@@ -84,18 +84,18 @@ public class DefenseTower : MonoBehaviour {
 						// Casts the camera ray through the player's screen point and walks it to
 						// the turret's muzzle height, so the turret yaws toward where the player
 						// appears over it, not to the player's true position.
-						Ray tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(player.position));
-						float tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
+						Ray ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(player.position));
+						float angle = Vector3.Angle(ray.direction, -Vector3.up);
 						// Ray length for a vertical drop of Y_world at an angle a off straight
 						// down is Y_world / cos(a); e.g. 10 at 60 degrees gives 20.
-						float tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-						tempRay_2.origin = player.position;
-						Vector3 tempV1_2 = tempRay_2.GetPoint(tempFloat2_2);
+						float rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+						ray.origin = player.position;
+						Vector3 aimPos = ray.GetPoint(rayLength);
 						
 						// Only yaw follows the target; pitch and roll are kept and the turn is
 						// eased at 5 per second.
 						myTransform.rotation =  Quaternion.Lerp (myTransform.rotation ,Quaternion.Euler(myTransform.rotation.eulerAngles.x,
-						Quaternion.LookRotation(tempV1_2 - myTransform.position).eulerAngles.y,myTransform.rotation.eulerAngles.z), Time.deltaTime * 5f);
+						Quaternion.LookRotation(aimPos - myTransform.position).eulerAngles.y,myTransform.rotation.eulerAngles.z), Time.deltaTime * 5f);
 						
 						// isStart keeps one volley coroutine running at a time; each coroutine
 						// clears it when done.
@@ -167,16 +167,16 @@ public class DefenseTower : MonoBehaviour {
 			for(int i = 0; i < body.Length; i++){
 				body[i].renderer.materials[0].SetColor("_Color",new Color(0.2f,0.2f,0.2f,1f));
 			}
-			Ray tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
-			float tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-			float tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-			tempRay_2.origin = firePoint[0].position;
+			Ray ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
+			float angle = Vector3.Angle(ray.direction, -Vector3.up);
+			float rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+			ray.origin = firePoint[0].position;
 			// Negative distance walks the ray backward from the muzzle by the same projected
 			// length, placing the drop at the player's height along the camera line.
-			Vector3 tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+			Vector3 dropPos = ray.GetPoint(-rayLength);
 			
 			if(article != null){
-				Instantiate(article,tempV1_2,Quaternion.identity);
+				Instantiate(article,dropPos,Quaternion.identity);
 			}
 			if(ExplodeSound != null){
 				Instantiate(ExplodeSound,explodePoint.position,Quaternion.identity);
@@ -214,23 +214,23 @@ public class DefenseTower : MonoBehaviour {
 		yield return new WaitForSeconds(bulletContinuous_gap);
 		for(int j = 0 ; j < bullet_number ;j++){
 			if(player != false){
-				Ray tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
-				float tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-				float tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-				tempRay_2.origin = firePoint[0].position;
-				Vector3 tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+				Ray ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
+				float angle = Vector3.Angle(ray.direction, -Vector3.up);
+				float rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+				ray.origin = firePoint[0].position;
+				Vector3 firePos = ray.GetPoint(-rayLength);
 				
 				// Extra fire points reuse the first bullet's rotation so a volley flies parallel.
-				GameObject bullet_temp = Instantiate(bullet,tempV1_2,firePoint[0].rotation) as GameObject;
+				GameObject firstBullet = Instantiate(bullet,firePos,firePoint[0].rotation) as GameObject;
 				
 				for(int i = 0 ; i < firePoint.Length-1 ; i++){
-					tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[i+1].position));
-					tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-					tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-					tempRay_2.origin = firePoint[i+1].position;
-					tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+					ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[i+1].position));
+					angle = Vector3.Angle(ray.direction, -Vector3.up);
+					rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+					ray.origin = firePoint[i+1].position;
+					firePos = ray.GetPoint(-rayLength);
 					
-					Instantiate(bullet,tempV1_2,bullet_temp.transform.rotation);
+					Instantiate(bullet,firePos,firstBullet.transform.rotation);
 				}
 			}
 			for(int i = 0 ; i < flash.Length ; i++){
@@ -247,10 +247,10 @@ public class DefenseTower : MonoBehaviour {
 	
 	//检测是否在屏幕上
 	void chickIsScreen(){
-		Vector3 tempV1 = Camera.mainCamera.WorldToScreenPoint(myTransform.position);
+		Vector3 screenPos = Camera.mainCamera.WorldToScreenPoint(myTransform.position);
 		// Visible means inside the screen horizontally and between the bottom and the height
 		// fraction of the screen, e.g. 0.9 excludes the top 10%.
-		if(tempV1.x > 0 && tempV1.x < Screen.width && tempV1.y > 0 && tempV1.y < Screen.height*height){
+		if(screenPos.x > 0 && screenPos.x < Screen.width && screenPos.y > 0 && screenPos.y < Screen.height*height){
 			if(isRotate){
 				// The poll stops as the 2 second spin starts, so the spin starts once.
 				CancelInvoke("chickIsScreen");
@@ -283,22 +283,22 @@ public class DefenseTower : MonoBehaviour {
 		// Twelve shots 0.25 seconds apart, then a 4 second rest.
 		for(int j = 0 ; j < 12 ;j++){
 			if(player != false){
-				Ray tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
-				float tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-				float tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-				tempRay_2.origin = firePoint[0].position;
-				Vector3 tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+				Ray ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
+				float angle = Vector3.Angle(ray.direction, -Vector3.up);
+				float rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+				ray.origin = firePoint[0].position;
+				Vector3 firePos = ray.GetPoint(-rayLength);
 				
-				GameObject bullet_temp = Instantiate(bullet,tempV1_2,myTransform.rotation) as GameObject;
+				GameObject firstBullet = Instantiate(bullet,firePos,myTransform.rotation) as GameObject;
 				
 				for(int i = 0 ; i < firePoint.Length-1 ; i++){
-					tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[i+1].position));
-					tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-					tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-					tempRay_2.origin = firePoint[i+1].position;
-					tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+					ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[i+1].position));
+					angle = Vector3.Angle(ray.direction, -Vector3.up);
+					rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+					ray.origin = firePoint[i+1].position;
+					firePos = ray.GetPoint(-rayLength);
 					
-					Instantiate(bullet,tempV1_2,bullet_temp.transform.rotation);
+					Instantiate(bullet,firePos,firstBullet.transform.rotation);
 				}
 			}
 			for(int i = 0 ; i < flash.Length ; i++){
@@ -319,22 +319,22 @@ public class DefenseTower : MonoBehaviour {
 		// Two bursts of four shots 0.55 seconds apart with 1 second pauses.
 		for(int j = 0 ; j < 4 ;j++){							//第一次
 			if(player != false){
-				Ray tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
-				float tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-				float tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-				tempRay_2.origin = firePoint[0].position;
-				Vector3 tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+				Ray ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
+				float angle = Vector3.Angle(ray.direction, -Vector3.up);
+				float rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+				ray.origin = firePoint[0].position;
+				Vector3 firePos = ray.GetPoint(-rayLength);
 				
-				GameObject bullet_temp = Instantiate(bullet,tempV1_2,myTransform.rotation) as GameObject;
+				GameObject firstBullet = Instantiate(bullet,firePos,myTransform.rotation) as GameObject;
 				
 				for(int i = 0 ; i < firePoint.Length-1 ; i++){
-					tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[i+1].position));
-					tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-					tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-					tempRay_2.origin = firePoint[i+1].position;
-					tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+					ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[i+1].position));
+					angle = Vector3.Angle(ray.direction, -Vector3.up);
+					rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+					ray.origin = firePoint[i+1].position;
+					firePos = ray.GetPoint(-rayLength);
 					
-					Instantiate(bullet,tempV1_2,bullet_temp.transform.rotation);
+					Instantiate(bullet,firePos,firstBullet.transform.rotation);
 				}
 			}
 			for(int i = 0 ; i < flash.Length ; i++){
@@ -349,22 +349,22 @@ public class DefenseTower : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		for(int j = 0 ; j < 4 ;j++){							//第二次
 			if(player != false){
-				Ray tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
-				float tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-				float tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-				tempRay_2.origin = firePoint[0].position;
-				Vector3 tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+				Ray ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[0].position));
+				float angle = Vector3.Angle(ray.direction, -Vector3.up);
+				float rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+				ray.origin = firePoint[0].position;
+				Vector3 firePos = ray.GetPoint(-rayLength);
 				
-				GameObject bullet_temp = Instantiate(bullet,tempV1_2,myTransform.rotation) as GameObject;
+				GameObject firstBullet = Instantiate(bullet,firePos,myTransform.rotation) as GameObject;
 				
 				for(int i = 0 ; i < firePoint.Length-1 ; i++){
-					tempRay_2 = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[i+1].position));
-					tempFloat1_2 = Vector3.Angle(tempRay_2.direction, -Vector3.up);
-					tempFloat2_2 = Y_world/Mathf.Cos(tempFloat1_2*(Mathf.PI/180));
-					tempRay_2.origin = firePoint[i+1].position;
-					tempV1_2 = tempRay_2.GetPoint(-tempFloat2_2);
+					ray = mainCamera.ScreenPointToRay(mainCamera.WorldToScreenPoint(firePoint[i+1].position));
+					angle = Vector3.Angle(ray.direction, -Vector3.up);
+					rayLength = Y_world/Mathf.Cos(angle*(Mathf.PI/180));
+					ray.origin = firePoint[i+1].position;
+					firePos = ray.GetPoint(-rayLength);
 					
-					Instantiate(bullet,tempV1_2,bullet_temp.transform.rotation);
+					Instantiate(bullet,firePos,firstBullet.transform.rotation);
 				}
 			}
 			for(int i = 0 ; i < flash.Length ; i++){
