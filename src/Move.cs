@@ -44,9 +44,9 @@ public class Move : MonoBehaviour
     {
         if (_pathArr.Length > _index)
         {
-            Quaternion _temp = Quaternion.LookRotation(_pathArr[_index] - _thisTransform.position);
+            Quaternion pathRotation = Quaternion.LookRotation(_pathArr[_index] - _thisTransform.position);
             _thisTransform.Translate(Vector3.forward * 6 * Time.deltaTime);
-            _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, _temp.eulerAngles.y, 0), Time.deltaTime);
+            _thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, pathRotation.eulerAngles.y, 0), Time.deltaTime);
 
             // The arrival radius of 6 matches the per-second speed.
             if (Vector3.Distance(_thisTransform.position, _pathArr[_index]) <= 6)
