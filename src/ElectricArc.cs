@@ -26,8 +26,7 @@ public class ElectricArc : MonoBehaviour
 
     void Update()
     {
-        GameState gameState = Master.gameState;
-        if (gameState != GameState.Running)
+        if (Master.gameState != GameState.Running)
             return;
         //使子弹向角色RunRun
         t -= Time.deltaTime;

@@ -89,8 +89,7 @@ public class MinBoat : MonoBehaviour
 
     private void Update()
     {
-        GameState gameState = Master.gameState;
-        if (gameState != GameState.Running)
+        if (Master.gameState != GameState.Running)
             return;
         switch (_boatState)
         {

@@ -25,8 +25,7 @@ public class Move : MonoBehaviour
 
     void Update()
     {
-        GameState gameState = Master.gameState;
-        if (gameState != GameState.Running)
+        if (Master.gameState != GameState.Running)
             return;
         // The timer runs only while the game is running, so a pause extends its life.
         t -= Time.deltaTime;

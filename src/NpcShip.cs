@@ -96,8 +96,7 @@ public class NpcShip : MonoBehaviour
 
     private void Update()
     {
-        GameState gameState = Master.gameState;
-        if (gameState != GameState.Running)
+        if (Master.gameState != GameState.Running)
             return;
         if (_shipState != ShipState.Dead && _shipState != ShipState.Init && _shipState != ShipState.Down)
         {

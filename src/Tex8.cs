@@ -19,8 +19,7 @@ public class Tex8 : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		GameState s = Master.gameState;
-		if (s != GameState.Running)
+		if (Master.gameState != GameState.Running)
 		{
 			return;
 		}

@@ -71,9 +71,7 @@ Transform[] linghtingPoint=new Transform[2];
 	
 	void Update () {
 
-		GameState gs = Master.gameState;
-		
-		if(gs != GameState.Running) return; 
+		if(Master.gameState != GameState.Running) return; 
 
 	
 
