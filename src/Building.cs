@@ -73,7 +73,7 @@ public class Building :MonoBehaviour {
 	#region trigger
 	void OnTriggerEnter(Collider other){
 			if(other.gameObject.tag =="Trigger"){
-				this.enabled = true;
+				enabled = true;
 			}
 		}
 	#endregion	

@@ -121,7 +121,7 @@ public class Tower : MonoBehaviour
 			shadow.Destroy ();
 			// Destroy takes effect at the end of the frame, so the explosion below still reads
 			// explodePoint.
-			Destroy(this.gameObject);
+			Destroy(gameObject);
 			if(explode)
 			{
 				Instantiate(explode,explodePoint.position,Quaternion.identity);
