@@ -337,7 +337,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				// by deltaTime, so the ramp-up time depends on frame rate.
 				if (_g < 10) {
 					
-					_g += (float)1;
+					_g += 1f;
 					
 				}
 				
@@ -366,7 +366,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)1;
+					_g += 1f;
 					
 				}
 				
@@ -443,7 +443,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)1;
+					_g += 1f;
 					
 				}
 				
@@ -525,7 +525,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)1;
+					_g += 1f;
 					
 				}
 				
@@ -600,7 +600,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)1;
+					_g += 1f;
 					
 				}
 				
@@ -633,7 +633,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				if (_g < 10) {
 					
 					// Steps of 0.3 per frame take 34 frames to exceed 10 (34 × 0.3 = 10.2).
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -670,7 +670,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -705,7 +705,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -760,7 +760,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -812,7 +812,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -856,7 +856,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -899,7 +899,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -940,7 +940,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1017,7 +1017,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1093,7 +1093,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1154,7 +1154,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1215,7 +1215,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1289,7 +1289,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1359,7 +1359,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1414,7 +1414,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1486,7 +1486,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1541,7 +1541,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1575,7 +1575,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1611,7 +1611,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1691,7 +1691,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1745,7 +1745,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
@@ -1797,7 +1797,7 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				if (_g < 10) {
 					
-					_g += (float)0.3;
+					_g += 0.3f;
 					
 				}
 				
