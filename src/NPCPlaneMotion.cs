@@ -72,13 +72,13 @@ public class NPCPlaneMotion : MonoBehaviour
 	/// True while the plane is still flying its path and can take damage. It becomes false once,
 	/// when blood drops to zero, and never returns to true.
 	/// </summary>
-	private bool _dead = true;
+	private bool _alive = true;
 
 	/// <summary>
 	/// Downward fall speed used after destruction. It grows by a fixed step each frame, not each
 	/// second, up to about 10.
 	/// </summary>
-	private float _g;
+	private float _fallSpeed;
 
 	/// <summary>
 	/// Per-path working values. Depending on the path they act as turn rates, speeds or one-time
@@ -195,14 +195,14 @@ public class NPCPlaneMotion : MonoBehaviour
 	{
 		// Damage is counted only while the plane is alive, so hits landing after the killing blow
 		// are ignored. Score and destroy count are therefore awarded at most once.
-		if (_dead) {
+		if (_alive) {
 			
 			blood -= damage;
 			
 			if (blood <= 0) {
 				
 				// From here on, PlaneMotion switches to the falling branch of the current path.
-				_dead = false;
+				_alive = false;
 				
 				// Re-tagging means that anything filtering by the original tag stops treating this
 				// object as a live enemy.
@@ -302,8 +302,8 @@ public class NPCPlaneMotion : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each case has two branches. The alive branch (_dead true) flies a time-scheduled path and
-	/// destroys the plane once _creatTime passes a limit. The falling branch sinks by _g, spins
+	/// Each case has two branches. The alive branch (_alive true) flies a time-scheduled path and
+	/// destroys the plane once _creatTime passes a limit. The falling branch sinks by _fallSpeed, spins
 	/// about the plane's own forward axis, keeps moving forward and pitches down.
 	/// </summary>
 	private void PlaneMotion ()
@@ -311,7 +311,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		switch (_path) {
 		case PATH.DOWNWARD:
         case PATH.DOWNWARD1:
-			if (_dead) {
+			if (_alive) {
 				// Moves at 7 units per second along the plane's facing direction.
 				_thisTransform.Translate (_thisTransform.forward * 7 * Time.deltaTime, Space.World);
 				
@@ -335,13 +335,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 				// Adding 1 per frame reaches the cap of 10 after 10 frames. The step is not scaled
 				// by deltaTime, so the ramp-up time depends on frame rate.
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 1f;
+					_fallSpeed += 1f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -357,20 +357,20 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.HELICOPTER:
 
-			if (_dead) {
+			if (_alive) {
 				
 				// Moves along world -z at 7 units per second, regardless of the plane's heading.
 				_thisTransform.Translate (Vector3.forward * (-7) * Time.deltaTime, Space.World);
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 1f;
+					_fallSpeed += 1f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -384,7 +384,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.DOWNWARD2:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				// Here rotate1 serves as the forward speed. It is 10 for the first 1.5 s, then
 				// eases toward 3, then climbs toward 30 from 2.5 s onward.
@@ -441,13 +441,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 1f;
+					_fallSpeed += 1f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -461,7 +461,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.DOWNWARD3:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				// speed1 and rotate1 act as one-time init flags. On the first frame speed2 becomes
 				// 7 and the yaw rate rotate2 becomes 60.
@@ -523,13 +523,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 1f;
+					_fallSpeed += 1f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -543,7 +543,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.DOWNWARD4:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				if (_creatTime > 0 && _creatTime <= 4) {
 					
@@ -598,13 +598,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 1f;
+					_fallSpeed += 1f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -619,7 +619,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.DOWNWARD_ROTATE:
         case PATH.DOWNWARD_ROTATE1:
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -630,14 +630,14 @@ public class NPCPlaneMotion : MonoBehaviour
 				}
 			} else {
 
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
 					// Steps of 0.3 per frame take 34 frames to exceed 10 (34 × 0.3 = 10.2).
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -650,7 +650,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.UP_ARC:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				if (_creatTime < 4) {
@@ -668,13 +668,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -688,7 +688,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.DOWN_ARC:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 20 * Time.deltaTime, Space.World);
 
@@ -703,13 +703,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				}
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -724,7 +724,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.LEFT_ARC:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 8 * Time.deltaTime, Space.World);
 				
@@ -758,13 +758,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -778,7 +778,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.RIGHT_ARC:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 8 * Time.deltaTime, Space.World);
 				
@@ -810,13 +810,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -831,7 +831,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		case PATH.X_ROTATE_RIGHT:
         case PATH.X_ROTATE_RIGHT1:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 8 * Time.deltaTime, Space.World);
 				
@@ -854,13 +854,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -876,7 +876,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		case PATH.X_ROTATE_LEFT:
         case PATH.X_ROTATE_LEFT1:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 8 * Time.deltaTime, Space.World);
 				
@@ -897,13 +897,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -918,7 +918,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.UP_S:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -938,13 +938,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -958,7 +958,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.SCREEN_CIRCLE_RIGHT:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -1015,13 +1015,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1035,7 +1035,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.SCREEN_CIRCLE_LEFT:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -1091,13 +1091,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1111,7 +1111,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.LEFT:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -1152,13 +1152,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1174,7 +1174,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.RIGHT:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -1213,13 +1213,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1233,7 +1233,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.MIDDLE_LEFT:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 8 * Time.deltaTime, Space.World);
 				
@@ -1287,13 +1287,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1307,7 +1307,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.MIDDLE_RIGHT:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 8 * Time.deltaTime, Space.World);
 				
@@ -1357,13 +1357,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1377,7 +1377,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.LEFT_UP_RIGHT_DOWN:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 15 * Time.deltaTime, Space.World);
 				
@@ -1412,13 +1412,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1435,7 +1435,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.DOWN_UP_DOWN:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 15 * Time.deltaTime, Space.World);
 				
@@ -1484,13 +1484,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1504,7 +1504,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.RIGHT_UP_LEFT_DOWN:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 15 * Time.deltaTime, Space.World);
 				
@@ -1539,13 +1539,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1561,7 +1561,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.ROW_LEFT_RIGHT:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 8 * Time.deltaTime, Space.World);
 
@@ -1573,13 +1573,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1593,7 +1593,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.ROW_RIGHT_LEFT:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 8 * Time.deltaTime, Space.World);
 				
@@ -1609,13 +1609,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1633,7 +1633,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.X_ROTATE:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -1689,13 +1689,13 @@ public class NPCPlaneMotion : MonoBehaviour
 
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1709,7 +1709,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 		case PATH.LEFT_ARC_UP:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -1743,13 +1743,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1763,7 +1763,7 @@ public class NPCPlaneMotion : MonoBehaviour
 		
 		case PATH.RIGHT_ARC_UP:
 			
-			if (_dead) {
+			if (_alive) {
 				
 				_thisTransform.Translate (_thisTransform.forward * 10 * Time.deltaTime, Space.World);
 				
@@ -1795,13 +1795,13 @@ public class NPCPlaneMotion : MonoBehaviour
 				
 			} else {
 				
-				if (_g < 10) {
+				if (_fallSpeed < 10) {
 					
-					_g += 0.3f;
+					_fallSpeed += 0.3f;
 					
 				}
 				
-				_thisTransform.Translate (-Vector3.up * _g * Time.deltaTime, Space.World);
+				_thisTransform.Translate (-Vector3.up * _fallSpeed * Time.deltaTime, Space.World);
 				
 				_thisTransform.Rotate (_thisTransform.forward, Time.deltaTime * 180, Space.World);
 				
@@ -1846,9 +1846,9 @@ public class NPCPlaneMotion : MonoBehaviour
 
 								// Bullets spawn at the player's height rather than the plane's, so
 								// they travel in the player's plane.
-								GameObject temp = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [0].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								GameObject bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [0].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
 
-								temp.transform.LookAt (PlaneMaster.Player.transform.position);
+								bullet.transform.LookAt (PlaneMaster.Player.transform.position);
 
 							}
 
@@ -1883,13 +1883,13 @@ public class NPCPlaneMotion : MonoBehaviour
 								// The x coordinate comes from FirePoint[1] and FirePoint[2], while
 								// z is taken from FirePoint[0] for both guns. All three entries
 								// must therefore be assigned.
-								GameObject temp = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [1].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								GameObject bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [1].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
 
-								temp.transform.LookAt (PlaneMaster.Player.transform.position);
+								bullet.transform.LookAt (PlaneMaster.Player.transform.position);
 
-								temp = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [2].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [2].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
 
-								temp.transform.LookAt (PlaneMaster.Player.transform.position);
+								bullet.transform.LookAt (PlaneMaster.Player.transform.position);
 
 							}
 
