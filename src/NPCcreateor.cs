@@ -59,72 +59,72 @@ public class NPCcreateor : MonoBehaviour
 		
 		// 正向
 		case PLANEPATH.ABOVE:
-			GameObject temp = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(0,0,15), Quaternion.identity * Quaternion.Euler(0,180,0));
-			planeControl script = temp.GetComponent<planeControl>();
-			script.path = PLANEPATH.ABOVE;
-			script.blood = blood;
-			script.leaveTime = leaveTime;
+			GameObject abovePlane = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(0,0,15), Quaternion.identity * Quaternion.Euler(0,180,0));
+			planeControl aboveControl = abovePlane.GetComponent<planeControl>();
+			aboveControl.path = PLANEPATH.ABOVE;
+			aboveControl.blood = blood;
+			aboveControl.leaveTime = leaveTime;
 			break;
 			
 		// 向左
 		case PLANEPATH.LEfT:
 			// Side entries start 63 units across and 50 back, banked 50 degrees toward the centre.
 			// The "1" variants use the same placement and differ only in the path they hand on.
-			GameObject temp1 = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(-63,0,-50), Quaternion.identity * Quaternion.Euler(0,20,50));
-			planeControl script1 = temp1.GetComponent<planeControl>();
-			script1.path = PLANEPATH.LEfT; 
-			script1.blood = blood;
-			script1.leaveTime = leaveTime;
+			GameObject leftPlane = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(-63,0,-50), Quaternion.identity * Quaternion.Euler(0,20,50));
+			planeControl leftControl = leftPlane.GetComponent<planeControl>();
+			leftControl.path = PLANEPATH.LEfT; 
+			leftControl.blood = blood;
+			leftControl.leaveTime = leaveTime;
 			break;
 
         case PLANEPATH.LEfT1:
-            GameObject temp10 = (GameObject)Instantiate(plane, thisTransform.position + new Vector3(-63, 0, -50), Quaternion.identity * Quaternion.Euler(0, 20, 50));
-            planeControl script10 = temp10.GetComponent<planeControl>();
-            script10.path = PLANEPATH.LEfT1;
-            script10.blood = blood;
-            script10.leaveTime = leaveTime;
+            GameObject left1Plane = (GameObject)Instantiate(plane, thisTransform.position + new Vector3(-63, 0, -50), Quaternion.identity * Quaternion.Euler(0, 20, 50));
+            planeControl left1Control = left1Plane.GetComponent<planeControl>();
+            left1Control.path = PLANEPATH.LEfT1;
+            left1Control.blood = blood;
+            left1Control.leaveTime = leaveTime;
             break;
 
 		//向右
 		case PLANEPATH.RIGHT:
-			GameObject temp2 = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(63,0,-50), Quaternion.identity * Quaternion.Euler(0,-20,-50));
-			planeControl script2 = temp2.GetComponent<planeControl>();
-			script2.path = PLANEPATH.RIGHT; 
-			script2.blood = blood;
-			script2.leaveTime = leaveTime;
+			GameObject rightPlane = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(63,0,-50), Quaternion.identity * Quaternion.Euler(0,-20,-50));
+			planeControl rightControl = rightPlane.GetComponent<planeControl>();
+			rightControl.path = PLANEPATH.RIGHT; 
+			rightControl.blood = blood;
+			rightControl.leaveTime = leaveTime;
 			break;
 
         case PLANEPATH.RIGHT1:
-            GameObject temp20 = (GameObject)Instantiate(plane, thisTransform.position + new Vector3(63, 0, -50), Quaternion.identity * Quaternion.Euler(0, -20, -50));
-            planeControl script20 = temp20.GetComponent<planeControl>();
-            script20.path = PLANEPATH.RIGHT1;
-            script20.blood = blood;
-            script20.leaveTime = leaveTime;
+            GameObject right1Plane = (GameObject)Instantiate(plane, thisTransform.position + new Vector3(63, 0, -50), Quaternion.identity * Quaternion.Euler(0, -20, -50));
+            planeControl right1Control = right1Plane.GetComponent<planeControl>();
+            right1Control.path = PLANEPATH.RIGHT1;
+            right1Control.blood = blood;
+            right1Control.leaveTime = leaveTime;
             break;
 
         // 向下
 		case PLANEPATH.BELOW:
 			// BELOW spawns three planes at x offsets of 0, 10 and -10, all 30 units up and 50
 			// back, pitched 28 degrees.
-			GameObject temp3 = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(0,30,-50), Quaternion.identity * Quaternion.Euler(28,0,0));
-			planeControl script3 = temp3.GetComponent<planeControl>();
-			script3.path = PLANEPATH.BELOW; 
-			script3.blood = blood;
-			script3.leaveTime = leaveTime;
+			GameObject belowPlane = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(0,30,-50), Quaternion.identity * Quaternion.Euler(28,0,0));
+			planeControl belowControl = belowPlane.GetComponent<planeControl>();
+			belowControl.path = PLANEPATH.BELOW; 
+			belowControl.blood = blood;
+			belowControl.leaveTime = leaveTime;
 			
 			
-			temp3 = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(10,30,-50), Quaternion.identity * Quaternion.Euler(28,0,0));
-			script3 = temp3.GetComponent<planeControl>();
-			script3.path = PLANEPATH.BELOW; 
-			script3.blood = blood;
-			script3.leaveTime = leaveTime;
+			belowPlane = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(10,30,-50), Quaternion.identity * Quaternion.Euler(28,0,0));
+			belowControl = belowPlane.GetComponent<planeControl>();
+			belowControl.path = PLANEPATH.BELOW; 
+			belowControl.blood = blood;
+			belowControl.leaveTime = leaveTime;
 			
 			
-			temp3 = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(-10,30,-50), Quaternion.identity * Quaternion.Euler(28,0,0));
-			script3 = temp3.GetComponent<planeControl>();
-			script3.path = PLANEPATH.BELOW; 
-			script3.blood = blood;
-			script3.leaveTime = leaveTime;			
+			belowPlane = (GameObject)Instantiate(plane,thisTransform.position + new Vector3(-10,30,-50), Quaternion.identity * Quaternion.Euler(28,0,0));
+			belowControl = belowPlane.GetComponent<planeControl>();
+			belowControl.path = PLANEPATH.BELOW; 
+			belowControl.blood = blood;
+			belowControl.leaveTime = leaveTime;			
 			break;
 		}
 		
