@@ -8,28 +8,28 @@ public class changeBlood : MonoBehaviour {
 	void Awake () {
 
 		// Runs in Awake so spawners get their health values before they start creating enemies.
-		GameObject[] bossPlane = GameObject.FindGameObjectsWithTag("npcCreate");
+		GameObject[] planeCreaters = GameObject.FindGameObjectsWithTag("npcCreate");
 		
-		for(int i = 0;i<bossPlane.Length;i++)
+		for(int i = 0;i<planeCreaters.Length;i++)
 		{
-			NPCPlaneCreater sb = bossPlane[i].GetComponent<NPCPlaneCreater>();
+			NPCPlaneCreater planeCreater = planeCreaters[i].GetComponent<NPCPlaneCreater>();
 			// Objects with the tag but without the component are skipped.
-			if(sb)
+			if(planeCreater)
 			{
-				sb.blood = a;
+				planeCreater.blood = a;
 			}
 		}
 		
 		
 		
-		GameObject[] bossPlane1 = GameObject.FindGameObjectsWithTag("npcCreate1");
+		GameObject[] tankCreaters = GameObject.FindGameObjectsWithTag("npcCreate1");
 		
-		for(int i = 0;i<bossPlane1.Length;i++)
+		for(int i = 0;i<tankCreaters.Length;i++)
 		{
-			CreateNpcTank sb = bossPlane1[i].GetComponent<CreateNpcTank>();
-			if(sb)
+			CreateNpcTank tankCreater = tankCreaters[i].GetComponent<CreateNpcTank>();
+			if(tankCreater)
 			{
-				sb.tankBlood = b;
+				tankCreater.tankBlood = b;
 			}
 		}
 		
