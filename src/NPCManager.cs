@@ -14,26 +14,26 @@ public class NPCManager : MonoBehaviour {
 	
 	//找到最近的飞机
 	public static GameObject GetNearestPlane(){
-		float tempD = 0;
-		float tempAll = 0;
-		int i = 0;
+		float distance = 0;
+		float nearestDistance = 0;
+		int nearest = 0;
 		// Slot 0 is skipped in the search and returned when no other plane is alive.
 		for(int j = 1 ; j < planesNum ; j++){
 			if(planes[j]!= false){
-				tempD = Vector2.Distance(new Vector2(planes[j].transform.position.x,planes[j].transform.position.z),new Vector2(PlaneMaster.Player.transform.position.x,PlaneMaster.Player.transform.position.z));
+				distance = Vector2.Distance(new Vector2(planes[j].transform.position.x,planes[j].transform.position.z),new Vector2(PlaneMaster.Player.transform.position.x,PlaneMaster.Player.transform.position.z));
 				// The first live distance seeds the minimum, with its plane; a distance of exactly 0
 				// resets the seed.
-				if(tempAll == 0){
-					tempAll = tempD;
-					i = j;
+				if(nearestDistance == 0){
+					nearestDistance = distance;
+					nearest = j;
 				}
-				if(tempD < tempAll){
-					i = j;
-					tempAll = tempD;
+				if(distance < nearestDistance){
+					nearest = j;
+					nearestDistance = distance;
 				}
 			}
 		}
-		if(i < 0) i = 0;
-		return planes[i];
+		if(nearest < 0) nearest = 0;
+		return planes[nearest];
 	}
 }
