@@ -10,9 +10,9 @@ public class EnemyProjection : MonoBehaviour {
 		UpdateShadowPos();
 	}
 	
-	public void Init(Transform trans,Vector3 s){
+	public void Init(Transform trans,Vector3 shadowScale){
 		_thisTransform = trans;
-		scale = s;
+		scale = shadowScale;
 	}
 	
 	
@@ -20,9 +20,9 @@ public class EnemyProjection : MonoBehaviour {
 	public void CreateShadow(){
 		// Vector3.zero means there is no player, so no shadow is made. A real position at the
 		// origin would be treated the same way.
-		Vector3 temp = GetShadowPos();
-		if(temp == Vector3.zero) return;
-		shadow = Instantiate(BulletMaster.ShadowObject, temp, Quaternion.identity) as GameObject;
+		Vector3 shadowPos = GetShadowPos();
+		if(shadowPos == Vector3.zero) return;
+		shadow = Instantiate(BulletMaster.ShadowObject, shadowPos, Quaternion.identity) as GameObject;
 		// Without a scale from Init or SetShadowScale, the shadow copies the enemy's x and y scale
 		// with z flattened to 0.
 		if(scale == Vector3.zero){
@@ -33,10 +33,10 @@ public class EnemyProjection : MonoBehaviour {
 	}
 	
 	//设置阴影的缩放
-	public void SetShadowScale(Vector3 s){
+	public void SetShadowScale(Vector3 shadowScale){
 		if(shadow){
-			shadow.transform.localScale = s;
-			scale = s;
+			shadow.transform.localScale = shadowScale;
+			scale = shadowScale;
 		}
 	}
 	
@@ -63,9 +63,7 @@ public class EnemyProjection : MonoBehaviour {
 			
 			ray.origin = _thisTransform.position; 
 			
-			Vector3 temp = ray.GetPoint(-length);
-			
-			return temp;
+			return ray.GetPoint(-length);
 		}else {
 			return Vector3.zero;
 		}
