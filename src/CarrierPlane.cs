@@ -54,9 +54,7 @@ public class CarrierPlane : MonoBehaviour {
 
 		if (!isActivity) return;
 
-		GameState gs = Master.gameState;
-
-		if(gs != GameState.Running) return; 
+		if(Master.gameState != GameState.Running) return; 
 
 		CountTime+=Time.deltaTime;
 
@@ -284,11 +282,11 @@ StartCoroutine("fire");
 					// The volley ends when the player is gone.
 					if(PlaneMaster.Player == null)
 						yield break;
-					GameObject temp=(GameObject)Instantiate(Bullet, 
+					GameObject bullet=(GameObject)Instantiate(Bullet, 
 					                                        new Vector3(FirePoint[0].position.x, PlaneMaster.Player.transform.position.y, FirePoint[0].position.z),
 					                                        temp_rotatoin);
 					
-					temp.transform.LookAt(PlaneMaster.Player.transform.position);
+					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 
 					
 					yield return new WaitForSeconds(BulletTime);
@@ -318,18 +316,18 @@ StartCoroutine("fire");
 				{
 					if(PlaneMaster.Player == null)
 						yield break;
-					GameObject temp=(GameObject)Instantiate(Bullet, 
+					GameObject bullet=(GameObject)Instantiate(Bullet, 
 					                                        new Vector3(FirePoint[1].position.x,  PlaneMaster.Player.transform.position.y, FirePoint[1].position.z),
 					                                        temp_rotatoin);
 					
-					temp.transform.LookAt(PlaneMaster.Player.transform.position);
+					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 					
-					temp=(GameObject)Instantiate(Bullet, 
+					bullet=(GameObject)Instantiate(Bullet, 
 					                             new Vector3(FirePoint[2].position.x, PlaneMaster.Player.transform.position.y, FirePoint[2].position.z),
 					                             temp_rotatoin);
 					
 					
-					temp.transform.LookAt(PlaneMaster.Player.transform.position);
+					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 					
 					
 					yield return new WaitForSeconds(BulletTime);
