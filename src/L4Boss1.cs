@@ -112,8 +112,7 @@ public class L4Boss1 : MonoBehaviour
 
 	private void Update()
 	{
-		GameState gameState = Master.gameState;
-		if (gameState != GameState.Running)
+		if (Master.gameState != GameState.Running)
 		{
 			return;
 		}

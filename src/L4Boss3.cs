@@ -66,8 +66,7 @@ public class L4Boss3 : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		GameState state = Master.gameState;
-		if (state != GameState.Running) { return; }
+		if (Master.gameState != GameState.Running) { return; }
 		if (_l4Boss3State != L4Boss3State.Static)
 		{
 			// Speed eases toward _speed at 0.3 per second, so phase changes to _speed never jerk

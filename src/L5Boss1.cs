@@ -119,8 +119,7 @@ public class L5Boss1 : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		GameState state = Master.gameState;
-		if (state != GameState.Running) { return; }
+		if (Master.gameState != GameState.Running) { return; }
 		if (_l5Boss1State != L5Boss1State.Static && _l5Boss1State != L5Boss1State.Dead)
 		{
 			Move ();

@@ -90,9 +90,7 @@ public class L6Boss3 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		GameState gs = Master.gameState;
-
-		if(gs != GameState.Running) return; 
+		if(Master.gameState != GameState.Running) return; 
 
 
 		// Tanks are released one at a time during the last two phases; the next one activates only

@@ -57,8 +57,7 @@ public class level04_boss_02 : MonoBehaviour
 
 	private void Update()
 	{
-		GameState gameState = Master.gameState;
-		if (gameState != GameState.Running)
+		if (Master.gameState != GameState.Running)
 		{
 			return;
 		}

@@ -43,8 +43,7 @@ public class level05Boss02_war1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		GameState state = Master.gameState;
-		if (state != GameState.Running) { return; }
+		if (Master.gameState != GameState.Running) { return; }
 		if(tag == "Enemy")
 		{
 			tower.Rotate(Vector3.up,speed*Time.deltaTime);

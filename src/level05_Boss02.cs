@@ -68,8 +68,7 @@ public class level05_Boss02 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		GameState gameState = Master.gameState;
-		if (gameState != GameState.Running) { return; }
+		if (Master.gameState != GameState.Running) { return; }
 		stateTime +=Time.deltaTime;	
 		switch(state)
 		{
