@@ -26,7 +26,7 @@ public class CarrierPlane : MonoBehaviour {
 	bool _dead = false;
 	MaterialFlash flash;
 	Transform _thisTransform;
-	Quaternion temp_rotatoin=new Quaternion();
+	Quaternion fireRotation=new Quaternion();
 
 	bool _isStrat=false;
 
@@ -270,7 +270,7 @@ StartCoroutine("fire");
 	public IEnumerator fire() {
 		yield return new WaitForSeconds(startBulletTime);
 
-		temp_rotatoin=Quaternion.Euler(0,_thisTransform.rotation.eulerAngles.y,0);
+		fireRotation=Quaternion.Euler(0,_thisTransform.rotation.eulerAngles.y,0);
 		
 		if(IsMiddle)
 		{
@@ -284,7 +284,7 @@ StartCoroutine("fire");
 						yield break;
 					GameObject bullet=(GameObject)Instantiate(Bullet, 
 					                                        new Vector3(FirePoint[0].position.x, PlaneMaster.Player.transform.position.y, FirePoint[0].position.z),
-					                                        temp_rotatoin);
+					                                        fireRotation);
 					
 					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 
@@ -301,7 +301,7 @@ StartCoroutine("fire");
 					
 					Instantiate(Bullet, 
 					            new Vector3(FirePoint[0].position.x,  PlaneMaster.Player.transform.position.y,  FirePoint[0].position.z),
-					            temp_rotatoin);
+					            fireRotation);
 					yield return new WaitForSeconds(BulletTime);
 
 				}
@@ -318,13 +318,13 @@ StartCoroutine("fire");
 						yield break;
 					GameObject bullet=(GameObject)Instantiate(Bullet, 
 					                                        new Vector3(FirePoint[1].position.x,  PlaneMaster.Player.transform.position.y, FirePoint[1].position.z),
-					                                        temp_rotatoin);
+					                                        fireRotation);
 					
 					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 					
 					bullet=(GameObject)Instantiate(Bullet, 
 					                             new Vector3(FirePoint[2].position.x, PlaneMaster.Player.transform.position.y, FirePoint[2].position.z),
-					                             temp_rotatoin);
+					                             fireRotation);
 					
 					
 					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
@@ -342,10 +342,10 @@ StartCoroutine("fire");
 					
 					Instantiate(Bullet, 
 					            new Vector3(FirePoint[1].position.x,  PlaneMaster.Player.transform.position.y,  FirePoint[1].position.z),
-					            temp_rotatoin);
+					            fireRotation);
 					Instantiate(Bullet, 
 					            new Vector3(FirePoint[2].position.x,  PlaneMaster.Player.transform.position.y,  FirePoint[2].position.z),
-					            temp_rotatoin);
+					            fireRotation);
 					yield return new WaitForSeconds(BulletTime);
 					
 				}

@@ -92,7 +92,7 @@ public class NPCPlaneMotion : MonoBehaviour
 	float speed2;
 	float speed3;
 
-	Quaternion temp_rotatoin = new Quaternion ();
+	Quaternion fireRotation = new Quaternion ();
 
 	/// <summary>
 	/// Delay in seconds before the single fire burst begins.
@@ -1834,7 +1834,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 				// Computed once per burst, from the plane's yaw only, so unaimed bullets fly level
 				// along the heading the plane had when the burst began.
-				temp_rotatoin = Quaternion.Euler (0, _thisTransform.rotation.eulerAngles.y, 0);
+				fireRotation = Quaternion.Euler (0, _thisTransform.rotation.eulerAngles.y, 0);
 
 				if (IsMiddle) {
 
@@ -1846,7 +1846,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 								// Bullets spawn at the player's height rather than the plane's, so
 								// they travel in the player's plane.
-								GameObject bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [0].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								GameObject bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [0].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), fireRotation);
 
 								bullet.transform.LookAt (PlaneMaster.Player.transform.position);
 
@@ -1862,7 +1862,7 @@ public class NPCPlaneMotion : MonoBehaviour
 
 							if (Bullet) {
 
-								Instantiate (Bullet, new Vector3 (FirePoint [0].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								Instantiate (Bullet, new Vector3 (FirePoint [0].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), fireRotation);
 
 							}
 
@@ -1883,11 +1883,11 @@ public class NPCPlaneMotion : MonoBehaviour
 								// The x coordinate comes from FirePoint[1] and FirePoint[2], while
 								// z is taken from FirePoint[0] for both guns. All three entries
 								// must therefore be assigned.
-								GameObject bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [1].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								GameObject bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [1].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), fireRotation);
 
 								bullet.transform.LookAt (PlaneMaster.Player.transform.position);
 
-								bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [2].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								bullet = (GameObject)Instantiate (Bullet, new Vector3 (FirePoint [2].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), fireRotation);
 
 								bullet.transform.LookAt (PlaneMaster.Player.transform.position);
 
@@ -1903,9 +1903,9 @@ public class NPCPlaneMotion : MonoBehaviour
 
 							if (Bullet) {
 
-								Instantiate (Bullet, new Vector3 (FirePoint [1].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								Instantiate (Bullet, new Vector3 (FirePoint [1].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), fireRotation);
 
-								Instantiate (Bullet, new Vector3 (FirePoint [2].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), temp_rotatoin);
+								Instantiate (Bullet, new Vector3 (FirePoint [2].position.x, PlaneMaster.Player.transform.position.y, FirePoint [0].position.z), fireRotation);
 
 							}
 

@@ -312,7 +312,7 @@ public class level04_03plane : MonoBehaviour
 		
 	}
 
-	private Quaternion temp_rotatoin;
+	private Quaternion fireRotation;
 
 	
 	
@@ -328,7 +328,7 @@ public class level04_03plane : MonoBehaviour
 	{
 		yield return new WaitForSeconds(startBulletTime);
 		// Only the yaw is kept, so bullets fly level even while the plane is pitched or rolled.
-		temp_rotatoin = Quaternion.Euler(0, _thisTransform.rotation.eulerAngles.y, 0);
+		fireRotation = Quaternion.Euler(0, _thisTransform.rotation.eulerAngles.y, 0);
 		
 		if(IsMiddle)
 		{
@@ -338,7 +338,7 @@ public class level04_03plane : MonoBehaviour
 				{
 					if(PlaneMaster.Player == null)
 						yield break;
-					GameObject bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[0].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
+					GameObject bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[0].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), fireRotation);
 					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 					yield return new WaitForSeconds(BulletTime);
 				}
@@ -350,7 +350,7 @@ public class level04_03plane : MonoBehaviour
 				{
 					if(PlaneMaster.Player == null)
 						yield break;
-					Instantiate(Bullet,new Vector3(FirePoint[0].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), temp_rotatoin);
+					Instantiate(Bullet,new Vector3(FirePoint[0].position.x,PlaneMaster.Player.transform.position.y,FirePoint[0].position.z), fireRotation);
 					yield return new WaitForSeconds(BulletTime);
 				}
 			}
@@ -366,9 +366,9 @@ public class level04_03plane : MonoBehaviour
 				{
 					if(PlaneMaster.Player == null)
 						yield break;
-					GameObject bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), temp_rotatoin);
+					GameObject bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), fireRotation);
 					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
-					bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), temp_rotatoin);
+					bullet = (GameObject)Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), fireRotation);
 					bullet.transform.LookAt(PlaneMaster.Player.transform.position);
 					yield return new WaitForSeconds(BulletTime);
 				}
@@ -380,8 +380,8 @@ public class level04_03plane : MonoBehaviour
 				{
 					if(PlaneMaster.Player == null)
 						yield break;
-					Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), temp_rotatoin);
-					Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), temp_rotatoin);
+					Instantiate(Bullet,new Vector3(FirePoint[1].position.x,PlaneMaster.Player.transform.position.y,FirePoint[1].position.z), fireRotation);
+					Instantiate(Bullet,new Vector3(FirePoint[2].position.x,PlaneMaster.Player.transform.position.y,FirePoint[2].position.z), fireRotation);
 					yield return new WaitForSeconds(BulletTime);
 				}
 			}
